@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace TalreFen
 {
-    class Comman
+    partial class Comman
     {
         /// <summary>
         /// Doubles single quotes so the value can sit inside a '...' SQL literal; null becomes an

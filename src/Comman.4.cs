@@ -1,6 +1,5 @@
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using PdfiumViewer;
 using System;
 using System.Data;
 using System.IO;

@@ -11,9 +11,6 @@ using System.Net.NetworkInformation;
 using System.Data.SQLite;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using iTextSharp.text.pdf.qrcode;
-using MSDNHtmlEditor;
-using PdfiumViewer;
 using TalreFen;
 using Excel = Microsoft.Office.Interop.Excel;
 

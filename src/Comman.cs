@@ -1,6 +1,4 @@
 using Microsoft.Office.Interop.Excel;
-using MSDN.Html.Editor;
-using MSDN.Html.EditorToolbar;
 using Newtonsoft.Json;
 using System;
 using System.Data;

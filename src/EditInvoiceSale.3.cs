@@ -12,9 +12,7 @@ using System.Data.Sql;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.Data.SQLite;
-using iTextSharp.text.pdf.parser;
 
-using WindowsInput;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using iTextSharp.text;

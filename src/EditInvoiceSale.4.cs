@@ -11,7 +11,6 @@ using System.Data.SqlClient;
 using System.Web;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using iTextSharp.text.pdf.parser;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.ApplicationServices;
 using TalreFen;

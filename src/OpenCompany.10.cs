@@ -5,15 +5,11 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using PdfiumViewer;
 using System.Net.NetworkInformation;
 using System.Diagnostics;
-using MSDN.Html.Editor;
 using System.Security.Cryptography;
-using WindowsInput;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using AxActiveLockXLib;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 namespace TalreFen

@@ -10,11 +10,8 @@ using System.Web.UI;
 using System.Data.SQLite;
 using System.Security.Cryptography;
 using System.Net.Mail;
-using MSDN.Html.Editor;
 using Microsoft.VisualBasic;
 using System.Diagnostics;
-using WindowsInput;
-using WindowsInput.Native;
 using System.Security.Principal;
 
 namespace TalreFen

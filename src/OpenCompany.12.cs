@@ -5,8 +5,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using WindowsInput;
-using WindowsInput.Native;
 
 namespace TalreFen
 {

@@ -7,7 +7,6 @@ using System.Data.SQLite;
 using System.Data;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
-using PdfiumViewer;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.IO.Compression;

@@ -6,7 +6,6 @@ using System.Data.Sql;
 using System.Reflection;
 using System.IO;
 using System.Data.SqlClient;
-using WindowsInput;
 using System.Reflection.Emit;
 using System.Drawing;
 using System.Web;

@@ -9,11 +9,8 @@ using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.VisualBasic;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using PdfiumViewer;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
-using WindowsInput.Native;
-using WindowsInput;
 using System.Web;
 
 namespace TalreFen

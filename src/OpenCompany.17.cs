@@ -6,8 +6,6 @@ using Newtonsoft.Json;
 using System.Data.SQLite;
 using System.Web;
 using System.Data.OleDb;
-using WindowsInput.Native;
-using WindowsInput;
 using System.Drawing.Drawing2D;
 using System.Security.Cryptography;
 

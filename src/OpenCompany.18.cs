@@ -15,7 +15,6 @@ using System.IO;
 using System.Threading;
 using System.Net.Mail;
 using System.Net.NetworkInformation;
-using WindowsInput;
 using System.Reflection;
 
 namespace TalreFen

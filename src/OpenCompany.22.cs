@@ -10,12 +10,9 @@ using System.Drawing.Printing;
 using iTextSharp;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using MSDNHTMLDOC;
 using System.Net.NetworkInformation;
 using System.Diagnostics;
 using Newtonsoft.Json.Linq;
-using PdfiumViewer;
-using Reckon;
 
 namespace TalreFen
 {

@@ -10,10 +10,6 @@ using iTextSharp.text.pdf;
 using System.IO;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Interop.ACTIVELOCKLib1884;
-using AxInterop.ACTIVELOCKLib1884;
-using WindowsInput;
-using PdfiumViewer;
 
 
 namespace TalreFen

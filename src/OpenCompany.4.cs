@@ -39,9 +39,7 @@ namespace TalreFen
         private DataGridView dataGridView6;
         public ToolStripButton toolStripButton45;
         public ToolStripButton toolStripButton38;
-        private string file;
 
-        int pagerecordItem1 = 0;
 
         private ComboBox comboBox5;
         private ComboBox comboBox8;

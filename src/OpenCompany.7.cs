@@ -8,7 +8,7 @@ using iTextSharp.text.pdf.draw;
 
 namespace TalreFen
 {
-    public class OpenCompany : Form
+    public partial class OpenCompany : Form
     {
         public void Generate_Receipt(object sender, DataGridViewCellEventArgs e, string mess, string Type)
         {
@@ -36,13 +36,13 @@ namespace TalreFen
                         .Replace("\"", "")
                         .Replace("?", "")
                         .Replace("|", "") + ".pdf";
-                    iTextSharp.text.Font titleFont = FontFactory.GetFont("Verdana", 9f, 1, BaseColor.BLACK);
-                    _ = FontFactory.GetFont("Verdana", 5f, 1, BaseColor.BLACK);
-                    iTextSharp.text.Font signatureFont = FontFactory.GetFont("Verdana", 7f, 1, BaseColor.BLACK);
-                    iTextSharp.text.Font labelFont = FontFactory.GetFont("Verdana", 8f, 1, BaseColor.BLACK);
-                    iTextSharp.text.Font valueFont = FontFactory.GetFont("Verdana", 7f, 1, BaseColor.BLACK);
-                    _ = FontFactory.GetFont("Verdana", 12f, 1, BaseColor.BLACK);
-                    _ = FontFactory.GetFont("Verdana", 7f, 3, BaseColor.BLACK);
+                    iTextSharp.text.Font titleFont = FontFactory.GetFont("Verdana", 9f, 1, BaseColor.Black);
+                    _ = FontFactory.GetFont("Verdana", 5f, 1, BaseColor.Black);
+                    iTextSharp.text.Font signatureFont = FontFactory.GetFont("Verdana", 7f, 1, BaseColor.Black);
+                    iTextSharp.text.Font labelFont = FontFactory.GetFont("Verdana", 8f, 1, BaseColor.Black);
+                    iTextSharp.text.Font valueFont = FontFactory.GetFont("Verdana", 7f, 1, BaseColor.Black);
+                    _ = FontFactory.GetFont("Verdana", 12f, 1, BaseColor.Black);
+                    _ = FontFactory.GetFont("Verdana", 7f, 3, BaseColor.Black);
                     // The rupee sign is drawn by this separate TrueType font loaded from the
                     // application folder with Identity-H encoding. The backtick character in the
                     // amount cell depends on this font to show as the currency symbol.
@@ -154,9 +154,9 @@ namespace TalreFen
                     // The two line separators on either side of the title fill the remaining
                     // width, producing a ruled "Receipt" heading. A leading of 0 keeps the lines
                     // level with the text.
-                    Chunk leftLine = new Chunk(new LineSeparator(1.5f, 100f, BaseColor.BLACK, 0, 1f));
+                    Chunk leftLine = new Chunk(new LineSeparator(1.5f, 100f, BaseColor.Black, 0, 1f));
                     Chunk titleChunk = new Chunk("  Receipt   ", titleFont);
-                    Chunk rightLine = new Chunk(new LineSeparator(1.5f, 100f, BaseColor.BLACK, 0, 1f));
+                    Chunk rightLine = new Chunk(new LineSeparator(1.5f, 100f, BaseColor.Black, 0, 1f));
                     titlePhrase.Add(leftLine);
                     titlePhrase.Add(titleChunk);
                     titlePhrase.Add(rightLine);
@@ -300,16 +300,16 @@ namespace TalreFen
                         .Replace("|", "") + ".pdf";
                     // The detailed layout uses times.ttf from the application folder, embedded
                     // with Identity-H encoding. Style 1 is bold and style 0 is normal.
-                    iTextSharp.text.Font companyNameFont = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 12f, 1, BaseColor.BLACK);
-                    _ = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 12f, 0, BaseColor.BLACK);
-                    _ = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 10f, 1, BaseColor.BLACK);
-                    iTextSharp.text.Font addressFont = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 10f, 0, BaseColor.BLACK);
-                    iTextSharp.text.Font boldFont = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 9f, 1, BaseColor.BLACK);
-                    iTextSharp.text.Font regularFont = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 9f, 0, BaseColor.BLACK);
-                    iTextSharp.text.Font fontunderline = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", 9f, 8, BaseColor.BLACK);
-                    _ = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 8f, 1, BaseColor.BLACK);
-                    iTextSharp.text.Font smallFont = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 8f, 0, BaseColor.BLACK);
-                    _ = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 7f, 1, BaseColor.BLACK);
+                    iTextSharp.text.Font companyNameFont = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 12f, 1, BaseColor.Black);
+                    _ = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 12f, 0, BaseColor.Black);
+                    _ = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 10f, 1, BaseColor.Black);
+                    iTextSharp.text.Font addressFont = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 10f, 0, BaseColor.Black);
+                    iTextSharp.text.Font boldFont = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 9f, 1, BaseColor.Black);
+                    iTextSharp.text.Font regularFont = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 9f, 0, BaseColor.Black);
+                    iTextSharp.text.Font fontunderline = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", 9f, 8, BaseColor.Black);
+                    _ = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 8f, 1, BaseColor.Black);
+                    iTextSharp.text.Font smallFont = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 8f, 0, BaseColor.Black);
+                    _ = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 7f, 1, BaseColor.Black);
                     PdfWriter.GetInstance(document, new FileStream(receiptPath, FileMode.Create));
                     MemoryStream os = pdfStream;
                     _ = PdfWriter.GetInstance(document, os).PageSize;

@@ -31,13 +31,13 @@ namespace TalreFen
                         sda6.Fill(dt9);
 
                         MemoryStream output = new MemoryStream();
-                        iTextSharp.text.Font fontForHeader = iTextSharp.text.FontFactory.GetFont("Verdana", 9, iTextSharp.text.Font.BOLD, BaseColor.BLACK); //header
-                        iTextSharp.text.Font fontForCompany = iTextSharp.text.FontFactory.GetFont("Verdana", 9, iTextSharp.text.Font.BOLD, BaseColor.BLACK); //normal
-                        iTextSharp.text.Font fontForCompanyA = iTextSharp.text.FontFactory.GetFont("Verdana", 7, iTextSharp.text.Font.BOLD, BaseColor.BLACK); //normal
-                        iTextSharp.text.Font fontForCompanyB = iTextSharp.text.FontFactory.GetFont("Verdana", 8, iTextSharp.text.Font.BOLD, BaseColor.BLACK); //normal
-                        iTextSharp.text.Font fontForCompanySmall = iTextSharp.text.FontFactory.GetFont("Verdana", 7, iTextSharp.text.Font.BOLD, BaseColor.BLACK); //normal
-                        iTextSharp.text.Font fontForHeading = iTextSharp.text.FontFactory.GetFont("Verdana", 12, iTextSharp.text.Font.BOLD, BaseColor.BLACK); //normal
-                        iTextSharp.text.Font fontForContentSmall = iTextSharp.text.FontFactory.GetFont("Verdana", 7, iTextSharp.text.Font.BOLDITALIC, BaseColor.BLACK); //bold italic
+                        iTextSharp.text.Font fontForHeader = iTextSharp.text.FontFactory.GetFont("Verdana", 9, iTextSharp.text.Font.BOLD, BaseColor.Black); //header
+                        iTextSharp.text.Font fontForCompany = iTextSharp.text.FontFactory.GetFont("Verdana", 9, iTextSharp.text.Font.BOLD, BaseColor.Black); //normal
+                        iTextSharp.text.Font fontForCompanyA = iTextSharp.text.FontFactory.GetFont("Verdana", 7, iTextSharp.text.Font.BOLD, BaseColor.Black); //normal
+                        iTextSharp.text.Font fontForCompanyB = iTextSharp.text.FontFactory.GetFont("Verdana", 8, iTextSharp.text.Font.BOLD, BaseColor.Black); //normal
+                        iTextSharp.text.Font fontForCompanySmall = iTextSharp.text.FontFactory.GetFont("Verdana", 7, iTextSharp.text.Font.BOLD, BaseColor.Black); //normal
+                        iTextSharp.text.Font fontForHeading = iTextSharp.text.FontFactory.GetFont("Verdana", 12, iTextSharp.text.Font.BOLD, BaseColor.Black); //normal
+                        iTextSharp.text.Font fontForContentSmall = iTextSharp.text.FontFactory.GetFont("Verdana", 7, iTextSharp.text.Font.BOLDITALIC, BaseColor.Black); //bold italic
                         iTextSharp.text.Font fontForContentRupee = iTextSharp.text.FontFactory.GetFont(Application.StartupPath + "\\" + "Rupee_Foradian.ttf", BaseFont.IDENTITY_H, Font.Bold, 7); //Rupee Font
 
 
@@ -106,8 +106,8 @@ namespace TalreFen
                             // The heading is placed between two line separators in a single
                             // phrase. Separate chunks are used on each side so that each one
                             // carries its own separator.
-                            Chunk c = new Chunk(new LineSeparator(1.5f, 100f, BaseColor.BLACK, Element.ALIGN_LEFT, 1));
-                            Chunk c2 = new Chunk(new LineSeparator(1.5f, 100f, BaseColor.BLACK, Element.ALIGN_LEFT, 1));
+                            Chunk c = new Chunk(new LineSeparator(1.5f, 100f, BaseColor.Black, Element.ALIGN_LEFT, 1));
+                            Chunk c2 = new Chunk(new LineSeparator(1.5f, 100f, BaseColor.Black, Element.ALIGN_LEFT, 1));
                             Chunk c3 = new Chunk("  Item Inventory   ", fontForHeading);
 
                             Phrase pr = new Phrase();

@@ -24,13 +24,13 @@ namespace TalreFen
                 System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
                 DataTable t = new DataTable();
                 string filename = Application.StartupPath + "\\Expenses\\" + dataGridView15.Rows[e.RowIndex].Cells[2].FormattedValue.ToString().Replace(@"\", "").Replace(":", "").Replace("*", "").Replace(@"/", "").Replace(@"<", "").Replace(@">", "").Replace("\"", "").Replace("?", "").Replace("|", "") + ".pdf";
-                iTextSharp.text.Font fonth = iTextSharp.text.FontFactory.GetFont("Verdana", 9f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK);
-                iTextSharp.text.Font fonth1 = iTextSharp.text.FontFactory.GetFont("Verdana", 5f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK);
-                iTextSharp.text.Font fonth2 = iTextSharp.text.FontFactory.GetFont("Verdana", 7f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK);
-                iTextSharp.text.Font Times_New_Roman = iTextSharp.text.FontFactory.GetFont("Verdana", 8f, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK);
-                iTextSharp.text.Font Times_New_Roman_Bold = iTextSharp.text.FontFactory.GetFont("Verdana", 8f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK);
-                iTextSharp.text.Font companyname = iTextSharp.text.FontFactory.GetFont("Verdana", 12f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK);
-                iTextSharp.text.Font Times_New_Roman_Italic = iTextSharp.text.FontFactory.GetFont("Verdana", 7f, iTextSharp.text.Font.BOLDITALIC, iTextSharp.text.BaseColor.BLACK);
+                iTextSharp.text.Font fonth = iTextSharp.text.FontFactory.GetFont("Verdana", 9f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
+                iTextSharp.text.Font fonth1 = iTextSharp.text.FontFactory.GetFont("Verdana", 5f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
+                iTextSharp.text.Font fonth2 = iTextSharp.text.FontFactory.GetFont("Verdana", 7f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
+                iTextSharp.text.Font Times_New_Roman = iTextSharp.text.FontFactory.GetFont("Verdana", 8f, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black);
+                iTextSharp.text.Font Times_New_Roman_Bold = iTextSharp.text.FontFactory.GetFont("Verdana", 8f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
+                iTextSharp.text.Font companyname = iTextSharp.text.FontFactory.GetFont("Verdana", 12f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
+                iTextSharp.text.Font Times_New_Roman_Italic = iTextSharp.text.FontFactory.GetFont("Verdana", 7f, iTextSharp.text.Font.BOLDITALIC, iTextSharp.text.BaseColor.Black);
 
                 iTextSharp.text.Font Rupee_Foradian = iTextSharp.text.FontFactory.GetFont(Application.StartupPath + "\\Rupee_Foradian.ttf", "Identity-H", this.Font.Bold, 7);
 

@@ -10,7 +10,6 @@ using System.Web;
 using Newtonsoft.Json;
 using System.Drawing.Imaging;
 using System.Resources;
-using WindowsInput;
 using Microsoft.VisualBasic;
 
 namespace TalreFen

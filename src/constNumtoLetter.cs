@@ -10,7 +10,6 @@ using System.IO.Ports;
 using System.Security.Cryptography;
 using iTextSharp.text;
 using Microsoft.Win32;
-using PdfiumViewer;
 
 
 namespace TalreFen
