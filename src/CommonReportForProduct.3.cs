@@ -11,7 +11,7 @@ namespace TalreFen
     {
         public void ReadExcel2()
         {
-            Microsoft.Office.Interop.Excel.Application application = (Microsoft.Office.Interop.Excel.Application) Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+            Microsoft.Office.Interop.Excel.Application application = new Microsoft.Office.Interop.Excel.Application();
             application.Visible = false;
             // With alerts off, Excel shows no prompts during SaveAs or Close, so the hidden
             // instance never waits for input.
