@@ -8,6 +8,7 @@ namespace TalreFen
         [STAThread]
         static void Main()
         {
+            Database.CreateDatabase();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new Form());
