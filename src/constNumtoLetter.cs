@@ -18,7 +18,7 @@ namespace TalreFen
     /// Plain holder for a name plus report figures; every member is a string, so quantities and
     /// prices arrive already formatted and are not checked here.
     /// </summary>
-    public class Person
+    public class BulkReport
     {
         public string id { get; set; }
         public string firstname { get; set; }
