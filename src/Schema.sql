@@ -1,4 +1,4 @@
-CREATE TABLE Company (Company_ID INTEGER PRIMARY KEY AUTOINCREMENT, Company_Name TEXT, Company_Address TEXT, Company_State TEXT, GSTIN TEXT, Mobile TEXT, PAN TEXT, Photos TEXT, Last_Invoice INTEGER DEFAULT 0, Last_Receipt_No INTEGER DEFAULT 0);
+CREATE TABLE Company (Company_ID INTEGER PRIMARY KEY AUTOINCREMENT, Company_Name TEXT, Company_Address TEXT, Company_State TEXT, GSTIN TEXT, Mobile TEXT, PAN TEXT, Photos TEXT, Last_Invoice INTEGER DEFAULT 0, Last_Receipt_No INTEGER DEFAULT 0, Prefix TEXT DEFAULT '');
 CREATE TABLE Company_Parameter (ID INTEGER PRIMARY KEY AUTOINCREMENT, Parameter_ID INTEGER, Company_Parameter INTEGER, Parameter_Name TEXT, Parameter_Value TEXT);
 CREATE TABLE Company_Detail_For_Print (ID INTEGER PRIMARY KEY AUTOINCREMENT, Print_Company_ID INTEGER, Terms_Condition TEXT, Footer_Text TEXT);
 CREATE TABLE System_Parameter (ID INTEGER PRIMARY KEY AUTOINCREMENT, Backup_Path TEXT DEFAULT '');
