@@ -56,6 +56,9 @@ namespace TalreFen
                 DataTable invoice = SelectP("Select * from Invoice_Sales where Invoice_ID = @p0 and Company_ID = @p1", Invoice_ID, Company_ID);
                 DataTable items = SelectP("Select a.*,b.Item_Description as 'BItem',b.Unit_Of_Measurement as 'BUnit' from Invoice_Sales_List a join ItemList b on a.Item_Description = b.ID where b.Item_ID = @p1 and a.Invoice_ID = @p0 and a.Company_ID = @p1", Invoice_ID, Company_ID);
                 DataTable contact = SelectP("Select * from ContactList where ID = @p0", Customer_ID);
+                // Both rows are read before the file is created, so a missing invoice leaves no PDF.
+                DataRow c = company.Rows[0];
+                DataRow h = invoice.Rows[0];
                 // Fonts named beside the program fall back to the standard font when the file is missing.
                 Font bold = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 9f, 1, BaseColor.Black);
                 Font regular = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 8f, 0, BaseColor.Black);
@@ -65,11 +68,9 @@ namespace TalreFen
                 document.Open();
                 Func<Phrase, int, int, int, PdfPCell> cell = (p, colspan, border, align) => new PdfPCell(p) { Colspan = colspan, Border = border, HorizontalAlignment = align, Padding = 3f };
                 PdfPTable table = new PdfPTable(2) { TotalWidth = 570f, LockedWidth = true };
-                DataRow c = company.Rows[0];
                 table.AddCell(cell(new Phrase(c["Company_Name"].ToString(), big), 2, 13, 1));
                 table.AddCell(cell(new Phrase(c["Company_Address"].ToString() + "\nMo : " + c["Mobile"] + "  State : " + c["Company_State"] + "  GSTIN : " + c["GSTIN"] + "  PAN : " + c["PAN"], regular), 2, 14, 1));
                 table.AddCell(cell(new Phrase("Tax Invoice", big), 2, 15, 1));
-                DataRow h = invoice.Rows[0];
                 table.AddCell(cell(new Phrase("Invoice No : " + Invoice_ID + "\nInvoice Date : " + Convert.ToDateTime(Invoice_Date).ToShortDateString() + "\nDue Date : " + Convert.ToDateTime(h["Due_Date"].ToString()).ToShortDateString() + "\nReference : " + Reference, bold), 1, 15, 0));
                 string to = "Bill To : " + Business_Name;
                 if (contact.Rows.Count > 0)
