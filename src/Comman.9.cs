@@ -16,7 +16,7 @@ namespace TalreFen
         public static DataTable SelectP(string query, params object[] values)
         {
             DataTable dt = new DataTable();
-            using (SQLiteConnection con = new SQLiteConnection(OpenCompany.connectionString))
+            using (SQLiteConnection con = new SQLiteConnection(Database.connectionString))
             using (SQLiteCommand cmd = new SQLiteCommand(query, con))
             {
                 for (int i = 0; i < values.Length; i++) { cmd.Parameters.AddWithValue("@p" + i, values[i]); }
@@ -30,7 +30,7 @@ namespace TalreFen
         /// </summary>
         public static int ExecuteP(string query, params object[] values)
         {
-            using (SQLiteConnection con = new SQLiteConnection(OpenCompany.connectionString))
+            using (SQLiteConnection con = new SQLiteConnection(Database.connectionString))
             using (SQLiteCommand cmd = new SQLiteCommand(query, con))
             {
                 for (int i = 0; i < values.Length; i++) { cmd.Parameters.AddWithValue("@p" + i, values[i]); }
@@ -51,7 +51,6 @@ namespace TalreFen
             {
                 Func<string, string> clean = s => s.Replace("\\", "").Replace(":", "").Replace("*", "").Replace("/", "").Replace("<", "").Replace(">", "").Replace("\"", "").Replace("?", "").Replace("|", "");
                 string path = Application.StartupPath + "\\PDF\\" + clean(Invoice_ID) + "_" + clean(Business_Name.Trim()) + ".pdf";
-                Directory.CreateDirectory(Application.StartupPath + "\\PDF");
                 DataTable company = Database.SelectSpecificCompany(Company_ID);
                 DataTable invoice = SelectP("Select * from Invoice_Sales where Invoice_ID = @p0 and Company_ID = @p1", Invoice_ID, Company_ID);
                 DataTable items = SelectP("Select a.*,b.Item_Description as 'BItem',b.Unit_Of_Measurement as 'BUnit' from Invoice_Sales_List a join ItemList b on a.Item_Description = b.ID where b.Item_ID = @p1 and a.Invoice_ID = @p0 and a.Company_ID = @p1", Invoice_ID, Company_ID);

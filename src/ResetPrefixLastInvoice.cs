@@ -5,9 +5,9 @@ using System.Windows.Forms;
 namespace TalreFen
 {
     /// <summary>
-    /// Resets the prefix and last number of "Invoice" (Company_Parameter 'Invoice_Prifix',
-    /// Company.Last_Invoice), "Receipt" ('Receipt_Prifix' / Company_Parameter 4,
-    /// Company.Last_Receipt_No) or "Expenses" ('Expenses Prefix', which keeps no last number).
+    /// Resets the prefix and last number of "Invoice" (Company.Prefix, Company.Last_Invoice),
+    /// "Receipt" (Company_Parameter 'Receipt_Prifix' / Company_Parameter 4, Company.Last_Receipt_No)
+    /// or "Expenses" (Company_Parameter 'Expenses Prefix', which keeps no last number).
     /// </summary>
     public partial class ResetPrefixLastInvoice : Form
     {
@@ -19,13 +19,13 @@ namespace TalreFen
             this.Company_ID = Company_ID;
             InitializeComponent();
             this.Text = "Reset " + Type + " Prefix";
-            Name1 = Type == "Invoice" ? "Invoice_Prifix" : Type == "Receipt" ? "Receipt_Prifix" : "Expenses Prefix";
+            Name1 = Type == "Receipt" ? "Receipt_Prifix" : "Expenses Prefix";
             Code = Type == "Receipt" ? (object)4 : DBNull.Value;
             LastColumn = Type == "Invoice" ? "Last_Invoice" : Type == "Receipt" ? "Last_Receipt_No" : "";
             label2.Visible = textBox2.Visible = LastColumn != "";
             try
             {
-                DataTable dt = Comman.SelectP("select Parameter_Value from Company_Parameter where Parameter_ID = @p0 and (Parameter_Name = @p1 or Company_Parameter = @p2)", Company_ID, Name1, Code);
+                DataTable dt = Type == "Invoice" ? Comman.SelectP("select Prefix from Company where Company_ID = @p0", Company_ID) : Comman.SelectP("select Parameter_Value from Company_Parameter where Parameter_ID = @p0 and (Parameter_Name = @p1 or Company_Parameter = @p2)", Company_ID, Name1, Code);
                 if (dt.Rows.Count > 0) { textBox1.Text = dt.Rows[0][0].ToString(); }
                 if (LastColumn != "") { textBox2.Text = Comman.SelectP("select " + LastColumn + " from Company where Company_ID = @p0", Company_ID).Rows[0][0].ToString(); }
             }
@@ -42,7 +42,11 @@ namespace TalreFen
                     MessageBox.Show("Please enter valid last number.");
                     return;
                 }
-                if (Comman.ExecuteP("update Company_Parameter set Parameter_Value = @p3 where Parameter_ID = @p0 and (Parameter_Name = @p1 or Company_Parameter = @p2)", Company_ID, Name1, Code, textBox1.Text.Trim()) == 0)
+                if (Type == "Invoice")
+                {
+                    Comman.ExecuteP("update Company set Prefix = @p0 where Company_ID = @p1", textBox1.Text.Trim(), Company_ID);
+                }
+                else if (Comman.ExecuteP("update Company_Parameter set Parameter_Value = @p3 where Parameter_ID = @p0 and (Parameter_Name = @p1 or Company_Parameter = @p2)", Company_ID, Name1, Code, textBox1.Text.Trim()) == 0)
                 {
                     Comman.ExecuteP("insert into Company_Parameter (Parameter_ID,Company_Parameter,Parameter_Name,Parameter_Value) values (@p0,@p2,@p1,@p3)", Company_ID, Name1, Code, textBox1.Text.Trim());
                 }
