@@ -107,7 +107,7 @@ namespace TalreFen
             // Column1
             // 
             this.Column1.HeaderText = "Payment Option";
-            this.Column1.Items.AddRange(new object[] { "Cash", "Card", "Cheque", "UPI", "Bank Transfer", "Credit" });
+            this.Column1.Items.AddRange(new object[] { "Cash", "Card", "Cheque", "UPI", "Bank Transfer" });
             this.Column1.Name = "Column1";
             this.Column1.Width = 150;
             // 
