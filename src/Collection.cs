@@ -26,7 +26,7 @@ namespace TalreFen
             DataTable dt = new DataTable();
             if (Type == "Edit")
             {
-                dt = Comman.SelectP("Select Payment_Name,Payment_Amount,Payment_Des from SalesCollectionPayment where Payment_ID = @p0 and Invoice_ID = @p1", Company_ID, Invoice_ID);
+                dt = SqlParam.Select("Select Payment_Name,Payment_Amount,Payment_Des from SalesCollectionPayment where Payment_ID = @p0 and Invoice_ID = @p1", Company_ID, Invoice_ID);
             }
             for (int i = 0; i < dt.Rows.Count; i++)
             {

@@ -11,35 +11,6 @@ namespace TalreFen
     internal partial class Comman
     {
         /// <summary>
-        /// Runs a select whose values are bound as @p0, @p1 ... in the order given.
-        /// </summary>
-        public static DataTable SelectP(string query, params object[] values)
-        {
-            DataTable dt = new DataTable();
-            using (SQLiteConnection con = new SQLiteConnection(Database.connectionString))
-            using (SQLiteCommand cmd = new SQLiteCommand(query, con))
-            {
-                for (int i = 0; i < values.Length; i++) { cmd.Parameters.AddWithValue("@p" + i, values[i]); }
-                new SQLiteDataAdapter(cmd).Fill(dt);
-            }
-            return dt;
-        }
-
-        /// <summary>
-        /// Runs an insert/update with values bound as @p0, @p1 ... and returns the rows touched.
-        /// </summary>
-        public static int ExecuteP(string query, params object[] values)
-        {
-            using (SQLiteConnection con = new SQLiteConnection(Database.connectionString))
-            using (SQLiteCommand cmd = new SQLiteCommand(query, con))
-            {
-                for (int i = 0; i < values.Length; i++) { cmd.Parameters.AddWithValue("@p" + i, values[i]); }
-                con.Open();
-                return cmd.ExecuteNonQuery();
-            }
-        }
-
-        /// <summary>
         /// Writes the saved sales invoice to PDF\&lt;Invoice_ID&gt;_&lt;business name&gt;.pdf (the
         /// characters Windows forbids are stripped, as the callers do) and returns that path, or the
         /// exception type and message when it fails. Customer_ID is the ContactList ID.
@@ -52,9 +23,9 @@ namespace TalreFen
                 Func<string, string> clean = s => s.Replace("\\", "").Replace(":", "").Replace("*", "").Replace("/", "").Replace("<", "").Replace(">", "").Replace("\"", "").Replace("?", "").Replace("|", "");
                 string path = Application.StartupPath + "\\PDF\\" + clean(Invoice_ID) + "_" + clean(Business_Name.Trim()) + ".pdf";
                 DataTable company = Database.SelectSpecificCompany(Company_ID);
-                DataTable invoice = SelectP("Select * from Invoice_Sales where Invoice_ID = @p0 and Company_ID = @p1", Invoice_ID, Company_ID);
-                DataTable items = SelectP("Select a.*,b.Item_Description as 'BItem',b.Unit_Of_Measurement as 'BUnit' from Invoice_Sales_List a join ItemList b on a.Item_Description = b.ID where b.Item_ID = @p1 and a.Invoice_ID = @p0 and a.Company_ID = @p1", Invoice_ID, Company_ID);
-                DataTable contact = SelectP("Select * from ContactList where ID = @p0", Customer_ID);
+                DataTable invoice = SqlParam.Select("Select * from Invoice_Sales where Invoice_ID = @p0 and Company_ID = @p1", Invoice_ID, Company_ID);
+                DataTable items = SqlParam.Select("Select a.*,b.Item_Description as 'BItem',b.Unit_Of_Measurement as 'BUnit' from Invoice_Sales_List a join ItemList b on a.Item_Description = b.ID where b.Item_ID = @p1 and a.Invoice_ID = @p0 and a.Company_ID = @p1", Invoice_ID, Company_ID);
+                DataTable contact = SqlParam.Select("Select * from ContactList where ID = @p0", Customer_ID);
                 // Both rows are read before the file is created, so a missing invoice leaves no PDF.
                 DataRow c = company.Rows[0];
                 DataRow h = invoice.Rows[0];

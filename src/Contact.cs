@@ -45,7 +45,7 @@ namespace TalreFen
                     return;
                 }
                 // Same columns as the bulk contact upload; Contact_ID holds the company.
-                if (Comman.ExecuteP("insert into ContactList (Contact_ID,Contact_Type,Business_Name,Contact_Person,GSTIN,Mobile_No,State,Address,Pincode,City,Email_ID,Landline_NO,User_ID,AadharCard,PANCard,Category) values (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13,@p14,@p15)",
+                if (SqlParam.Execute("insert into ContactList (Contact_ID,Contact_Type,Business_Name,Contact_Person,GSTIN,Mobile_No,State,Address,Pincode,City,Email_ID,Landline_NO,User_ID,AadharCard,PANCard,Category) values (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13,@p14,@p15)",
                     Company_ID, comboBox1.Text, textBoxes[0].Text.Trim(), textBoxes[1].Text, textBoxes[2].Text.Trim().ToUpper(), textBoxes[3].Text, comboBox2.Text, textBoxes[4].Text, textBoxes[5].Text, textBoxes[6].Text, textBoxes[7].Text, textBoxes[8].Text, textBoxes[9].Text, textBoxes[10].Text, textBoxes[11].Text, textBoxes[12].Text) > 0)
                 {
                     foreach (ComboBox combo in combos)
@@ -60,7 +60,7 @@ namespace TalreFen
                     {
                         ds.Clear();
                         sda.Fill(ds, Convert.ToInt32(pagecounnter), pagerecord, ds.Tables[0].TableName);
-                        itemcount = Convert.ToInt64(Comman.SelectP("select count(*) from ContactList where Contact_ID = @p0", Company_ID).Rows[0][0]);
+                        itemcount = Convert.ToInt64(SqlParam.Select("select count(*) from ContactList where Contact_ID = @p0", Company_ID).Rows[0][0]);
                         form.itemcount1 = itemcount;
                         pageLabel.Text = (ds.Tables[0].Rows.Count == 0 ? pagecounnter : pagecounnter + 1) + " To " + itemcount;
                     }

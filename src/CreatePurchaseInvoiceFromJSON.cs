@@ -55,7 +55,7 @@ namespace TalreFen
             try
             {
                 long company = Convert.ToInt64(comboBox1.SelectedValue);
-                DataTable vendors = Comman.SelectP("select ID,Business_Name,GSTIN from ContactList where Contact_ID = @p0", company);
+                DataTable vendors = SqlParam.Select("select ID,Business_Name,GSTIN from ContactList where Contact_ID = @p0", company);
                 comboBox2.DataSource = vendors;
                 comboBox2.DisplayMember = "Business_Name";
                 comboBox2.ValueMember = "ID";
@@ -64,7 +64,7 @@ namespace TalreFen
                 {
                     if ((vendors.Rows[i]["GSTIN"].ToString() != "" && vendors.Rows[i]["GSTIN"].ToString() == invoice.frombusiness.company_gstin) || vendors.Rows[i]["Business_Name"].ToString() == invoice.frombusiness.company_name) { comboBox2.SelectedIndex = i; }
                 }
-                DataTable items = Comman.SelectP("select ID,Item_Description from ItemList where Item_ID = @p0", company);
+                DataTable items = SqlParam.Select("select ID,Item_Description from ItemList where Item_ID = @p0", company);
                 foreach (DataGridViewRow row in dataGridView1.Rows) { row.Cells[0].Value = null; }
                 Column1.DataSource = items;
                 Column1.DisplayMember = "Item_Description";

@@ -38,7 +38,7 @@ namespace TalreFen
                     MessageBox.Show("Please select backup folder.");
                     return;
                 }
-                if (Comman.ExecuteP("update System_Parameter set Backup_Path = @p0", textBox1.Text) > 0 || Comman.ExecuteP("insert into System_Parameter (Backup_Path) values (@p0)", textBox1.Text) > 0)
+                if (SqlParam.Execute("update System_Parameter set Backup_Path = @p0", textBox1.Text) > 0 || SqlParam.Execute("insert into System_Parameter (Backup_Path) values (@p0)", textBox1.Text) > 0)
                 {
                     MessageBox.Show("Save Successfully");
                     this.Close();

@@ -25,9 +25,9 @@ namespace TalreFen
             label2.Visible = textBox2.Visible = LastColumn != "";
             try
             {
-                DataTable dt = Type == "Invoice" ? Comman.SelectP("select Prefix from Company where Company_ID = @p0", Company_ID) : Comman.SelectP("select Parameter_Value from Company_Parameter where Parameter_ID = @p0 and (Parameter_Name = @p1 or Company_Parameter = @p2)", Company_ID, Name1, Code);
+                DataTable dt = Type == "Invoice" ? SqlParam.Select("select Prefix from Company where Company_ID = @p0", Company_ID) : SqlParam.Select("select Parameter_Value from Company_Parameter where Parameter_ID = @p0 and (Parameter_Name = @p1 or Company_Parameter = @p2)", Company_ID, Name1, Code);
                 if (dt.Rows.Count > 0) { textBox1.Text = dt.Rows[0][0].ToString(); }
-                if (LastColumn != "") { textBox2.Text = Comman.SelectP("select " + LastColumn + " from Company where Company_ID = @p0", Company_ID).Rows[0][0].ToString(); }
+                if (LastColumn != "") { textBox2.Text = SqlParam.Select("select " + LastColumn + " from Company where Company_ID = @p0", Company_ID).Rows[0][0].ToString(); }
             }
             catch { }
         }
@@ -44,15 +44,15 @@ namespace TalreFen
                 }
                 if (Type == "Invoice")
                 {
-                    Comman.ExecuteP("update Company set Prefix = @p0 where Company_ID = @p1", textBox1.Text.Trim(), Company_ID);
+                    SqlParam.Execute("update Company set Prefix = @p0 where Company_ID = @p1", textBox1.Text.Trim(), Company_ID);
                 }
-                else if (Comman.ExecuteP("update Company_Parameter set Parameter_Value = @p3 where Parameter_ID = @p0 and (Parameter_Name = @p1 or Company_Parameter = @p2)", Company_ID, Name1, Code, textBox1.Text.Trim()) == 0)
+                else if (SqlParam.Execute("update Company_Parameter set Parameter_Value = @p3 where Parameter_ID = @p0 and (Parameter_Name = @p1 or Company_Parameter = @p2)", Company_ID, Name1, Code, textBox1.Text.Trim()) == 0)
                 {
-                    Comman.ExecuteP("insert into Company_Parameter (Parameter_ID,Company_Parameter,Parameter_Name,Parameter_Value) values (@p0,@p2,@p1,@p3)", Company_ID, Name1, Code, textBox1.Text.Trim());
+                    SqlParam.Execute("insert into Company_Parameter (Parameter_ID,Company_Parameter,Parameter_Name,Parameter_Value) values (@p0,@p2,@p1,@p3)", Company_ID, Name1, Code, textBox1.Text.Trim());
                 }
                 if (LastColumn != "")
                 {
-                    Comman.ExecuteP("update Company set " + LastColumn + " = @p0 where Company_ID = @p1", last, Company_ID);
+                    SqlParam.Execute("update Company set " + LastColumn + " = @p0 where Company_ID = @p1", last, Company_ID);
                 }
                 MessageBox.Show("Save Successfully");
                 this.Close();
