@@ -167,10 +167,38 @@ namespace TalreFen
 
         private void seeReportToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            try
+            {
+                DataTable dt = new DataTable();
+                foreach (string c in new string[] { "Invoice ID", "Business Name", "Invoice Date", "Invoice Due Date", "Grand Total", "Message / Status" })
+                {
+                    dt.Columns.Add(c);
+                }
+                foreach (BulkReport b in (bulkreport ?? new List<BulkReport>()).ToArray())
+                {
+                    dt.Rows.Add(b.id, b.firstname, b.lastname, b.QTYReport, b.BillingPriceReport, b.error);
+                }
+                Form f = new Form();
+                f.Text = "Bulk Email Report " + dt.Rows.Count + " / " + TotalBulkEmailRecord;
+                f.Size = new Size(900, 500);
+                f.Controls.Add(new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, DataSource = dt });
+                f.ShowDialog();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.GetType() + "     " + ex.Message.ToString());
+            }
         }
 
         private void downloadCurrentStatusIntoExcelToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            SaveFileDialog SFD = new SaveFileDialog();
+            SFD.Filter = "Excel Files|*.xls";
+            if (SFD.ShowDialog() == DialogResult.OK && SFD.FileName != "")
+            {
+                string str = new Comman().BulkEmailReportExcel((bulkreport ?? new List<BulkReport>()).ToList(), SFD.FileName);
+                MessageBox.Show(str == "1" ? "File Created" : str);
+            }
         }
 
         /// <summary>
