@@ -18,7 +18,7 @@ namespace TalreFen
         internal static DataTable Query(string sql, params object[] values)
         {
             DataTable dt = new DataTable();
-            using (SQLiteConnection con = new SQLiteConnection(OpenCompany.connectionString))
+            using (SQLiteConnection con = new SQLiteConnection(Database.connectionString))
             using (SQLiteCommand cmd = new SQLiteCommand(sql, con))
             {
                 for (int i = 0; i < values.Length; i++)
