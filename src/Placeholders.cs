@@ -13,21 +13,6 @@ namespace TalreFen
         public BulkInvoice(string type, long Company_ID, DataGridView grid, long Contact_ID, string Contact_Name) { throw new NotImplementedException(); }
     }
 
-    public class SendMail : Form
-    {
-        public SendMail(long Company_ID, string s1, string s2, string s3, string s4) { throw new NotImplementedException(); }
-    }
-
-    public class SendSMS : Form
-    {
-        public SendSMS(long Company_ID, string s1, string s2, string s3, string s4, string s5, string s6, string s7) { throw new NotImplementedException(); }
-    }
-
-    public class SendWhatsApp : Form
-    {
-        public SendWhatsApp(long Company_ID, string s1, string s2, string s3, string s4, string s5, string s6, string s7) { throw new NotImplementedException(); }
-    }
-
     public class CatagoryReport : Form
     {
         public CatagoryReport(long Company_ID) { throw new NotImplementedException(); }
@@ -60,13 +45,10 @@ namespace TalreFen
 
     internal partial class Comman
     {
-        public string SendEmail(long Company_ID, string s1, string s2, string s3, string s4, string s5) { throw new NotImplementedException(); }
-        public string MakeWebRequest(string mobile_no, string sms, string URL) { throw new NotImplementedException(); }
     }
 
     public partial class OpenCompany
     {
         public void export_to_excel(string type) { throw new NotImplementedException(); }
-        public void SelectWhatsAppMethod(long Company_ID, string s1, string s2, string s3, string s4, string s5, string s6, string s7, bool b1, bool b2, string s8, string s9, bool b3, bool b4) { throw new NotImplementedException(); }
     }
 }

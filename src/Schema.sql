@@ -31,11 +31,11 @@ CREATE TABLE BLedger (ID INTEGER PRIMARY KEY AUTOINCREMENT, BLedger_ID INTEGER, 
 CREATE TABLE Bank_Detail_For_Print (ID INTEGER PRIMARY KEY AUTOINCREMENT, Print_Bank_ID INTEGER, Bank_Name TEXT, Account_No TEXT, IFSC_Code TEXT, Branch TEXT, Active INTEGER DEFAULT 0);
 CREATE TABLE Finished_Production_Item_List (ID INTEGER PRIMARY KEY AUTOINCREMENT, Finished_Production_C_ID INTEGER, Finished_Production_Item INTEGER, Unit TEXT, Unit_Measurement TEXT, Date DATETIME);
 CREATE TABLE Finished_Production_Raw_Item_List (ID INTEGER PRIMARY KEY AUTOINCREMENT, Finished_Production_ID INTEGER, Finished_Production_C_ID_Raw INTEGER, Finished_Production_Item_Raw INTEGER, Unit TEXT, Unit_Measurement TEXT);
-CREATE TABLE Email (ID INTEGER PRIMARY KEY AUTOINCREMENT, Email_ID INTEGER);
-CREATE TABLE SMS_Templates (ID INTEGER PRIMARY KEY AUTOINCREMENT, SMST_ID INTEGER);
-CREATE TABLE SMTP (ID INTEGER PRIMARY KEY AUTOINCREMENT, SMTP_ID INTEGER);
+CREATE TABLE Email (ID INTEGER PRIMARY KEY AUTOINCREMENT, Email_ID INTEGER, Template_Name TEXT, Subject TEXT, Body TEXT);
+CREATE TABLE SMS_Templates (ID INTEGER PRIMARY KEY AUTOINCREMENT, SMST_ID INTEGER, Template_Name TEXT, Message TEXT);
+CREATE TABLE SMTP (ID INTEGER PRIMARY KEY AUTOINCREMENT, SMTP_ID INTEGER, Host TEXT, Port INTEGER, Email TEXT, Password TEXT, SSL BOOLEAN);
 CREATE TABLE SMS (ID INTEGER PRIMARY KEY AUTOINCREMENT, SMS_ID INTEGER, SMS_URL TEXT, Response_Keyword TEXT);
-CREATE TABLE WhatsAppSetting (ID INTEGER PRIMARY KEY AUTOINCREMENT, WhatsApp_ID INTEGER, Method TEXT, IsGlobal BOOLEAN, AccountCr_Name TEXT, AccountDr_Name TEXT, SendEnter BOOLEAN);
+CREATE TABLE WhatsAppSetting (ID INTEGER PRIMARY KEY AUTOINCREMENT, WhatsApp_ID INTEGER, Method TEXT, IsGlobal BOOLEAN, AccountCr_Name TEXT, AccountDr_Name TEXT, SendEnter BOOLEAN, API_URL TEXT, Success_Key TEXT);
 INSERT INTO System_Parameter (Backup_Path) VALUES ('');
 INSERT INTO Password_Setting VALUES ('', 0, 0, 0);
 INSERT INTO States (State_Name, TIN) VALUES ('Jammu and Kashmir','01'),('Himachal Pradesh','02'),('Punjab','03'),('Chandigarh','04'),('Uttarakhand','05'),('Haryana','06'),('Delhi','07'),('Rajasthan','08'),('Uttar Pradesh','09'),('Bihar','10'),('Sikkim','11'),('Arunachal Pradesh','12'),('Nagaland','13'),('Manipur','14'),('Mizoram','15'),('Tripura','16'),('Meghalaya','17'),('Assam','18'),('West Bengal','19'),('Jharkhand','20'),('Odisha','21'),('Chhattisgarh','22'),('Madhya Pradesh','23'),('Gujarat','24'),('Dadra and Nagar Haveli and Daman and Diu','26'),('Maharashtra','27'),('Karnataka','29'),('Goa','30'),('Lakshadweep','31'),('Kerala','32'),('Tamil Nadu','33'),('Puducherry','34'),('Andaman and Nicobar Islands','35'),('Telangana','36'),('Andhra Pradesh','37'),('Ladakh','38');
