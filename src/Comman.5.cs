@@ -1,6 +1,5 @@
 namespace TalreFen
 {
-    using TalreFen.Major_Class;
     using System;
     using System.Data;
     using System.Data.SQLite;

@@ -15,7 +15,7 @@ namespace TalreFen
         [DllImport("wininet.dll")]
         private extern static bool InternetGetConnectedState(out int conn, int val);
 
-        string file;
+        string file = System.Windows.Forms.Application.StartupPath + "\\Setting\\log.txt";
 
         /// <summary>
         /// Writes the table to a new Excel workbook at a path the user picks. Row 1 holds the
