@@ -478,5 +478,392 @@ namespace TalreFen
             }
             catch { }
         }
+
+        private void InitializeComponent()
+        {
+            DataGridViewTextBoxColumn C(string h) => new DataGridViewTextBoxColumn { HeaderText = h };
+            DataGridView G(bool add, params DataGridViewColumn[] cs) { var g = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = add }; g.Columns.AddRange(cs); return g; }
+            Label L(string t) => new Label { Text = t, AutoSize = true, Margin = new Padding(3, 6, 0, 0) };
+            FlowLayoutPanel F(DockStyle d, params Control[] cs) { var f = new FlowLayoutPanel { Dock = d, AutoSize = true }; f.Controls.AddRange(cs); return f; }
+            TabPage T(string t, params Control[] cs) { var tp = new TabPage(t); tp.Controls.AddRange(cs); return tp; }
+            ToolStripButton B(string t, EventHandler h = null) => new ToolStripButton(t, null, h);
+            DataGridViewComboBoxColumn A(string h, string n) => new DataGridViewComboBoxColumn { HeaderText = h, Name = n };
+            this.toolStripStatusLabel1 = new ToolStripStatusLabel();
+            this.toolStripStatusLabel2 = new ToolStripStatusLabel();
+            this.toolStripStatusLabel2.LocationChanged += this.toolStripStatusLabel2_LocationChanged;
+            this.clearToolStripMenuItem = new ToolStripMenuItem("Clear", null, this.clearToolStripMenuItem_Click);
+            this.seeReportToolStripMenuItem = new ToolStripMenuItem("See Report", null, this.seeReportToolStripMenuItem_Click);
+            this.downloadCurrentStatusIntoExcelToolStripMenuItem = new ToolStripMenuItem("Download Current Status Into Excel", null, this.downloadCurrentStatusIntoExcelToolStripMenuItem_Click);
+            this.statusStrip1 = new StatusStrip();
+            this.statusStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripStatusLabel1, this.toolStripStatusLabel2, new ToolStripDropDownButton("Task", null, this.clearToolStripMenuItem, this.seeReportToolStripMenuItem, this.downloadCurrentStatusIntoExcelToolStripMenuItem) });
+            this.statusStrip1.SizeChanged += this.statusStrip1_SizeChanged;
+            // menus
+            this.enableDisableToolStripMenuItem = new ToolStripMenuItem("Disable");
+            this.disableToolStripMenuItem = new ToolStripMenuItem("Disable");
+            this.deleteOperationToolStripMenuItem = new ToolStripMenuItem("Delete Operation", null, this.deleteOperationToolStripMenuItem_Click);
+            this.invoiceToolStripMenuItem = new ToolStripMenuItem("Invoice", null, this.invoiceToolStripMenuItem_Click);
+            this.receiptToolStripMenuItem = new ToolStripMenuItem("Receipt", null, this.receiptToolStripMenuItem_Click);
+            this.expensesToolStripMenuItem = new ToolStripMenuItem("Expenses", null, this.expensesToolStripMenuItem_Click);
+            this.deleteSalesInvoiceToolStripMenuItem = new ToolStripMenuItem("Delete Sales Invoice", null, this.deleteSalesInvoiceToolStripMenuItem_Click);
+            this.deletePurchaseInvoiceToolStripMenuItem = new ToolStripMenuItem("Delete Purchase Invoice", null, this.deletePurchaseInvoiceToolStripMenuItem_Click);
+            this.deleteEmailTemplateToolStripMenuItem = new ToolStripMenuItem("Delete Email Template", null, this.deleteEmailTemplateToolStripMenuItem_Click);
+            this.deleteSMSTemplateToolStripMenuItem = new ToolStripMenuItem("Delete SMS Template", null, this.deleteSMSTemplateToolStripMenuItem_Click);
+            this.deleteAccountBalanceToolStripMenuItem = new ToolStripMenuItem("Delete Account Balance", null, this.deleteAccountBalanceToolStripMenuItem_Click);
+            this.deleteInventoryManagementToolStripMenuItem = new ToolStripMenuItem("Delete Inventory Management", null, this.deleteInventoryManagementToolStripMenuItem_Click);
+            this.deleteBankAccountToolStripMenuItem = new ToolStripMenuItem("Delete Bank Account", null, this.deleteBankAccountToolStripMenuItem_Click);
+            this.deleteAllBankManagementToolStripMenuItem = new ToolStripMenuItem("Delete All Bank Management", null, this.deleteAllBankManagementToolStripMenuItem_Click);
+            this.deleteSMTPSettingToolStripMenuItem = new ToolStripMenuItem("Delete SMTP Setting", null, this.deleteSMTPSettingToolStripMenuItem_Click);
+            this.deleteAllSMSURLAPISettingToolStripMenuItem = new ToolStripMenuItem("Delete All SMS URL API Setting", null, this.deleteAllSMSURLAPISettingToolStripMenuItem_Click);
+            this.deleteAllContactToolStripMenuItem = new ToolStripMenuItem("Delete All Contact", null, this.deleteAllContactToolStripMenuItem_Click);
+            this.deleteAllItemToolStripMenuItem = new ToolStripMenuItem("Delete All Item", null, this.deleteAllItemToolStripMenuItem_Click);
+            this.deleteAllReceiptToolStripMenuItem = new ToolStripMenuItem("Delete All Receipt", null, this.deleteAllReceiptToolStripMenuItem_Click);
+            this.deleteAllToolStripMenuItem = new ToolStripMenuItem("Delete All", null, this.deleteAllToolStripMenuItem_Click);
+            this.deleteOperationToolStripMenuItem1 = new ToolStripMenuItem("Delete", null, this.deleteSalesInvoiceToolStripMenuItem, this.deletePurchaseInvoiceToolStripMenuItem, this.deleteEmailTemplateToolStripMenuItem, this.deleteSMSTemplateToolStripMenuItem, this.deleteAccountBalanceToolStripMenuItem, this.deleteInventoryManagementToolStripMenuItem, this.deleteBankAccountToolStripMenuItem, this.deleteAllBankManagementToolStripMenuItem, this.deleteSMTPSettingToolStripMenuItem, this.deleteAllSMSURLAPISettingToolStripMenuItem, this.deleteAllContactToolStripMenuItem, this.deleteAllItemToolStripMenuItem, this.deleteAllReceiptToolStripMenuItem, this.deleteAllToolStripMenuItem) { Visible = false };
+            this.createBulkSalesInvoiceWithMultipleItemToolStripMenuItem = new ToolStripMenuItem("Create Bulk Sales Invoice With Multiple Item", null, this.createBulkSalesInvoiceWithMultipleItemToolStripMenuItem_Click);
+            this.createBulkPurchaseInvoiceWithMultipleItemToolStripMenuItem = new ToolStripMenuItem("Create Bulk Purchase Invoice With Multiple Item", null, this.createBulkPurchaseInvoiceWithMultipleItemToolStripMenuItem_Click);
+            this.createBulkExpensesToolStripMenuItem = new ToolStripMenuItem("Create Bulk Expenses", null, this.createBulkExpensesToolStripMenuItem_Click);
+            this.createBulkReceiptToolStripMenuItem = new ToolStripMenuItem("Create Bulk Receipt", null, this.createBulkReceiptToolStripMenuItem_Click);
+            this.uploadBulkItemsToolStripMenuItem = new ToolStripMenuItem("Upload Bulk Items", null, this.uploadBulkItemsToolStripMenuItem_Click);
+            this.activeToolStripMenuItem = new ToolStripMenuItem("Active", null, this.activeToolStripMenuItem_Click);
+            this.editToolStripMenuItem3 = new ToolStripMenuItem("Edit", null, this.editToolStripMenuItem3_Click);
+            this.addToolStripMenuItem4 = new ToolStripMenuItem("Add", null, this.addToolStripMenuItem4_Click);
+            this.expensesReportWithGroupByCategoryDateWiseToolStripMenuItem = new ToolStripMenuItem("Expenses Report With Group By Category Date Wise", null, this.expensesReportWithGroupByCategoryDateWiseToolStripMenuItem_Click);
+            this.menuStrip1 = new MenuStrip();
+            this.menuStrip1.Items.AddRange(new ToolStripItem[] {
+                new ToolStripMenuItem("Setting", null, new ToolStripMenuItem("Item Price List", null, this.enableDisableToolStripMenuItem), new ToolStripMenuItem("JSON", null, this.disableToolStripMenuItem), this.deleteOperationToolStripMenuItem, new ToolStripMenuItem("Reset Prefix", null, this.invoiceToolStripMenuItem, this.receiptToolStripMenuItem, this.expensesToolStripMenuItem)),
+                new ToolStripMenuItem("Bulk", null, this.createBulkSalesInvoiceWithMultipleItemToolStripMenuItem, this.createBulkPurchaseInvoiceWithMultipleItemToolStripMenuItem, this.createBulkExpensesToolStripMenuItem, this.createBulkReceiptToolStripMenuItem, this.uploadBulkItemsToolStripMenuItem),
+                new ToolStripMenuItem("Bank Format", null, this.activeToolStripMenuItem, this.editToolStripMenuItem3, this.addToolStripMenuItem4),
+                new ToolStripMenuItem("Report", null, this.expensesReportWithGroupByCategoryDateWiseToolStripMenuItem), this.deleteOperationToolStripMenuItem1 });
+            // main toolbar; OpenCompany_Load inserts the bulk SMS "All" box at index 17
+            this.toolStripButton72 = B("Withdraw", this.toolStripButton72_Click);
+            this.toolStripButton73 = B("Deposit", this.toolStripButton73_Click);
+            this.toolStripButton74 = B("Transfer", this.toolStripButton74_Click);
+            this.toolStripButton76 = B("Export Sales", this.toolStripButton76_Click);
+            this.toolStripButton77 = B("Export CSV", this.toolStripButton77_Click);
+            this.toolStripButton78 = B("Export Sales CSV", this.toolStripButton78_Click);
+            this.toolStripButton79 = B("PDF Backup", this.toolStripButton79_Click);
+            this.toolStripButton45 = B("Search");
+            this.toolStripButton50 = new ToolStripButton("Inventory Notes") { CheckOnClick = true };
+            this.toolStripComboBox8 = new ToolStripComboBox();
+            this.toolStripButton57 = B("Send Bulk Email", this.toolStripButton57_Click);
+            this.toolStrip2 = new ToolStrip(this.toolStripButton72, this.toolStripButton73, this.toolStripButton74, new ToolStripSeparator(), this.toolStripButton76, this.toolStripButton77, this.toolStripButton78, new ToolStripSeparator(), this.toolStripButton79, new ToolStripSeparator(), new ToolStripLabel("Inventory"), this.toolStripButton45, this.toolStripButton50, new ToolStripSeparator(), new ToolStripLabel("Email Template"), this.toolStripComboBox8, this.toolStripButton57, new ToolStripLabel("SMS"));
+            // items
+            this.toolStripTextBox1 = new ToolStripTextBox();
+            this.toolStripButton5 = B("Search");
+            this.toolStripLabel1 = new ToolStripLabel("0 To 0");
+            this.textBox2 = new TextBox();
+            this.textBox3 = new TextBox();
+            this.Column15 = A("Action", "Column15");
+            this.dataGridView5 = G(false, new DataGridViewCheckBoxColumn { HeaderText = "" }, this.Column15);
+            // contacts
+            this.toolStripTextBox2 = new ToolStripTextBox();
+            this.toolStripButton9 = B("Search");
+            this.toolStripLabel3 = new ToolStripLabel("0 To 0");
+            this.Column16 = A("Action", "Column16");
+            this.dataGridView6 = G(false, new DataGridViewCheckBoxColumn { HeaderText = "" }, this.Column16);
+            // sales invoice
+            this.comboBox1 = new ComboBox { Width = 200 };
+            this.Invoice_IDtxt = new TextBox();
+            this.dateTimePicker1 = new DateTimePicker();
+            this.Referencetxt = new TextBox();
+            this.dateTimePicker2 = new DateTimePicker();
+            this.comboBox2 = new ComboBox();
+            this.Billingtxt = new TextBox();
+            this.Shippingtxt = new TextBox();
+            this.GSTIN = new TextBox();
+            this.B2B = new TextBox();
+            this.TCS1 = new Label { Text = "TCS", AutoSize = true };
+            this.TCS2 = new TextBox();
+            this.EOGSTIN = new TextBox();
+            this.EMID = new TextBox();
+            this.linkLabel2 = new LinkLabel { Text = "Add Contact", AutoSize = true };
+            this.linkLabel2.LinkClicked += this.linkLabel2_LinkClicked;
+            this.linkLabel4 = new LinkLabel { Text = "Refresh", AutoSize = true };
+            this.linkLabel4.LinkClicked += this.linkLabel4_LinkClicked;
+            this.button26 = new Button { Text = "Extra Data" };
+            this.button26.Click += this.button26_Click;
+            this.button27 = new Button { Text = "Clear Extra" };
+            this.button27.Click += this.button27_Click;
+            this.TotalInvoce = new TextBox();
+            this.TotalDiscount = new TextBox();
+            this.TotalTaxable = new TextBox();
+            this.TotalIGST = new TextBox();
+            this.TotalCGST = new TextBox();
+            this.TotalSGST = new TextBox();
+            this.TotalCESS = new TextBox();
+            this.TotalGrand = new TextBox();
+            this.button1 = new Button { Text = "Save" };
+            this.button1.Click += this.button1_Click;
+            this.Combo1 = A("Item", "Combo1");
+            this.dataGridView3 = G(true, this.Combo1, C("Description"), C("Item Type"), C("HSN/SAC"), C("QTY"), C("Rate"), C("Discount"), C("Discount Amt"), C("Taxable"), C("CGST %"), C("CGST"), C("SGST %"), C("SGST"), C("IGST %"), C("IGST"), C("CESS %"), C("CESS"), C("Total"), C("Notes"));
+            this.textBox1 = new TextBox { Location = new Point(11, 8) };
+            this.label56 = new Label { Text = "0", Location = new Point(11, 32), AutoSize = true };
+            this.button5 = new Button { Location = new Point(11, 54), Width = 150 };
+            this.button5.Click += this.button5_Click;
+            this.panel1 = new Panel { Size = new Size(180, 90), BorderStyle = BorderStyle.FixedSingle, Visible = false };
+            this.panel1.Controls.AddRange(new Control[] { this.textBox1, this.label56, this.button5 });
+            this.panel5 = new Panel { Size = new Size(180, 90), Visible = false };
+            // purchase invoice
+            this.comboBox3 = new ComboBox { Width = 200 };
+            this.PurchaseInvoiceID = new TextBox();
+            this.dateTimePicker4 = new DateTimePicker();
+            this.PurchaseReference = new TextBox();
+            this.dateTimePicker3 = new DateTimePicker();
+            this.comboBox4 = new ComboBox();
+            this.linkLabel1 = new LinkLabel { Text = "Add Contact", AutoSize = true };
+            this.linkLabel1.LinkClicked += this.linkLabel1_LinkClicked;
+            this.linkLabel3 = new LinkLabel { Text = "Refresh", AutoSize = true };
+            this.linkLabel3.LinkClicked += this.linkLabel3_LinkClicked;
+            this.PurchaseTotal = new Label { AutoSize = true };
+            this.PurchaseTotalDiscount = new Label { AutoSize = true };
+            this.PurchaseGST = new Label { AutoSize = true };
+            this.PurchaseTotalTaxable = new TextBox();
+            this.PurchaseTotalIGST = new TextBox();
+            this.PurchaseTotalCGST = new TextBox();
+            this.PurchaseTotalSGST = new TextBox();
+            this.PurchaseTotalCESS = new TextBox();
+            this.PurchaseTotalGrand = new TextBox();
+            this.button4 = new Button { Text = "Save" };
+            this.button4.Click += this.button4_Click;
+            this.Combo2 = A("Item", "Combo2");
+            this.Discount = C("Discount");
+            this.CGST = C("CGST %");
+            this.SGST = C("SGST %");
+            this.IGST = C("IGST %");
+            this.CESS = C("CESS %");
+            this.dataGridView4 = G(true, this.Combo2, C("Description"), C("Item Type"), C("HSN/SAC"), C("QTY"), C("Rate"), this.Discount, C("Discount Amt"), C("Taxable"), this.CGST, C("CGST"), this.SGST, C("SGST"), this.IGST, C("IGST"), this.CESS, C("CESS"), C("Total"), C("Notes"));
+            this.dataGridView4.CellValueChanged += this.dataGridView4_CellValueChanged;
+            this.dataGridView4.MouseClick += this.dataGridView4_MouseClick;
+            // line adjust panels shown over the purchase grid (placed in form coordinates)
+            this.textBox20 = new TextBox { Location = new Point(11, 28) };
+            this.label109 = new Label { Text = "0", Location = new Point(120, 31), AutoSize = true };
+            this.label110 = new Label { Text = "Total", Location = new Point(120, 8), AutoSize = true };
+            this.label111 = new Label { Location = new Point(11, 8), AutoSize = true };
+            this.label112 = new Label { Text = "X", Location = new Point(190, 4), AutoSize = true };
+            this.label112.Click += this.label112_Click;
+            this.button23 = new Button { Location = new Point(11, 77), Width = 150 };
+            this.button23.Click += this.button23_Click;
+            this.panel7 = new Panel { Size = new Size(210, 110), BorderStyle = BorderStyle.FixedSingle };
+            this.panel7.Controls.AddRange(new Control[] { this.textBox20, this.label109, this.label110, this.label111, this.label112, this.button23 });
+            this.panel8 = new Panel { Size = new Size(210, 110), BorderStyle = BorderStyle.FixedSingle };
+            this.button25 = new Button { Location = new Point(11, 54), Width = 150 };
+            this.panel9 = new Panel { Size = new Size(218, 139), BorderStyle = BorderStyle.FixedSingle };
+            this.panel9.Controls.Add(this.button25);
+            // sales list
+            this.toolStripTextBox8 = new ToolStripTextBox();
+            this.toolStripTextBox8.Click += this.toolStripTextBox8_Click;
+            this.toolStripButton52 = new ToolStripButton("Search", null, this.toolStripButton52_Click) { CheckOnClick = true };
+            this.toolStrip8 = new ToolStrip(new ToolStripLabel("From"), new ToolStripLabel("To"), this.toolStripTextBox8, this.toolStripButton52);
+            this.toolStripTextBox4 = new ToolStripTextBox();
+            this.toolStripButton24 = B("Search");
+            this.toolStripButton25 = B("First");
+            this.toolStripButton26 = B("Previous");
+            this.toolStripLabel7 = new ToolStripLabel("0 To 0");
+            this.toolStripButton27 = B("Next");
+            this.toolStripButton28 = B("Last");
+            this.toolStripButton53 = new ToolStripButton("First", null, this.toolStripButton53_Click) { Enabled = false };
+            this.toolStripButton54 = new ToolStripButton("Previous", null, this.toolStripButton54_Click) { Enabled = false };
+            this.toolStripLabel19 = new ToolStripLabel("0 To 0");
+            this.toolStripButton55 = new ToolStripButton("Next", null, this.toolStripButton55_Click) { Enabled = false };
+            this.toolStripButton56 = new ToolStripButton("Last", null, this.toolStripButton56_Click) { Enabled = false };
+            this.toolStrip4 = new ToolStrip(this.toolStripTextBox4, this.toolStripButton24, new ToolStripSeparator(), this.toolStripButton25, this.toolStripButton26, this.toolStripLabel7, this.toolStripButton27, this.toolStripButton28, new ToolStripSeparator(), this.toolStripButton53, this.toolStripButton54, this.toolStripLabel19, this.toolStripButton55, this.toolStripButton56);
+            this.toolStrip4.ItemClicked += this.toolStrip4_ItemClicked;
+            this.TT = new TextBox(); this.TS = new TextBox(); this.TC = new TextBox(); this.TI = new TextBox(); this.TCE = new TextBox(); this.TTA = new TextBox(); this.TV = new TextBox();
+            this.Column1 = A("Action", "Column1");
+            this.dataGridView2 = G(false, this.Column1);
+            // purchase list
+            this.toolStripTextBox11 = new ToolStripTextBox();
+            this.toolStripButton80 = new ToolStripButton("Search", null, this.toolStripButton80_Click) { CheckOnClick = true };
+            this.toolStrip11 = new ToolStrip(new ToolStripLabel("From"), new ToolStripLabel("To"), this.toolStripTextBox11, this.toolStripButton80);
+            this.toolStripTextBox3 = new ToolStripTextBox();
+            this.toolStripButton17 = B("Search");
+            this.toolStripButton18 = B("First");
+            this.toolStripButton19 = B("Previous");
+            this.toolStripLabel5 = new ToolStripLabel("0 To 0");
+            this.toolStripButton20 = B("Next");
+            this.toolStripButton21 = B("Last");
+            this.toolStripButton81 = new ToolStripButton("First", null, this.toolStripButton81_Click) { Enabled = false };
+            this.toolStripButton82 = new ToolStripButton("Previous", null, this.toolStripButton82_Click) { Enabled = false };
+            this.toolStripLabel26 = new ToolStripLabel("0 To 0");
+            this.toolStripButton83 = new ToolStripButton("Next", null, this.toolStripButton83_Click) { Enabled = false };
+            this.toolStripButton84 = new ToolStripButton("Last", null, this.toolStripButton84_Click) { Enabled = false };
+            this.PTT = new TextBox(); this.PTS = new TextBox(); this.PTC = new TextBox(); this.PTI = new TextBox(); this.PTCE = new TextBox(); this.PTTA = new TextBox(); this.PTV = new TextBox();
+            this.Column2 = A("Action", "Column2");
+            this.dataGridView1 = G(false, this.Column2);
+            // receipts
+            this.toolStripTextBox12 = new ToolStripTextBox();
+            this.toolStripButton85 = new ToolStripButton("Search", null, this.toolStripButton85_Click) { CheckOnClick = true };
+            this.toolStrip12 = new ToolStrip(new ToolStripLabel("From"), new ToolStripLabel("To"), this.toolStripTextBox12, this.toolStripButton85);
+            this.toolStripTextBox5 = new ToolStripTextBox();
+            this.toolStripButton31 = B("Search");
+            this.toolStripButton32 = B("First", this.toolStripButton32_Click);
+            this.toolStripButton33 = B("Previous", this.toolStripButton33_Click);
+            this.toolStripLabel9 = new ToolStripLabel("0 To 0");
+            this.toolStripButton34 = B("Next", this.toolStripButton34_Click);
+            this.toolStripButton35 = B("Last", this.toolStripButton35_Click);
+            this.toolStripButton86 = new ToolStripButton("First", null, this.toolStripButton86_Click) { Enabled = false };
+            this.toolStripButton87 = new ToolStripButton("Previous", null, this.toolStripButton87_Click) { Enabled = false };
+            this.toolStripLabel29 = new ToolStripLabel("0 To 0");
+            this.toolStripButton88 = new ToolStripButton("Next", null, this.toolStripButton88_Click) { Enabled = false };
+            this.toolStripButton89 = new ToolStripButton("Last", null, this.toolStripButton89_Click) { Enabled = false };
+            this.Column3 = A("Action", "Column3");
+            this.dataGridView8 = G(false, this.Column3);
+            // expenses
+            this.toolStripLabel22 = new ToolStripLabel("0 To 0");
+            this.toolStripComboBox10 = new ToolStripComboBox();
+            this.toolStripComboBox10.Items.AddRange(new object[] { "25", "50", "100", "500" });
+            this.toolStripComboBox10.SelectedIndexChanged += this.toolStripComboBox10_SelectedIndexChanged;
+            this.Column17 = A("Action", "Column17");
+            this.dataGridView15 = G(false, this.Column17);
+            // account balances
+            this.toolStripTextBox6 = new ToolStripTextBox();
+            this.toolStripButton38 = B("Search");
+            this.toolStripLabel11 = new ToolStripLabel("0 To 0");
+            this.label33 = new Label { AutoSize = true };
+            this.label129 = new Label { Location = new Point(0, 4), AutoSize = true };
+            this.label130 = new Label { Location = new Point(0, 4), AutoSize = true };
+            this.label131 = new Label { Location = new Point(0, 4), AutoSize = true };
+            var panelTotals = new Panel { Dock = DockStyle.Bottom, Height = 24 };
+            panelTotals.Controls.AddRange(new Control[] { this.label129, this.label130, this.label131 });
+            this.Column4 = A("Action", "Column4");
+            this.Column4.Items.AddRange(new object[] { "Show Ledger", "Adjust Balance" });
+            this.dataGridView9 = G(false, this.Column4);
+            this.dataGridView9.CellValueChanged += this.dataGridView9_CellValueChanged;
+            this.dataGridView9.CurrentCellDirtyStateChanged += this.dataGridView9_CurrentCellDirtyStateChanged;
+            this.dataGridView9.Resize += this.dataGridView9_Resize;
+            this.dataGridView9.ColumnWidthChanged += this.dataGridView9_ColumnWidthChanged;
+            // quick invoice (dataGridView11 holds 28 fixed rows: name, value)
+            this.comboBox5 = new ComboBox { Width = 200 }; this.comboBox6 = new ComboBox { Width = 200 }; this.dateTimePicker5 = new DateTimePicker(); this.textBox11 = new TextBox();
+            this.textBox11.KeyPress += this.textBox11_KeyPress;
+            this.button9 = new Button { Text = "By QTY" };
+            this.button9.Click += this.button9_Click;
+            this.comboBox8 = new ComboBox { Width = 200 }; this.comboBox7 = new ComboBox { Width = 200 }; this.dateTimePicker6 = new DateTimePicker(); this.textBox12 = new TextBox(); this.textBox13 = new TextBox();
+            this.button16 = new Button { Text = "QTY + Total" };
+            this.button16.Click += this.button16_Click;
+            this.comboBox9 = new ComboBox { Width = 200 }; this.comboBox10 = new ComboBox { Width = 200 }; this.dateTimePicker7 = new DateTimePicker(); this.textBox14 = new TextBox(); this.textBox15 = new TextBox();
+            this.button17 = new Button { Text = "Total + QTY" };
+            this.button17.Click += this.button17_Click;
+            this.comboBox11 = new ComboBox { Width = 200 }; this.comboBox12 = new ComboBox { Width = 200 }; this.dateTimePicker8 = new DateTimePicker(); this.textBox16 = new TextBox(); this.textBox17 = new TextBox();
+            this.button18 = new Button { Text = "Rate + Billing" };
+            this.button18.Click += this.button18_Click;
+            this.button10 = new Button { Text = "Save" };
+            this.button10.Click += this.button10_Click;
+            this.dataGridView11 = G(false, C("Name"), C("Value"));
+            // bulk invoices
+            this.radioButton1 = new RadioButton { Text = "QTY", AutoSize = true };
+            this.radioButton1.CheckedChanged += this.radioButton1_CheckedChanged;
+            this.radioButton2 = new RadioButton { Text = "QTY + Billing Price", AutoSize = true };
+            this.radioButton2.CheckedChanged += this.radioButton2_CheckedChanged;
+            this.radioButton3 = new RadioButton { Text = "QTY + Billing Price (2)", AutoSize = true };
+            this.radioButton3.CheckedChanged += this.radioButton3_CheckedChanged;
+            this.radioButton4 = new RadioButton { Text = "Rate + Billing Price", AutoSize = true };
+            this.radioButton4.CheckedChanged += this.radioButton4_CheckedChanged;
+            this.comboBox13 = new ComboBox { Width = 200 };
+            this.textBox19 = new TextBox();
+            this.BrowseFile = new OpenFileDialog { Filter = "Excel|*.xls;*.xlsx" };
+            this.button20 = new Button { Text = "Read" };
+            this.button20.Click += this.button20_Click;
+            this.button21 = new Button { Text = "Create", Enabled = false };
+            this.button21.Click += this.button21_Click;
+            this.button22 = new Button { Text = "Clear" };
+            this.button22.Click += this.button22_Click;
+            this.linkLabel9 = new LinkLabel { Text = "Browse", AutoSize = true };
+            this.linkLabel10 = new LinkLabel { Text = "Sample Reverse", AutoSize = true };
+            this.linkLabel10.LinkClicked += this.linkLabel10_LinkClicked;
+            this.linkLabel11 = new LinkLabel { Text = "Sample Fix QTY", AutoSize = true };
+            this.linkLabel11.LinkClicked += this.linkLabel11_LinkClicked;
+            this.linkLabel12 = new LinkLabel { Text = "Sample QTY 1", AutoSize = true };
+            this.linkLabel12.LinkClicked += this.linkLabel12_LinkClicked;
+            this.linkLabel13 = new LinkLabel { Text = "Export Success", AutoSize = true };
+            this.linkLabel13.LinkClicked += this.linkLabel13_LinkClicked;
+            this.linkLabel13.MouseHover += this.linkLabel13_MouseHover;
+            this.linkLabel13.MouseLeave += this.linkLabel13_MouseLeave_1;
+            this.linkLabel14 = new LinkLabel { Text = "Export Fail", AutoSize = true };
+            this.linkLabel14.LinkClicked += this.linkLabel14_LinkClicked;
+            this.linkLabel14.MouseHover += this.linkLabel14_MouseHover;
+            this.linkLabel14.MouseLeave += this.linkLabel14_MouseLeave;
+            this.label103 = new Label { Text = "0", AutoSize = true }; this.label104 = new Label { Text = "0", AutoSize = true }; this.label105 = new Label { Text = "0", AutoSize = true }; this.label106 = new Label { Text = "0", AutoSize = true }; this.label108 = new Label { Text = "0", AutoSize = true };
+            this.dataGridView12 = G(false, C("Invoice"), C("Business Name"), C("User ID"), C("QTY"), C("Billing Price"), C("Company"));
+            this.dataGridView13 = G(false, C("Invoice"), C("Business Name"), C("User ID"), C("QTY"), C("Billing Price"), C("Company"));
+            this.dataGridView13.Dock = DockStyle.Bottom;
+            this.dataGridView13.Height = 200;
+            // monthly GST
+            this.dataGridView7 = G(false, C("Option"), C("Month"), C("Total Sales Invoice"), C("Sales Total"), C("Sales IGST"), C("Sales CGST"), C("Sales SGST"), C("Sales CESS"), C("Sales Total Tax"), C("Total Purchase Invoice"), C("Purchase Total"), C("Purchase IGST"), C("Purchase CGST"), C("Purchase SGST"), C("Purchase CESS"), C("Purchase Total Tax"), C("Difference"));
+            // tabs
+            this.tabControl1 = new TabControl { Dock = DockStyle.Fill };
+            this.tabControl1.TabPages.AddRange(new TabPage[] {
+                T("Items", this.dataGridView5, F(DockStyle.Top, this.textBox2, this.textBox3), new ToolStrip(this.toolStripTextBox1, this.toolStripButton5, this.toolStripLabel1)),
+                T("Contacts", this.dataGridView6, new ToolStrip(this.toolStripTextBox2, this.toolStripButton9, this.toolStripLabel3)),
+                T("Sales Invoice", this.panel1, this.panel5, this.dataGridView3, F(DockStyle.Bottom, L("Total"), this.TotalInvoce, L("Discount"), this.TotalDiscount, L("Taxable"), this.TotalTaxable, L("IGST"), this.TotalIGST, L("CGST"), this.TotalCGST, L("SGST"), this.TotalSGST, L("CESS"), this.TotalCESS, L("Grand Total"), this.TotalGrand, this.button1),
+                    F(DockStyle.Top, L("Customer"), this.comboBox1, this.linkLabel2, this.linkLabel4, L("Invoice No"), this.Invoice_IDtxt, L("Date"), this.dateTimePicker1, L("Reference"), this.Referencetxt, L("Due Date"), this.dateTimePicker2, L("Terms"), this.comboBox2, L("Billing"), this.Billingtxt, L("Shipping"), this.Shippingtxt, L("GSTIN"), this.GSTIN, L("B2B/B2C"), this.B2B, this.TCS1, this.TCS2, this.EOGSTIN, this.EMID, this.button26, this.button27)),
+                T("Sales List", this.dataGridView2, F(DockStyle.Bottom, L("Invoices"), this.TT, L("SGST"), this.TS, L("CGST"), this.TC, L("IGST"), this.TI, L("CESS"), this.TCE, L("Total Tax"), this.TTA, L("Total"), this.TV), this.toolStrip4, this.toolStrip8),
+                T("Purchase Invoice", this.dataGridView4, F(DockStyle.Bottom, L("Total"), this.PurchaseTotal, L("Discount"), this.PurchaseTotalDiscount, L("Taxable"), this.PurchaseTotalTaxable, L("IGST"), this.PurchaseTotalIGST, L("CGST"), this.PurchaseTotalCGST, L("SGST"), this.PurchaseTotalSGST, L("CESS"), this.PurchaseTotalCESS, L("GST"), this.PurchaseGST, L("Grand Total"), this.PurchaseTotalGrand, this.button4),
+                    F(DockStyle.Top, L("Vendor"), this.comboBox3, this.linkLabel1, this.linkLabel3, L("Invoice No"), this.PurchaseInvoiceID, L("Date"), this.dateTimePicker4, L("Reference"), this.PurchaseReference, L("Due Date"), this.dateTimePicker3, L("Terms"), this.comboBox4)),
+                T("Purchase List", this.dataGridView1, F(DockStyle.Bottom, L("Invoices"), this.PTT, L("SGST"), this.PTS, L("CGST"), this.PTC, L("IGST"), this.PTI, L("CESS"), this.PTCE, L("Total Tax"), this.PTTA, L("Total"), this.PTV),
+                    new ToolStrip(this.toolStripTextBox3, this.toolStripButton17, new ToolStripSeparator(), this.toolStripButton18, this.toolStripButton19, this.toolStripLabel5, this.toolStripButton20, this.toolStripButton21, new ToolStripSeparator(), this.toolStripButton81, this.toolStripButton82, this.toolStripLabel26, this.toolStripButton83, this.toolStripButton84), this.toolStrip11),
+                T("Receipts", this.dataGridView8, new ToolStrip(this.toolStripTextBox5, this.toolStripButton31, new ToolStripSeparator(), this.toolStripButton32, this.toolStripButton33, this.toolStripLabel9, this.toolStripButton34, this.toolStripButton35, new ToolStripSeparator(), this.toolStripButton86, this.toolStripButton87, this.toolStripLabel29, this.toolStripButton88, this.toolStripButton89), this.toolStrip12),
+                T("Expenses", this.dataGridView15, new ToolStrip(this.toolStripLabel22, new ToolStripLabel("Rows"), this.toolStripComboBox10)),
+                T("Account Balance", this.dataGridView9, panelTotals, F(DockStyle.Top, this.label33), new ToolStrip(this.toolStripTextBox6, this.toolStripButton38, this.toolStripLabel11)),
+                T("Quick Invoice", this.dataGridView11, F(DockStyle.Top, this.button10),
+                    F(DockStyle.Top, L("Customer"), this.comboBox11, L("Item"), this.comboBox12, this.dateTimePicker8, L("Rate"), this.textBox16, L("Billing Price"), this.textBox17, this.button18),
+                    F(DockStyle.Top, L("Customer"), this.comboBox9, L("Item"), this.comboBox10, this.dateTimePicker7, L("Total"), this.textBox14, L("QTY"), this.textBox15, this.button17),
+                    F(DockStyle.Top, L("Customer"), this.comboBox8, L("Item"), this.comboBox7, this.dateTimePicker6, L("QTY"), this.textBox12, L("Total"), this.textBox13, this.button16),
+                    F(DockStyle.Top, L("Customer"), this.comboBox5, L("Item"), this.comboBox6, this.dateTimePicker5, L("QTY"), this.textBox11, this.button9)),
+                T("Bulk Invoice", this.dataGridView12, this.dataGridView13, F(DockStyle.Top, this.label103, this.label104, this.label105, this.label106, this.label108, this.linkLabel13, this.linkLabel14),
+                    F(DockStyle.Top, this.radioButton1, this.radioButton2, this.radioButton3, this.radioButton4, L("Item"), this.comboBox13, this.textBox19, this.linkLabel9, this.button20, this.button21, this.button22, this.linkLabel10, this.linkLabel11, this.linkLabel12)),
+                T("Monthly GST", this.dataGridView7) });
+            // form
+            this.Controls.AddRange(new Control[] { this.panel7, this.panel8, this.panel9, this.tabControl1, this.toolStrip2, this.menuStrip1, this.statusStrip1 });
+            this.MainMenuStrip = this.menuStrip1;
+            this.ClientSize = new Size(1200, 700);
+            this.Name = "OpenCompany";
+            this.Text = "OpenCompany";
+            this.WindowState = FormWindowState.Maximized;
+            this.Load += this.OpenCompany_Load;
+            this.FormClosing += this.OpenCompany_FormClosing;
+        }
+        private ToolStripStatusLabel toolStripStatusLabel2;
+        private ToolStripMenuItem clearToolStripMenuItem, seeReportToolStripMenuItem, downloadCurrentStatusIntoExcelToolStripMenuItem, enableDisableToolStripMenuItem, disableToolStripMenuItem, deleteOperationToolStripMenuItem, invoiceToolStripMenuItem, receiptToolStripMenuItem;
+        private ToolStripMenuItem expensesToolStripMenuItem, deleteSalesInvoiceToolStripMenuItem, deletePurchaseInvoiceToolStripMenuItem, deleteEmailTemplateToolStripMenuItem, deleteSMSTemplateToolStripMenuItem, deleteAccountBalanceToolStripMenuItem, deleteInventoryManagementToolStripMenuItem, deleteBankAccountToolStripMenuItem;
+        private ToolStripMenuItem deleteAllBankManagementToolStripMenuItem, deleteSMTPSettingToolStripMenuItem, deleteAllSMSURLAPISettingToolStripMenuItem, deleteAllContactToolStripMenuItem, deleteAllItemToolStripMenuItem, deleteAllReceiptToolStripMenuItem, deleteAllToolStripMenuItem, deleteOperationToolStripMenuItem1;
+        private ToolStripMenuItem createBulkSalesInvoiceWithMultipleItemToolStripMenuItem, createBulkPurchaseInvoiceWithMultipleItemToolStripMenuItem, createBulkExpensesToolStripMenuItem, createBulkReceiptToolStripMenuItem, uploadBulkItemsToolStripMenuItem, activeToolStripMenuItem, editToolStripMenuItem3, addToolStripMenuItem4;
+        private ToolStripMenuItem expensesReportWithGroupByCategoryDateWiseToolStripMenuItem;
+        private StatusStrip statusStrip1;
+        private MenuStrip menuStrip1;
+        private ToolStripButton toolStripButton72, toolStripButton73, toolStripButton74, toolStripButton76, toolStripButton77, toolStripButton78, toolStripButton79, toolStripButton50;
+        private ToolStripButton toolStripButton57, toolStripButton5, toolStripButton52, toolStripButton24, toolStripButton25, toolStripButton26, toolStripButton27, toolStripButton28;
+        private ToolStripButton toolStripButton53, toolStripButton54, toolStripButton55, toolStripButton56, toolStripButton80, toolStripButton18, toolStripButton19, toolStripButton20;
+        private ToolStripButton toolStripButton21, toolStripButton81, toolStripButton82, toolStripButton83, toolStripButton84, toolStripButton85, toolStripButton31, toolStripButton32;
+        private ToolStripButton toolStripButton33, toolStripButton34, toolStripButton35, toolStripButton86, toolStripButton87, toolStripButton88, toolStripButton89;
+        private ToolStripComboBox toolStripComboBox8, toolStripComboBox10;
+        private ToolStrip toolStrip2, toolStrip8, toolStrip4, toolStrip11, toolStrip12;
+        private ToolStripTextBox toolStripTextBox1, toolStripTextBox8, toolStripTextBox4, toolStripTextBox11, toolStripTextBox3, toolStripTextBox12, toolStripTextBox5, toolStripTextBox6;
+        private ToolStripLabel toolStripLabel1, toolStripLabel7, toolStripLabel19, toolStripLabel5, toolStripLabel26, toolStripLabel9, toolStripLabel29, toolStripLabel22;
+        private ToolStripLabel toolStripLabel11;
+        private TextBox textBox2, textBox3, Invoice_IDtxt, Referencetxt, Billingtxt, Shippingtxt, GSTIN, B2B;
+        private TextBox TCS2, EOGSTIN, EMID, TotalInvoce, TotalDiscount, TotalTaxable, TotalIGST, TotalCGST;
+        private TextBox TotalSGST, TotalCESS, TotalGrand, textBox1, textBox20, TT, TS, TC;
+        private TextBox TI, TCE, TTA, TV, PTT, PTS, PTC, PTI;
+        private TextBox PTCE, PTTA, PTV, textBox11, textBox12, textBox13, textBox14, textBox15;
+        private TextBox textBox16, textBox17, textBox19;
+        private DataGridViewComboBoxColumn Column15, Column16, Combo1, Column1, Column2, Column3, Column17, Column4;
+        private DataGridView dataGridView5, dataGridView3, dataGridView2, dataGridView1, dataGridView8, dataGridView15, dataGridView9, dataGridView11;
+        private DataGridView dataGridView12, dataGridView13, dataGridView7, extraData;
+        private DateTimePicker dateTimePicker1, dateTimePicker2, dateTimePicker5, dateTimePicker6, dateTimePicker7, dateTimePicker8, dateT, dateT1;
+        private DateTimePicker dateT2, dateT3, dateT4, dateT5;
+        private ComboBox comboBox2, comboBox6, comboBox7, comboBox10, comboBox12, comboBox13;
+        private Label TCS1, label56, label109, label110, label111, label112, label33, label129;
+        private Label label130, label131, label103, label104, label105, label106, label108, ProccessingLabel;
+        private LinkLabel linkLabel2, linkLabel4, linkLabel1, linkLabel3, linkLabel9, linkLabel10, linkLabel11, linkLabel12;
+        private LinkLabel linkLabel13, linkLabel14;
+        private Button button26, button27, button1, button5, button4, button23, button25, button9;
+        private Button button16, button17, button18, button10, button20, button21, button22;
+        private Panel panel1, panel5, panel7, panel8, panel9;
+        private RadioButton radioButton1, radioButton2, radioButton3, radioButton4;
+        private OpenFileDialog BrowseFile;
+        private TabControl tabControl1;
+        private CheckBox sendBulkSMS, HeaderCheckBox, HeaderCheckBox1, InvoiceCheckBox, InvoiceCheckBox1, InvoiceCheckBox2, BusinessNameCheckBox, BusinessNameCheckBox1;
+        private CheckBox BusinessNameCheckBox2;
+        private ProgressBar p;
     }
 }
