@@ -546,7 +546,7 @@ namespace TalreFen
             this.toolStripButton50 = new ToolStripButton("Inventory Notes") { CheckOnClick = true };
             this.toolStripComboBox8 = new ToolStripComboBox();
             this.toolStripButton57 = B("Send Bulk Email", this.toolStripButton57_Click);
-            this.toolStrip2 = new ToolStrip(this.toolStripButton72, this.toolStripButton73, this.toolStripButton74, new ToolStripSeparator(), this.toolStripButton76, this.toolStripButton77, this.toolStripButton78, new ToolStripSeparator(), this.toolStripButton79, new ToolStripSeparator(), new ToolStripLabel("Inventory"), this.toolStripButton45, this.toolStripButton50, new ToolStripSeparator(), new ToolStripLabel("Email Template"), this.toolStripComboBox8, this.toolStripButton57, new ToolStripLabel("SMS"));
+            this.toolStrip2 = new ToolStrip(this.toolStripButton72, this.toolStripButton73, this.toolStripButton74, new ToolStripSeparator(), this.toolStripButton76, this.toolStripButton77, this.toolStripButton78, new ToolStripSeparator(), this.toolStripButton79, new ToolStripLabel("Inventory"), this.toolStripButton45, this.toolStripButton50, new ToolStripSeparator(), new ToolStripLabel("Email Template"), this.toolStripComboBox8, this.toolStripButton57, new ToolStripLabel("SMS"));
             // items
             this.toolStripTextBox1 = new ToolStripTextBox();
             this.toolStripButton5 = B("Search");
