@@ -487,6 +487,7 @@ namespace TalreFen
             FlowLayoutPanel F(DockStyle d, params Control[] cs) { var f = new FlowLayoutPanel { Dock = d, AutoSize = true }; f.Controls.AddRange(cs); return f; }
             TabPage T(string t, params Control[] cs) { var tp = new TabPage(t); tp.Controls.AddRange(cs); return tp; }
             ToolStripButton B(string t, EventHandler h = null) => new ToolStripButton(t, null, h);
+            ToolStrip S(params ToolStripItem[] items) { var ts = new ToolStrip(); ts.Items.AddRange(items); return ts; }
             DataGridViewComboBoxColumn A(string h, string n) => new DataGridViewComboBoxColumn { HeaderText = h, Name = n };
             this.toolStripStatusLabel1 = new ToolStripStatusLabel();
             this.toolStripStatusLabel2 = new ToolStripStatusLabel();
@@ -518,7 +519,9 @@ namespace TalreFen
             this.deleteAllItemToolStripMenuItem = new ToolStripMenuItem("Delete All Item", null, this.deleteAllItemToolStripMenuItem_Click);
             this.deleteAllReceiptToolStripMenuItem = new ToolStripMenuItem("Delete All Receipt", null, this.deleteAllReceiptToolStripMenuItem_Click);
             this.deleteAllToolStripMenuItem = new ToolStripMenuItem("Delete All", null, this.deleteAllToolStripMenuItem_Click);
-            this.deleteOperationToolStripMenuItem1 = new ToolStripMenuItem("Delete", null, this.deleteSalesInvoiceToolStripMenuItem, this.deletePurchaseInvoiceToolStripMenuItem, this.deleteEmailTemplateToolStripMenuItem, this.deleteSMSTemplateToolStripMenuItem, this.deleteAccountBalanceToolStripMenuItem, this.deleteInventoryManagementToolStripMenuItem, this.deleteBankAccountToolStripMenuItem, this.deleteAllBankManagementToolStripMenuItem, this.deleteSMTPSettingToolStripMenuItem, this.deleteAllSMSURLAPISettingToolStripMenuItem, this.deleteAllContactToolStripMenuItem, this.deleteAllItemToolStripMenuItem, this.deleteAllReceiptToolStripMenuItem, this.deleteAllToolStripMenuItem) { Visible = false };
+            this.deleteOperationToolStripMenuItem1 = new ToolStripMenuItem("Delete", null, this.deleteSalesInvoiceToolStripMenuItem, this.deletePurchaseInvoiceToolStripMenuItem, this.deleteEmailTemplateToolStripMenuItem, this.deleteSMSTemplateToolStripMenuItem,
+                this.deleteAccountBalanceToolStripMenuItem, this.deleteInventoryManagementToolStripMenuItem, this.deleteBankAccountToolStripMenuItem, this.deleteAllBankManagementToolStripMenuItem,
+                this.deleteSMTPSettingToolStripMenuItem, this.deleteAllSMSURLAPISettingToolStripMenuItem, this.deleteAllContactToolStripMenuItem, this.deleteAllItemToolStripMenuItem, this.deleteAllReceiptToolStripMenuItem, this.deleteAllToolStripMenuItem) { Visible = false };
             this.createBulkSalesInvoiceWithMultipleItemToolStripMenuItem = new ToolStripMenuItem("Create Bulk Sales Invoice With Multiple Item", null, this.createBulkSalesInvoiceWithMultipleItemToolStripMenuItem_Click);
             this.createBulkPurchaseInvoiceWithMultipleItemToolStripMenuItem = new ToolStripMenuItem("Create Bulk Purchase Invoice With Multiple Item", null, this.createBulkPurchaseInvoiceWithMultipleItemToolStripMenuItem_Click);
             this.createBulkExpensesToolStripMenuItem = new ToolStripMenuItem("Create Bulk Expenses", null, this.createBulkExpensesToolStripMenuItem_Click);
@@ -546,7 +549,8 @@ namespace TalreFen
             this.toolStripButton50 = new ToolStripButton("Inventory Notes") { CheckOnClick = true };
             this.toolStripComboBox8 = new ToolStripComboBox();
             this.toolStripButton57 = B("Send Bulk Email", this.toolStripButton57_Click);
-            this.toolStrip2 = new ToolStrip(this.toolStripButton72, this.toolStripButton73, this.toolStripButton74, new ToolStripSeparator(), this.toolStripButton76, this.toolStripButton77, this.toolStripButton78, new ToolStripSeparator(), this.toolStripButton79, new ToolStripLabel("Inventory"), this.toolStripButton45, this.toolStripButton50, new ToolStripSeparator(), new ToolStripLabel("Email Template"), this.toolStripComboBox8, this.toolStripButton57, new ToolStripLabel("SMS"));
+            this.toolStrip2 = S(this.toolStripButton72, this.toolStripButton73, this.toolStripButton74, new ToolStripSeparator(), this.toolStripButton76, this.toolStripButton77, this.toolStripButton78,
+                new ToolStripSeparator(), this.toolStripButton79, new ToolStripLabel("Inventory"), this.toolStripButton45, this.toolStripButton50, new ToolStripSeparator(), new ToolStripLabel("Email Template"), this.toolStripComboBox8, this.toolStripButton57, new ToolStripLabel("SMS"));
             // items
             this.toolStripTextBox1 = new ToolStripTextBox();
             this.toolStripButton5 = B("Search");
@@ -595,7 +599,8 @@ namespace TalreFen
             this.button1 = new Button { Text = "Save" };
             this.button1.Click += this.button1_Click;
             this.Combo1 = A("Item", "Combo1");
-            this.dataGridView3 = G(true, this.Combo1, C("Description"), C("Item Type"), C("HSN/SAC"), C("QTY"), C("Rate"), C("Discount"), C("Discount Amt"), C("Taxable"), C("CGST %"), C("CGST"), C("SGST %"), C("SGST"), C("IGST %"), C("IGST"), C("CESS %"), C("CESS"), C("Total"), C("Notes"));
+            this.dataGridView3 = G(true, this.Combo1, C("Notes"), C("Type"), C("HSN/SAC"), C("QTY"), C("Rate"), C("Discount"), C("Total Discount"), C("Taxable Value"), C("CGST %"), C("CGST"), C("SGST %"), C("SGST"), C("IGST %"), C("IGST"), C("CESS %"), C("CESS"), C("Total"), C("Item Notes"));
+            this.dataGridView3.Columns[1].Visible = false;
             this.textBox1 = new TextBox { Location = new Point(11, 8) };
             this.label56 = new Label { Text = "0", Location = new Point(11, 32), AutoSize = true };
             this.button5 = new Button { Location = new Point(11, 54), Width = 150 };
@@ -631,7 +636,8 @@ namespace TalreFen
             this.SGST = C("SGST %");
             this.IGST = C("IGST %");
             this.CESS = C("CESS %");
-            this.dataGridView4 = G(true, this.Combo2, C("Description"), C("Item Type"), C("HSN/SAC"), C("QTY"), C("Rate"), this.Discount, C("Discount Amt"), C("Taxable"), this.CGST, C("CGST"), this.SGST, C("SGST"), this.IGST, C("IGST"), this.CESS, C("CESS"), C("Total"), C("Notes"));
+            this.dataGridView4 = G(true, this.Combo2, C("Notes"), C("Type"), C("HSN/SAC"), C("QTY"), C("Rate"), this.Discount, C("Total Discount"), C("Taxable Value"), this.CGST, C("CGST"), this.SGST, C("SGST"), this.IGST, C("IGST"), this.CESS, C("CESS"), C("Total"), C("Item Notes"));
+            this.dataGridView4.Columns[1].Visible = false;
             this.dataGridView4.CellValueChanged += this.dataGridView4_CellValueChanged;
             this.dataGridView4.MouseClick += this.dataGridView4_MouseClick;
             // line adjust panels shown over the purchase grid (placed in form coordinates)
@@ -643,17 +649,17 @@ namespace TalreFen
             this.label112.Click += this.label112_Click;
             this.button23 = new Button { Location = new Point(11, 77), Width = 150 };
             this.button23.Click += this.button23_Click;
-            this.panel7 = new Panel { Size = new Size(210, 110), BorderStyle = BorderStyle.FixedSingle };
+            this.panel7 = new Panel { Size = new Size(210, 110), BorderStyle = BorderStyle.FixedSingle, Visible = false };
             this.panel7.Controls.AddRange(new Control[] { this.textBox20, this.label109, this.label110, this.label111, this.label112, this.button23 });
-            this.panel8 = new Panel { Size = new Size(210, 110), BorderStyle = BorderStyle.FixedSingle };
+            this.panel8 = new Panel { Size = new Size(210, 110), BorderStyle = BorderStyle.FixedSingle, Visible = false };
             this.button25 = new Button { Location = new Point(11, 54), Width = 150 };
-            this.panel9 = new Panel { Size = new Size(218, 139), BorderStyle = BorderStyle.FixedSingle };
+            this.panel9 = new Panel { Size = new Size(218, 139), BorderStyle = BorderStyle.FixedSingle, Visible = false };
             this.panel9.Controls.Add(this.button25);
             // sales list
             this.toolStripTextBox8 = new ToolStripTextBox();
             this.toolStripTextBox8.Click += this.toolStripTextBox8_Click;
             this.toolStripButton52 = new ToolStripButton("Search", null, this.toolStripButton52_Click) { CheckOnClick = true };
-            this.toolStrip8 = new ToolStrip(new ToolStripLabel("From"), new ToolStripLabel("To"), this.toolStripTextBox8, this.toolStripButton52);
+            this.toolStrip8 = S(new ToolStripLabel("From"), new ToolStripLabel("To"), this.toolStripTextBox8, this.toolStripButton52);
             this.toolStripTextBox4 = new ToolStripTextBox();
             this.toolStripButton24 = B("Search");
             this.toolStripButton25 = B("First");
@@ -666,7 +672,7 @@ namespace TalreFen
             this.toolStripLabel19 = new ToolStripLabel("0 To 0");
             this.toolStripButton55 = new ToolStripButton("Next", null, this.toolStripButton55_Click) { Enabled = false };
             this.toolStripButton56 = new ToolStripButton("Last", null, this.toolStripButton56_Click) { Enabled = false };
-            this.toolStrip4 = new ToolStrip(this.toolStripTextBox4, this.toolStripButton24, new ToolStripSeparator(), this.toolStripButton25, this.toolStripButton26, this.toolStripLabel7, this.toolStripButton27, this.toolStripButton28, new ToolStripSeparator(), this.toolStripButton53, this.toolStripButton54, this.toolStripLabel19, this.toolStripButton55, this.toolStripButton56);
+            this.toolStrip4 = S(this.toolStripTextBox4, this.toolStripButton24, new ToolStripSeparator(), this.toolStripButton25, this.toolStripButton26, this.toolStripLabel7, this.toolStripButton27, this.toolStripButton28, new ToolStripSeparator(), this.toolStripButton53, this.toolStripButton54, this.toolStripLabel19, this.toolStripButton55, this.toolStripButton56);
             this.toolStrip4.ItemClicked += this.toolStrip4_ItemClicked;
             this.TT = new TextBox(); this.TS = new TextBox(); this.TC = new TextBox(); this.TI = new TextBox(); this.TCE = new TextBox(); this.TTA = new TextBox(); this.TV = new TextBox();
             this.Column1 = A("Action", "Column1");
@@ -674,7 +680,7 @@ namespace TalreFen
             // purchase list
             this.toolStripTextBox11 = new ToolStripTextBox();
             this.toolStripButton80 = new ToolStripButton("Search", null, this.toolStripButton80_Click) { CheckOnClick = true };
-            this.toolStrip11 = new ToolStrip(new ToolStripLabel("From"), new ToolStripLabel("To"), this.toolStripTextBox11, this.toolStripButton80);
+            this.toolStrip11 = S(new ToolStripLabel("From"), new ToolStripLabel("To"), this.toolStripTextBox11, this.toolStripButton80);
             this.toolStripTextBox3 = new ToolStripTextBox();
             this.toolStripButton17 = B("Search");
             this.toolStripButton18 = B("First");
@@ -693,7 +699,7 @@ namespace TalreFen
             // receipts
             this.toolStripTextBox12 = new ToolStripTextBox();
             this.toolStripButton85 = new ToolStripButton("Search", null, this.toolStripButton85_Click) { CheckOnClick = true };
-            this.toolStrip12 = new ToolStrip(new ToolStripLabel("From"), new ToolStripLabel("To"), this.toolStripTextBox12, this.toolStripButton85);
+            this.toolStrip12 = S(new ToolStripLabel("From"), new ToolStripLabel("To"), this.toolStripTextBox12, this.toolStripButton85);
             this.toolStripTextBox5 = new ToolStripTextBox();
             this.toolStripButton31 = B("Search");
             this.toolStripButton32 = B("First", this.toolStripButton32_Click);
@@ -792,18 +798,18 @@ namespace TalreFen
             // tabs
             this.tabControl1 = new TabControl { Dock = DockStyle.Fill };
             this.tabControl1.TabPages.AddRange(new TabPage[] {
-                T("Items", this.dataGridView5, F(DockStyle.Top, this.textBox2, this.textBox3), new ToolStrip(this.toolStripTextBox1, this.toolStripButton5, this.toolStripLabel1)),
-                T("Contacts", this.dataGridView6, new ToolStrip(this.toolStripTextBox2, this.toolStripButton9, this.toolStripLabel3)),
+                T("Items", this.dataGridView5, F(DockStyle.Top, this.textBox2, this.textBox3), S(this.toolStripTextBox1, this.toolStripButton5, this.toolStripLabel1)),
+                T("Contacts", this.dataGridView6, S(this.toolStripTextBox2, this.toolStripButton9, this.toolStripLabel3)),
                 T("Sales Invoice", this.panel1, this.panel5, this.dataGridView3, F(DockStyle.Bottom, L("Total"), this.TotalInvoce, L("Discount"), this.TotalDiscount, L("Taxable"), this.TotalTaxable, L("IGST"), this.TotalIGST, L("CGST"), this.TotalCGST, L("SGST"), this.TotalSGST, L("CESS"), this.TotalCESS, L("Grand Total"), this.TotalGrand, this.button1),
                     F(DockStyle.Top, L("Customer"), this.comboBox1, this.linkLabel2, this.linkLabel4, L("Invoice No"), this.Invoice_IDtxt, L("Date"), this.dateTimePicker1, L("Reference"), this.Referencetxt, L("Due Date"), this.dateTimePicker2, L("Terms"), this.comboBox2, L("Billing"), this.Billingtxt, L("Shipping"), this.Shippingtxt, L("GSTIN"), this.GSTIN, L("B2B/B2C"), this.B2B, this.TCS1, this.TCS2, this.EOGSTIN, this.EMID, this.button26, this.button27)),
                 T("Sales List", this.dataGridView2, F(DockStyle.Bottom, L("Invoices"), this.TT, L("SGST"), this.TS, L("CGST"), this.TC, L("IGST"), this.TI, L("CESS"), this.TCE, L("Total Tax"), this.TTA, L("Total"), this.TV), this.toolStrip4, this.toolStrip8),
                 T("Purchase Invoice", this.dataGridView4, F(DockStyle.Bottom, L("Total"), this.PurchaseTotal, L("Discount"), this.PurchaseTotalDiscount, L("Taxable"), this.PurchaseTotalTaxable, L("IGST"), this.PurchaseTotalIGST, L("CGST"), this.PurchaseTotalCGST, L("SGST"), this.PurchaseTotalSGST, L("CESS"), this.PurchaseTotalCESS, L("GST"), this.PurchaseGST, L("Grand Total"), this.PurchaseTotalGrand, this.button4),
                     F(DockStyle.Top, L("Vendor"), this.comboBox3, this.linkLabel1, this.linkLabel3, L("Invoice No"), this.PurchaseInvoiceID, L("Date"), this.dateTimePicker4, L("Reference"), this.PurchaseReference, L("Due Date"), this.dateTimePicker3, L("Terms"), this.comboBox4)),
                 T("Purchase List", this.dataGridView1, F(DockStyle.Bottom, L("Invoices"), this.PTT, L("SGST"), this.PTS, L("CGST"), this.PTC, L("IGST"), this.PTI, L("CESS"), this.PTCE, L("Total Tax"), this.PTTA, L("Total"), this.PTV),
-                    new ToolStrip(this.toolStripTextBox3, this.toolStripButton17, new ToolStripSeparator(), this.toolStripButton18, this.toolStripButton19, this.toolStripLabel5, this.toolStripButton20, this.toolStripButton21, new ToolStripSeparator(), this.toolStripButton81, this.toolStripButton82, this.toolStripLabel26, this.toolStripButton83, this.toolStripButton84), this.toolStrip11),
-                T("Receipts", this.dataGridView8, new ToolStrip(this.toolStripTextBox5, this.toolStripButton31, new ToolStripSeparator(), this.toolStripButton32, this.toolStripButton33, this.toolStripLabel9, this.toolStripButton34, this.toolStripButton35, new ToolStripSeparator(), this.toolStripButton86, this.toolStripButton87, this.toolStripLabel29, this.toolStripButton88, this.toolStripButton89), this.toolStrip12),
-                T("Expenses", this.dataGridView15, new ToolStrip(this.toolStripLabel22, new ToolStripLabel("Rows"), this.toolStripComboBox10)),
-                T("Account Balance", this.dataGridView9, panelTotals, F(DockStyle.Top, this.label33), new ToolStrip(this.toolStripTextBox6, this.toolStripButton38, this.toolStripLabel11)),
+                    S(this.toolStripTextBox3, this.toolStripButton17, new ToolStripSeparator(), this.toolStripButton18, this.toolStripButton19, this.toolStripLabel5, this.toolStripButton20, this.toolStripButton21, new ToolStripSeparator(), this.toolStripButton81, this.toolStripButton82, this.toolStripLabel26, this.toolStripButton83, this.toolStripButton84), this.toolStrip11),
+                T("Receipts", this.dataGridView8, S(this.toolStripTextBox5, this.toolStripButton31, new ToolStripSeparator(), this.toolStripButton32, this.toolStripButton33, this.toolStripLabel9, this.toolStripButton34, this.toolStripButton35, new ToolStripSeparator(), this.toolStripButton86, this.toolStripButton87, this.toolStripLabel29, this.toolStripButton88, this.toolStripButton89), this.toolStrip12),
+                T("Expenses", this.dataGridView15, S(this.toolStripLabel22, new ToolStripLabel("Rows"), this.toolStripComboBox10)),
+                T("Account Balance", this.dataGridView9, panelTotals, F(DockStyle.Top, this.label33), S(this.toolStripTextBox6, this.toolStripButton38, this.toolStripLabel11)),
                 T("Quick Invoice", this.dataGridView11, F(DockStyle.Top, this.button10),
                     F(DockStyle.Top, L("Customer"), this.comboBox11, L("Item"), this.comboBox12, this.dateTimePicker8, L("Rate"), this.textBox16, L("Billing Price"), this.textBox17, this.button18),
                     F(DockStyle.Top, L("Customer"), this.comboBox9, L("Item"), this.comboBox10, this.dateTimePicker7, L("Total"), this.textBox14, L("QTY"), this.textBox15, this.button17),
