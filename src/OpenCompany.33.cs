@@ -112,9 +112,16 @@ namespace TalreFen
 
         void OpenPdf(string path)
         {
-            if (File.Exists(path))
+            try
             {
-                Process.Start(path.Replace('\\', Path.DirectorySeparatorChar));
+                if (File.Exists(path))
+                {
+                    Process.Start(path.Replace('\\', Path.DirectorySeparatorChar));
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.GetType() + " ||  " + ex.Message.ToString());
             }
         }
 
