@@ -41,13 +41,13 @@ namespace TalreFen
                     // The totals are read from the on-screen labels before Excel starts, so the
                     // second sheet shows what was displayed at the time of the click, not a
                     // recount from the database.
-                    TotalTranasction_1 = TT.Text.ToString();
-                    TotalValue_2 = TI.Text.ToString();
-                    TotalCGST_3 = TC.Text.ToString();
-                    TotalSGST_4 = TS.Text.ToString();
-                    TotalIGST_5 = TCE.Text.ToString();
-                    TotalCESS_6 = TTA.Text.ToString();
-                    TotalTax_7 = TV.Text.ToString();
+                    TotalTranasction_1 = PTT.Text.ToString();
+                    TotalValue_2 = PTI.Text.ToString();
+                    TotalCGST_3 = PTC.Text.ToString();
+                    TotalSGST_4 = PTS.Text.ToString();
+                    TotalIGST_5 = PTCE.Text.ToString();
+                    TotalCESS_6 = PTTA.Text.ToString();
+                    TotalTax_7 = PTV.Text.ToString();
 
                     Excel.Application xlexcel = new Excel.Application();
                     try
