@@ -151,7 +151,9 @@ namespace TalreFen
         protected List<string[]> Lines(List<string[]> rows, string who, bool purchase, out string contact, out DateTime date)
         {
             string[] h = rows[0];
-            date = Row(h, () => Convert.ToDateTime(h[2])).Date;
+            DateTime d;
+            if (!DateTime.TryParse(h[2], out d)) throw new Exception("Row " + h[0] + ": '" + h[2] + "' is not a valid date");
+            date = d.Date;
             string c = Row(h, () => BulkSheet.Contact(Company_ID, h[3], "") ?? throw new Exception(who + " '" + h[3] + "' not found"));
             contact = c;
             return rows.Select(r => Row(r, () =>
