@@ -129,12 +129,12 @@ namespace TalreFen
                                                     // Grid values have leading and trailing apostrophes
                                                     // trimmed. Only the display is affected; the lookup
                                                     // above used the untrimmed text.
-                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(successCount - 1, user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
 
                                                 else
                                                 {
-                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
                                             }
                                         }
@@ -150,12 +150,12 @@ namespace TalreFen
                                             {
                                                 if (Convert.ToInt32(dt1.Rows[0][0].ToString()) == 1)
                                                 {
-                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(successCount - 1, user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
 
                                                 else
                                                 {
-                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
                                             }
                                         }
@@ -172,12 +172,12 @@ namespace TalreFen
                                             {
                                                 if (Convert.ToInt32(dt1.Rows[0][0].ToString()) == 1)
                                                 {
-                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(successCount - 1, user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
 
                                                 else
                                                 {
-                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
                                             }
                                         }
@@ -192,7 +192,7 @@ namespace TalreFen
 
                                         else if (business_na.ToString().Trim() == "" && user_ID.ToString().Trim() == "")
                                         {
-                                            label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                            label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                         }
                                     }
                                     catch (Exception ex)
@@ -209,7 +209,7 @@ namespace TalreFen
                                         // Shows the failing row with whatever field values were
                                         // read before the exception. Fields not yet read still
                                         // hold the previous row's values.
-                                        dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                        dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                     }
                                 }
                             }
@@ -241,12 +241,12 @@ namespace TalreFen
                                                 // count as failures.
                                                 if (Convert.ToInt32(dt1.Rows[0][0].ToString()) == 1)
                                                 {
-                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(successCount - 1, user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
 
                                                 else
                                                 {
-                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
                                             }
                                         }
@@ -261,12 +261,12 @@ namespace TalreFen
                                             {
                                                 if (Convert.ToInt32(dt1.Rows[0][0].ToString()) == 1)
                                                 {
-                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(successCount - 1, user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
 
                                                 else
                                                 {
-                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
 
                                                 }
                                             }
@@ -281,12 +281,12 @@ namespace TalreFen
                                             {
                                                 if (Convert.ToInt32(dt1.Rows[0][0].ToString()) == 1)
                                                 {
-                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(successCount - 1, user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
 
                                                 else
                                                 {
-                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
                                             }
                                         }
@@ -298,7 +298,7 @@ namespace TalreFen
 
                                         else if (business_na.ToString().Trim() == "" && user_ID.ToString().Trim() == "")
                                         {
-                                            label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                            label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                         }
                                     }
                                     catch (Exception ex)
@@ -307,7 +307,7 @@ namespace TalreFen
                                         // and then the loop continues.
                                         label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Insertion Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1);
                                         File.AppendAllText(file, Environment.NewLine + Environment.NewLine + DateTime.Now + "     " + ex.GetType() + System.Environment.NewLine + ex.Message.ToString() + ex.StackTrace.Substring(ex.StackTrace.LastIndexOf(' ')));
-                                        dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                        dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                     }
                                 }
                             }
@@ -337,12 +337,12 @@ namespace TalreFen
                                                 // Exactly one match is a success.
                                                 if (Convert.ToInt32(dt1.Rows[0][0].ToString()) == 1)
                                                 {
-                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(successCount - 1, user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
 
                                                 else
                                                 {
-                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
                                             }
                                         }
@@ -355,12 +355,12 @@ namespace TalreFen
                                             {
                                                 if (Convert.ToInt32(dt1.Rows[0][0].ToString()) == 1)
                                                 {
-                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(successCount - 1, user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
 
                                                 else
                                                 {
-                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
                                             }
                                         }
@@ -373,12 +373,12 @@ namespace TalreFen
                                             {
                                                 if (Convert.ToInt32(dt1.Rows[0][0].ToString()) == 1)
                                                 {
-                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(successCount - 1, user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
 
                                                 else
                                                 {
-                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
                                             }
                                         }
@@ -390,7 +390,7 @@ namespace TalreFen
 
                                         else if (business_na.ToString().Trim() == "" && user_ID.ToString().Trim() == "")
                                         {
-                                            label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                            label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                         }
                                     }
                                     catch (Exception ex)
@@ -399,7 +399,7 @@ namespace TalreFen
                                         // and then the loop continues.
                                         label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Insertion Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1);
                                         File.AppendAllText(file, Environment.NewLine + Environment.NewLine + DateTime.Now + "     " + ex.GetType() + System.Environment.NewLine + ex.Message.ToString() + ex.StackTrace.Substring(ex.StackTrace.LastIndexOf(' ')));
-                                        dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                        dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                     }
                                 }
                             }
@@ -427,12 +427,12 @@ namespace TalreFen
                                                 // count as failures.
                                                 if (Convert.ToInt32(dt1.Rows[0][0].ToString()) == 1)
                                                 {
-                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(successCount - 1, user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
 
                                                 else
                                                 {
-                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
                                             }
                                         }
@@ -445,12 +445,12 @@ namespace TalreFen
                                             {
                                                 if (Convert.ToInt32(dt1.Rows[0][0].ToString()) == 1)
                                                 {
-                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(successCount - 1, user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
 
                                                 else
                                                 {
-                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
 
                                                 }
                                             }
@@ -464,12 +464,12 @@ namespace TalreFen
                                             {
                                                 if (Convert.ToInt32(dt1.Rows[0][0].ToString()) == 1)
                                                 {
-                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(successCount - 1, user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label104.Invoke(new Action(() => label104.Visible = true)); successCount = (successCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Success : " + (successCount - 1).ToString())); remaining = (remaining - 1); dataGridView12.Invoke(new Action(() => dataGridView12.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
 
                                                 else
                                                 {
-                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                                    label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                                 }
                                             }
                                         }
@@ -481,7 +481,7 @@ namespace TalreFen
 
                                         else if (business_na.ToString().Trim() == "" && user_ID.ToString().Trim() == "")
                                         {
-                                            label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                            label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                         }
                                     }
                                     catch (Exception ex)
@@ -490,7 +490,7 @@ namespace TalreFen
                                         // the grid are updated. The resulting file content is the
                                         // same.
                                         File.AppendAllText(file, Environment.NewLine + Environment.NewLine + DateTime.Now + "     " + ex.GetType() + System.Environment.NewLine + ex.Message.ToString() + ex.StackTrace.Substring(ex.StackTrace.LastIndexOf(' ')));
-                                        label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Insertion Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add((failCount - 1), user_ID.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), TIN_NO.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
+                                        label106.Invoke(new Action(() => label106.Visible = true)); failCount = (failCount + 1); label105.Invoke(new Action(() => label105.Text = "Contact Insertion Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1); dataGridView13.Invoke(new Action(() => dataGridView13.Rows.Add(TIN_NO.Trim(new Char[] { '\'', '\'' }), business_na.Trim(new Char[] { '\'', '\'' }), user_ID.Trim(new Char[] { '\'', '\'' }), Contact_Name.Trim(new Char[] { '\'', '\'' }), Sales_Exec_ID.Trim(new Char[] { '\'', '\'' }))));
                                     }
                                 }
                             }
