@@ -112,11 +112,11 @@ namespace TalreFen
                         }
                         // Resets paging to the first page of 25 records and reloads the list so
                         // new contacts show.
-                        toolStripButton9.Text = "Search";
-                        pagerecordItem1 = 25;
-                        pagecounnterItem1 = 0;
+                        form.toolStripButton9.Text = "Search";
+                        form.pagerecordItem1 = 25;
+                        form.pagecounnterItem1 = 0;
                         form.itemcount1 = 0;
-                        selectData2();
+                        form.selectData2();
                         MessageBox.Show("Upload Successfully.");
                         textBox1.Text = "";
                         // Clears the chosen file so the next click needs a new selection.
