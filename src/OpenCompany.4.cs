@@ -12,7 +12,7 @@ namespace TalreFen
     {
         private long Company_ID;
 
-        long pagecounnterItem1 = 0;
+        internal long pagecounnterItem1 = 0;
         private DataSet Contact;
         private DataSet Purchase;
         private DataSet Contact_Ledger;
@@ -33,7 +33,7 @@ namespace TalreFen
         private Label PurchaseTotal;
         private ComboBox comboBox4;
         private ToolStripTextBox toolStripTextBox2;
-        private ToolStripButton toolStripButton9;
+        internal ToolStripButton toolStripButton9;
         private ToolStripLabel toolStripLabel3;
         private ToolStripButton toolStripButton17;
         private DataGridView dataGridView6;

@@ -24,7 +24,7 @@ namespace TalreFen
         string file = Application.StartupPath + "\\Setting\\log.txt";
 
         int pagerecordItem = 25;
-        int pagerecordItem1 = 25;
+        internal int pagerecordItem1 = 25;
         int pagerecordItem2 = 25;
         int pagerecordItem3 = 25;
         int pagerecordItem4 = 25;
