@@ -90,8 +90,11 @@ namespace TalreFen
                 extraData.Columns.Add("Value", "Value");
                 foreach (DataColumn c in ex.Columns)
                 {
-                    object v = ex.Rows[0][c];
-                    extraData.Rows.Add(c.ColumnName, "", v is DateTime ? ((DateTime)v).ToString("MM-dd-yyyy", CultureInfo.InvariantCulture) : v.ToString());
+                    // The save parses the date rows as MM-dd-yyyy; a date stored in another form is turned back into it.
+                    string v = ex.Rows[0][c].ToString();
+                    DateTime d;
+                    if (c.ColumnName.Contains("Date") && !DateTime.TryParseExact(v, "MM-dd-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out d) && DateTime.TryParse(v, out d)) v = d.ToString("MM-dd-yyyy", CultureInfo.InvariantCulture);
+                    extraData.Rows.Add(c.ColumnName, "", v);
                 }
             }
         }

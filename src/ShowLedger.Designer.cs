@@ -24,7 +24,7 @@ namespace TalreFen
             this.Contact_ID = Contact_ID;
             InitializeComponent();
             this.Text = "Ledger : " + Business_Name;
-            ledger = EditInvoiceSale.Query("select Date,Type,Invoice_ID as 'Invoice No',Balance_Type as 'Cr/Dr',case when Balance > 0 then Balance else 0 end as 'Credit',case when Balance < 0 then -Balance else 0 end as 'Debit',Closing_Balance as 'Balance' from Ledger where MLedger_ID = @p0 and Con_ID = @p1 order by ID", Company_ID, Contact_ID);
+            ledger = EditInvoiceSale.Query("select Date,Type,Invoice_ID as 'Invoice No',Balance_Type as 'Cr/Dr',case when cast(Balance as real) > 0 then cast(Balance as real) else 0 end as 'Credit',case when cast(Balance as real) < 0 then -Balance else 0 end as 'Debit',Closing_Balance as 'Balance' from Ledger where MLedger_ID = @p0 and Con_ID = @p1 order by ID", Company_ID, Contact_ID);
             dataGridView1.DataSource = ledger;
         }
 
