@@ -35,7 +35,7 @@ namespace TalreFen
             this.buttonvalue1 = buttonvalue1;
             this.buttonvalue2 = buttonvalue2;
             InitializeComponent();
-            DataTable dt = Query("select * from Invoice_Sales where Invoice_ID = @p0 and Company_ID = @p1", Invoice_ID, Company_ID);
+            DataTable dt = SqlParam.Select("select * from Invoice_Sales where Invoice_ID = @p0 and Company_ID = @p1", Invoice_ID, Company_ID);
             if (dt.Rows.Count == 0) return;
             DataRow r = dt.Rows[0];
             ContactID = Convert.ToInt64(r["Customer_Name"]);
@@ -70,7 +70,7 @@ namespace TalreFen
             c0.DataSource = Database.SelectItemList(Convert.ToInt64(Company_ID));
             c0.DisplayMember = "Item_Description";
             c0.ValueMember = "ID";
-            foreach (DataRow l in Query("select Item_Description,'Add',Item_Type,HSN,QUT,Rate_Item,Discount,QUT*Discount,Taxable_Value,CGST_Per,CGST_Amt,SGST_Per,SGST_Amt,IGST_Per,IGST_Amt,CESS_Per,CESS_Amt,Total,Item_Notes from Invoice_Sales_List where Invoice_ID = @p0 and Company_ID = @p1 order by ID", Invoice_ID, Company_ID).Rows)
+            foreach (DataRow l in SqlParam.Select("select Item_Description,'Add',Item_Type,HSN,QUT,Rate_Item,Discount,QUT*Discount,Taxable_Value,CGST_Per,CGST_Amt,SGST_Per,SGST_Amt,IGST_Per,IGST_Amt,CESS_Per,CESS_Amt,Total,Item_Notes from Invoice_Sales_List where Invoice_ID = @p0 and Company_ID = @p1 order by ID", Invoice_ID, Company_ID).Rows)
             {
                 dataGridView3.Rows.Add(l.ItemArray);
                 string k = l[0].ToString();
@@ -80,7 +80,7 @@ namespace TalreFen
             Calcinvoice();
             summarySale();
 
-            DataTable ex = Query("select TallyFormatExTerms_of_Delivery,TallyFormatExMode_Terms_of_Payment,TallyFormatExSuppliers_Ref,TallyFormatExOther_Reference,TallyFormatExPurchase_Order_No,TallyFormatExDated,TallyLRFormatSuppliers_Ref,TallyLRFormatMode_Terms_of_Payment,TallyLRFormatDelivery_Challan,TallyLRFormatDelivery_Date,TallyLRFormatPurchase_Order_No,TallyLRFormatPurchase_Order_Date,TallyLRFormatTransportation_Mode,TallyLRFormatTransport_Company,TallyLRFormatVehicle_No,TallyLRFormatDespatch_Date,TallyLRFormatL_R_No,Tally_FormatDelivery_Note,Tally_FormatMode_Terms_of_Payment,Tally_FormatSuppliers_Ref,Tally_FormatOther_Reference,Tally_FormatBuyer_Order_No,Tally_FormatDated,Tally_FormatDespatch_Document_No,Tally_FormatDelivery_Note_Date,Tally_FormatDespatched_Through,Tally_FormatTerms_of_Delivery,WithoutGSTPayment_Terms,Payment_Due_Date,MultiChallan_No,MultiChallan_Date,MultiOrder_No,MultiOrder_Date,MultiDespatched_Through,Consignee_Name,Consignee_Address,State_Name,GSTIN,Contact_Person,Contact_Num,Email from ExtraData where Invoice_ID = @p0 and EXTRA_ID = @p1", Invoice_ID, Company_ID);
+            DataTable ex = SqlParam.Select("select TallyFormatExTerms_of_Delivery,TallyFormatExMode_Terms_of_Payment,TallyFormatExSuppliers_Ref,TallyFormatExOther_Reference,TallyFormatExPurchase_Order_No,TallyFormatExDated,TallyLRFormatSuppliers_Ref,TallyLRFormatMode_Terms_of_Payment,TallyLRFormatDelivery_Challan,TallyLRFormatDelivery_Date,TallyLRFormatPurchase_Order_No,TallyLRFormatPurchase_Order_Date,TallyLRFormatTransportation_Mode,TallyLRFormatTransport_Company,TallyLRFormatVehicle_No,TallyLRFormatDespatch_Date,TallyLRFormatL_R_No,Tally_FormatDelivery_Note,Tally_FormatMode_Terms_of_Payment,Tally_FormatSuppliers_Ref,Tally_FormatOther_Reference,Tally_FormatBuyer_Order_No,Tally_FormatDated,Tally_FormatDespatch_Document_No,Tally_FormatDelivery_Note_Date,Tally_FormatDespatched_Through,Tally_FormatTerms_of_Delivery,WithoutGSTPayment_Terms,Payment_Due_Date,MultiChallan_No,MultiChallan_Date,MultiOrder_No,MultiOrder_Date,MultiDespatched_Through,Consignee_Name,Consignee_Address,State_Name,GSTIN,Contact_Person,Contact_Num,Email from ExtraData where Invoice_ID = @p0 and EXTRA_ID = @p1", Invoice_ID, Company_ID);
             if (ex.Rows.Count > 0)
             {
                 // Row n of extraData carries column n in Cells[2], the layout button1_Click saves from.
@@ -102,18 +102,5 @@ namespace TalreFen
         void selectData9() { form.selectData9(); }
         void selectData12() { form.selectData12(); }
         void addSalesSearch() { form.addSalesSearch(); }
-
-        /// <summary>Runs a select with its values bound as @p0, @p1, ...</summary>
-        internal static DataTable Query(string sql, params object[] values)
-        {
-            DataTable t = new DataTable();
-            using (SQLiteConnection con = new SQLiteConnection(connectionString))
-            using (SQLiteDataAdapter a = new SQLiteDataAdapter(sql, con))
-            {
-                for (int i = 0; i < values.Length; i++) a.SelectCommand.Parameters.AddWithValue("@p" + i, values[i]);
-                a.Fill(t);
-            }
-            return t;
-        }
     }
 }

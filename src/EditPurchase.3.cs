@@ -18,7 +18,7 @@ namespace TalreFen
             this.Company_ID = Company_ID;
             this.Invoice_ID = Invoice_ID;
             InitializeComponent();
-            DataTable dt = EditInvoiceSale.Query("select * from Invoice_Purchase where Invoice_ID = @p0 and Company_ID = @p1", Invoice_ID, Company_ID);
+            DataTable dt = SqlParam.Select("select * from Invoice_Purchase where Invoice_ID = @p0 and Company_ID = @p1", Invoice_ID, Company_ID);
             if (dt.Rows.Count == 0) return;
             DataRow r = dt.Rows[0];
             comboBox3.DataSource = Database.SelectContactList(Company_ID);
@@ -35,7 +35,7 @@ namespace TalreFen
             c0.DataSource = Database.SelectItemList(Company_ID);
             c0.DisplayMember = "Item_Description";
             c0.ValueMember = "ID";
-            foreach (DataRow l in EditInvoiceSale.Query("select Item_Description,'Add',Item_Type,HSN,QUT,Rate_Item,Discount,QUT*Discount,Taxable_Value,CGST_Per,CGST_Amt,SGST_Per,SGST_Amt,IGST_Per,IGST_Amt,CESS_Per,CESS_Amt,Total,Item_Notes from Invoice_Purchase_List where Invoice_ID = @p0 and Company_ID = @p1 order by ID", Invoice_ID, Company_ID).Rows)
+            foreach (DataRow l in SqlParam.Select("select Item_Description,'Add',Item_Type,HSN,QUT,Rate_Item,Discount,QUT*Discount,Taxable_Value,CGST_Per,CGST_Amt,SGST_Per,SGST_Amt,IGST_Per,IGST_Amt,CESS_Per,CESS_Amt,Total,Item_Notes from Invoice_Purchase_List where Invoice_ID = @p0 and Company_ID = @p1 order by ID", Invoice_ID, Company_ID).Rows)
                 dataGridView4.Rows.Add(l.ItemArray);
             Calcinvoice1();
         }

@@ -6,7 +6,7 @@ namespace TalreFen
 {
     public partial class OpenCompany : Form
     {
-        private void inventoryGrid_CurrentCellDirtyStateChanged(object sender, EventArgs e)
+        private void dataGridView10_CurrentCellDirtyStateChanged(object sender, EventArgs e)
         {
             DataGridView grid = (DataGridView)sender;
             if (grid.IsCurrentCellDirty)
@@ -19,7 +19,7 @@ namespace TalreFen
         /// Runs the action picked in column 0 of the stock list. Cell 4 holds the item ID
         /// (Inventory_Ledger_ID), as AddItemForInventory.selectData19 lays the list out.
         /// </summary>
-        private void inventoryGrid_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        private void dataGridView10_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             try
             {
@@ -38,6 +38,17 @@ namespace TalreFen
             {
                 File.AppendAllText(file, Environment.NewLine + Environment.NewLine + DateTime.Now + "     " + ex.GetType() + Environment.NewLine + ex.Message.ToString() + ex.StackTrace.Substring(ex.StackTrace.LastIndexOf(' ')));
             }
+        }
+
+        private void toolStripButton90_Click(object sender, EventArgs e)
+        {
+            AddItemForInventory f = new AddItemForInventory(Company_ID, dataGridView10, sda6, ILedger, pagerecordItem6, pagecounnterItem6, toolStripLabel13, itemcount6, toolStripButton45.Text.ToString(), toolStripTextBox7, this, "");
+            f.ShowDialog();
+        }
+
+        private void toolStripButton91_Click(object sender, EventArgs e)
+        {
+            SendInventoryEmail();
         }
     }
 }

@@ -600,12 +600,13 @@ namespace TalreFen
             this.button1.Click += this.button1_Click;
             this.Combo1 = A("Item", "Combo1");
             this.dataGridView3 = G(true, this.Combo1, C("Notes"), C("Type"), C("HSN/SAC"), C("QTY"), C("Rate"), C("Discount"), C("Total Discount"), C("Taxable Value"), C("CGST %"), C("CGST"), C("SGST %"), C("SGST"), C("IGST %"), C("IGST"), C("CESS %"), C("CESS"), C("Total"), C("Item Notes"));
+            this.dataGridView3.MouseClick += this.dataGridView3_MouseClick;
             this.dataGridView3.Columns[1].Visible = false;
             this.textBox1 = new TextBox { Location = new Point(11, 8) };
             this.label56 = new Label { Text = "0", Location = new Point(11, 32), AutoSize = true };
             this.button5 = new Button { Location = new Point(11, 54), Width = 150 };
             this.button5.Click += this.button5_Click;
-            this.panel1 = new Panel { Size = new Size(180, 90), BorderStyle = BorderStyle.FixedSingle, Visible = false };
+            this.panel1 = new Panel { Size = new Size(180, 110), BorderStyle = BorderStyle.FixedSingle, Visible = false };
             this.panel1.Controls.AddRange(new Control[] { this.textBox1, this.label56, this.button5 });
             this.panel5 = new Panel { Size = new Size(180, 90), Visible = false };
             // purchase invoice
@@ -676,7 +677,10 @@ namespace TalreFen
             this.toolStrip4.ItemClicked += this.toolStrip4_ItemClicked;
             this.TT = new TextBox(); this.TS = new TextBox(); this.TC = new TextBox(); this.TI = new TextBox(); this.TCE = new TextBox(); this.TTA = new TextBox(); this.TV = new TextBox();
             this.Column1 = A("Action", "Column1");
+            this.Column1.Items.AddRange(new object[] { "Click Here", "PDF", "Edit", "JSON" });
             this.dataGridView2 = G(false, this.Column1);
+            this.dataGridView2.CellValueChanged += this.dataGridView2_CellValueChanged;
+            this.dataGridView2.CurrentCellDirtyStateChanged += this.dataGridView2_CurrentCellDirtyStateChanged;
             // purchase list
             this.toolStripTextBox11 = new ToolStripTextBox();
             this.toolStripButton80 = new ToolStripButton("Search", null, this.toolStripButton80_Click) { CheckOnClick = true };
@@ -695,7 +699,10 @@ namespace TalreFen
             this.toolStripButton84 = new ToolStripButton("Last", null, this.toolStripButton84_Click) { Enabled = false };
             this.PTT = new TextBox(); this.PTS = new TextBox(); this.PTC = new TextBox(); this.PTI = new TextBox(); this.PTCE = new TextBox(); this.PTTA = new TextBox(); this.PTV = new TextBox();
             this.Column2 = A("Action", "Column2");
+            this.Column2.Items.AddRange(new object[] { "Click Here", "Edit" });
             this.dataGridView1 = G(false, this.Column2);
+            this.dataGridView1.CellValueChanged += this.dataGridView1_CellValueChanged;
+            this.dataGridView1.CurrentCellDirtyStateChanged += this.dataGridView1_CurrentCellDirtyStateChanged;
             // receipts
             this.toolStripTextBox12 = new ToolStripTextBox();
             this.toolStripButton85 = new ToolStripButton("Search", null, this.toolStripButton85_Click) { CheckOnClick = true };
@@ -713,14 +720,20 @@ namespace TalreFen
             this.toolStripButton88 = new ToolStripButton("Next", null, this.toolStripButton88_Click) { Enabled = false };
             this.toolStripButton89 = new ToolStripButton("Last", null, this.toolStripButton89_Click) { Enabled = false };
             this.Column3 = A("Action", "Column3");
+            this.Column3.Items.AddRange(new object[] { "Open SAMPLE1", "Open SAMPLE2", "Re-Generate SAMPLE1", "Re-Generate SAMPLE2", "Delete" });
             this.dataGridView8 = G(false, this.Column3);
+            this.dataGridView8.CellValueChanged += this.dataGridView8_CellValueChanged;
+            this.dataGridView8.CurrentCellDirtyStateChanged += this.dataGridView8_CurrentCellDirtyStateChanged;
             // expenses
             this.toolStripLabel22 = new ToolStripLabel("0 To 0");
             this.toolStripComboBox10 = new ToolStripComboBox();
             this.toolStripComboBox10.Items.AddRange(new object[] { "25", "50", "100", "500" });
             this.toolStripComboBox10.SelectedIndexChanged += this.toolStripComboBox10_SelectedIndexChanged;
             this.Column17 = A("Action", "Column17");
+            this.Column17.Items.AddRange(new object[] { "Open PDF", "Re-Generate PDF", "Delete" });
             this.dataGridView15 = G(false, this.Column17);
+            this.dataGridView15.CellValueChanged += this.dataGridView15_CellValueChanged;
+            this.dataGridView15.CurrentCellDirtyStateChanged += this.dataGridView15_CurrentCellDirtyStateChanged;
             // account balances
             this.toolStripTextBox6 = new ToolStripTextBox();
             this.toolStripButton38 = B("Search");
@@ -732,12 +745,27 @@ namespace TalreFen
             var panelTotals = new Panel { Dock = DockStyle.Bottom, Height = 24 };
             panelTotals.Controls.AddRange(new Control[] { this.label129, this.label130, this.label131 });
             this.Column4 = A("Action", "Column4");
-            this.Column4.Items.AddRange(new object[] { "Show Ledger", "Adjust Balance" });
+            this.Column4.Items.AddRange(new object[] { "Click Here", "Show Ledger", "Adjust Balance" });
             this.dataGridView9 = G(false, this.Column4);
             this.dataGridView9.CellValueChanged += this.dataGridView9_CellValueChanged;
             this.dataGridView9.CurrentCellDirtyStateChanged += this.dataGridView9_CurrentCellDirtyStateChanged;
             this.dataGridView9.Resize += this.dataGridView9_Resize;
             this.dataGridView9.ColumnWidthChanged += this.dataGridView9_ColumnWidthChanged;
+            // stock, stock ledger and bank accounts
+            this.toolStripTextBox7 = new ToolStripTextBox();
+            this.toolStripLabel13 = new ToolStripLabel("0 To 0");
+            this.toolStripButton90 = B("Add Opening Stock", this.toolStripButton90_Click);
+            this.toolStripButton91 = B("Email Stock", this.toolStripButton91_Click);
+            this.Column5 = A("Action", "Column5");
+            this.Column5.Items.AddRange(new object[] { "Click Here", "Adjust QTY" });
+            this.dataGridView10 = G(false, this.Column5);
+            this.dataGridView10.CellValueChanged += this.dataGridView10_CellValueChanged;
+            this.dataGridView10.CurrentCellDirtyStateChanged += this.dataGridView10_CurrentCellDirtyStateChanged;
+            this.toolStripLabel15 = new ToolStripLabel("0 To 0");
+            this.dataGridView14 = G(false);
+            this.toolStripTextBox9 = new ToolStripTextBox();
+            this.dataGridView16 = G(false);
+            this.toolStripTextBox10 = new ToolStripTextBox();
             // quick invoice (dataGridView11 holds 28 fixed rows: name, value)
             this.comboBox5 = new ComboBox { Width = 200 }; this.comboBox6 = new ComboBox { Width = 200 }; this.dateTimePicker5 = new DateTimePicker(); this.textBox11 = new TextBox();
             this.textBox11.KeyPress += this.textBox11_KeyPress;
@@ -774,6 +802,7 @@ namespace TalreFen
             this.button22 = new Button { Text = "Clear" };
             this.button22.Click += this.button22_Click;
             this.linkLabel9 = new LinkLabel { Text = "Browse", AutoSize = true };
+            this.linkLabel9.LinkClicked += this.linkLabel9_LinkClicked;
             this.linkLabel10 = new LinkLabel { Text = "Sample Reverse", AutoSize = true };
             this.linkLabel10.LinkClicked += this.linkLabel10_LinkClicked;
             this.linkLabel11 = new LinkLabel { Text = "Sample Fix QTY", AutoSize = true };
@@ -794,13 +823,17 @@ namespace TalreFen
             this.dataGridView13.Dock = DockStyle.Bottom;
             this.dataGridView13.Height = 200;
             // monthly GST
-            this.dataGridView7 = G(false, C("Option"), C("Month"), C("Total Sales Invoice"), C("Sales Total"), C("Sales IGST"), C("Sales CGST"), C("Sales SGST"), C("Sales CESS"), C("Sales Total Tax"), C("Total Purchase Invoice"), C("Purchase Total"), C("Purchase IGST"), C("Purchase CGST"), C("Purchase SGST"), C("Purchase CESS"), C("Purchase Total Tax"), C("Difference"));
+            this.Column6 = A("Option", "Column6");
+            this.Column6.Items.AddRange(new object[] { "Select Option", "GSTR-1 CSV", "GSTR-1 JSON", "GSTR-3B Excel", "GSTR-1 CSV Between Two Months", "GSTR-1 JSON Between Two Months" });
+            this.dataGridView7 = G(false, this.Column6, C("Month"), C("Total Sales Invoice"), C("Sales Total"), C("Sales IGST"), C("Sales CGST"), C("Sales SGST"), C("Sales CESS"), C("Sales Total Tax"), C("Total Purchase Invoice"), C("Purchase Total"), C("Purchase IGST"), C("Purchase CGST"), C("Purchase SGST"), C("Purchase CESS"), C("Purchase Total Tax"), C("Difference"));
+            this.dataGridView7.CellValueChanged += this.dataGridView7_CellValueChanged;
+            this.dataGridView7.CurrentCellDirtyStateChanged += this.dataGridView7_CurrentCellDirtyStateChanged;
             // tabs
             this.tabControl1 = new TabControl { Dock = DockStyle.Fill };
             this.tabControl1.TabPages.AddRange(new TabPage[] {
                 T("Items", this.dataGridView5, F(DockStyle.Top, this.textBox2, this.textBox3), S(this.toolStripTextBox1, this.toolStripButton5, this.toolStripLabel1)),
                 T("Contacts", this.dataGridView6, S(this.toolStripTextBox2, this.toolStripButton9, this.toolStripLabel3)),
-                T("Sales Invoice", this.panel1, this.panel5, this.dataGridView3, F(DockStyle.Bottom, L("Total"), this.TotalInvoce, L("Discount"), this.TotalDiscount, L("Taxable"), this.TotalTaxable, L("IGST"), this.TotalIGST, L("CGST"), this.TotalCGST, L("SGST"), this.TotalSGST, L("CESS"), this.TotalCESS, L("Grand Total"), this.TotalGrand, this.button1),
+                T("Sales Invoice", this.panel5, this.dataGridView3, F(DockStyle.Bottom, L("Total"), this.TotalInvoce, L("Discount"), this.TotalDiscount, L("Taxable"), this.TotalTaxable, L("IGST"), this.TotalIGST, L("CGST"), this.TotalCGST, L("SGST"), this.TotalSGST, L("CESS"), this.TotalCESS, L("Grand Total"), this.TotalGrand, this.button1),
                     F(DockStyle.Top, L("Customer"), this.comboBox1, this.linkLabel2, this.linkLabel4, L("Invoice No"), this.Invoice_IDtxt, L("Date"), this.dateTimePicker1, L("Reference"), this.Referencetxt, L("Due Date"), this.dateTimePicker2, L("Terms"), this.comboBox2, L("Billing"), this.Billingtxt, L("Shipping"), this.Shippingtxt, L("GSTIN"), this.GSTIN, L("B2B/B2C"), this.B2B, this.TCS1, this.TCS2, this.EOGSTIN, this.EMID, this.button26, this.button27)),
                 T("Sales List", this.dataGridView2, F(DockStyle.Bottom, L("Invoices"), this.TT, L("SGST"), this.TS, L("CGST"), this.TC, L("IGST"), this.TI, L("CESS"), this.TCE, L("Total Tax"), this.TTA, L("Total"), this.TV), this.toolStrip4, this.toolStrip8),
                 T("Purchase Invoice", this.dataGridView4, F(DockStyle.Bottom, L("Total"), this.PurchaseTotal, L("Discount"), this.PurchaseTotalDiscount, L("Taxable"), this.PurchaseTotalTaxable, L("IGST"), this.PurchaseTotalIGST, L("CGST"), this.PurchaseTotalCGST, L("SGST"), this.PurchaseTotalSGST, L("CESS"), this.PurchaseTotalCESS, L("GST"), this.PurchaseGST, L("Grand Total"), this.PurchaseTotalGrand, this.button4),
@@ -808,7 +841,10 @@ namespace TalreFen
                 T("Purchase List", this.dataGridView1, F(DockStyle.Bottom, L("Invoices"), this.PTT, L("SGST"), this.PTS, L("CGST"), this.PTC, L("IGST"), this.PTI, L("CESS"), this.PTCE, L("Total Tax"), this.PTTA, L("Total"), this.PTV),
                     S(this.toolStripTextBox3, this.toolStripButton17, new ToolStripSeparator(), this.toolStripButton18, this.toolStripButton19, this.toolStripLabel5, this.toolStripButton20, this.toolStripButton21, new ToolStripSeparator(), this.toolStripButton81, this.toolStripButton82, this.toolStripLabel26, this.toolStripButton83, this.toolStripButton84), this.toolStrip11),
                 T("Receipts", this.dataGridView8, S(this.toolStripTextBox5, this.toolStripButton31, new ToolStripSeparator(), this.toolStripButton32, this.toolStripButton33, this.toolStripLabel9, this.toolStripButton34, this.toolStripButton35, new ToolStripSeparator(), this.toolStripButton86, this.toolStripButton87, this.toolStripLabel29, this.toolStripButton88, this.toolStripButton89), this.toolStrip12),
-                T("Expenses", this.dataGridView15, S(this.toolStripLabel22, new ToolStripLabel("Rows"), this.toolStripComboBox10)),
+                T("Expenses", this.dataGridView15, S(this.toolStripTextBox10, this.toolStripLabel22, new ToolStripLabel("Rows"), this.toolStripComboBox10)),
+                T("Stock", this.dataGridView10, S(this.toolStripTextBox7, this.toolStripLabel13, this.toolStripButton90, this.toolStripButton91)),
+                T("Stock Ledger", this.dataGridView14, S(this.toolStripLabel15)),
+                T("Bank Accounts", this.dataGridView16, S(this.toolStripTextBox9)),
                 T("Account Balance", this.dataGridView9, panelTotals, F(DockStyle.Top, this.label33), S(this.toolStripTextBox6, this.toolStripButton38, this.toolStripLabel11)),
                 T("Quick Invoice", this.dataGridView11, F(DockStyle.Top, this.button10),
                     F(DockStyle.Top, L("Customer"), this.comboBox11, L("Item"), this.comboBox12, this.dateTimePicker8, L("Rate"), this.textBox16, L("Billing Price"), this.textBox17, this.button18),
@@ -819,7 +855,7 @@ namespace TalreFen
                     F(DockStyle.Top, this.radioButton1, this.radioButton2, this.radioButton3, this.radioButton4, L("Item"), this.comboBox13, this.textBox19, this.linkLabel9, this.button20, this.button21, this.button22, this.linkLabel10, this.linkLabel11, this.linkLabel12)),
                 T("Monthly GST", this.dataGridView7) });
             // form
-            this.Controls.AddRange(new Control[] { this.panel7, this.panel8, this.panel9, this.tabControl1, this.toolStrip2, this.menuStrip1, this.statusStrip1 });
+            this.Controls.AddRange(new Control[] { this.panel1, this.panel7, this.panel8, this.panel9, this.tabControl1, this.toolStrip2, this.menuStrip1, this.statusStrip1 });
             this.MainMenuStrip = this.menuStrip1;
             this.ClientSize = new Size(1200, 700);
             this.Name = "OpenCompany";
@@ -871,5 +907,10 @@ namespace TalreFen
         private CheckBox sendBulkSMS, HeaderCheckBox, HeaderCheckBox1, InvoiceCheckBox, InvoiceCheckBox1, InvoiceCheckBox2, BusinessNameCheckBox, BusinessNameCheckBox1;
         private CheckBox BusinessNameCheckBox2;
         private ProgressBar p;
+        private DataGridView dataGridView10, dataGridView14, dataGridView16;
+        private DataGridViewComboBoxColumn Column5, Column6;
+        private ToolStripButton toolStripButton90, toolStripButton91;
+        private ToolStripLabel toolStripLabel13, toolStripLabel15;
+        private ToolStripTextBox toolStripTextBox7, toolStripTextBox9, toolStripTextBox10;
     }
 }

@@ -11,7 +11,7 @@ namespace TalreFen
             Database.CreateDatabase();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Form());
+            Application.Run(new Global());
         }
     }
 }

@@ -24,7 +24,7 @@ namespace TalreFen
             this.Contact_ID = Contact_ID;
             InitializeComponent();
             this.Text = "Ledger : " + Business_Name;
-            ledger = EditInvoiceSale.Query("select Date,Type,Invoice_ID as 'Invoice No',Balance_Type as 'Cr/Dr',case when cast(Balance as real) > 0 then cast(Balance as real) else 0 end as 'Credit',case when cast(Balance as real) < 0 then -Balance else 0 end as 'Debit',Closing_Balance as 'Balance' from Ledger where MLedger_ID = @p0 and Con_ID = @p1 order by ID", Company_ID, Contact_ID);
+            ledger = SqlParam.Select("select Date,Type,Invoice_ID as 'Invoice No',Balance_Type as 'Cr/Dr',case when cast(Balance as real) > 0 then cast(Balance as real) else 0 end as 'Credit',case when cast(Balance as real) < 0 then -Balance else 0 end as 'Debit',Closing_Balance as 'Balance' from Ledger where MLedger_ID = @p0 and Con_ID = @p1 order by ID", Company_ID, Contact_ID);
             dataGridView1.DataSource = ledger;
         }
 
@@ -33,8 +33,8 @@ namespace TalreFen
             SaveFileDialog s = new SaveFileDialog();
             s.Filter = "Excel Files|*.xls";
             if (s.ShowDialog() != DialogResult.OK) return;
-            DataTable c = EditInvoiceSale.Query("select Company_Address from Company where Company_ID = @p0", Company_ID);
-            DataTable a = EditInvoiceSale.Query("select Address from ContactList where ID = @p0", Contact_ID);
+            DataTable c = SqlParam.Select("select Company_Address from Company where Company_ID = @p0", Company_ID);
+            DataTable a = SqlParam.Select("select Address from ContactList where ID = @p0", Contact_ID);
             double credit = 0, debit = 0;
             foreach (DataRow r in ledger.Rows) { credit += Convert.ToDouble(r["Credit"]); debit += Convert.ToDouble(r["Debit"]); }
             int n = ledger.Rows.Count;

@@ -14,7 +14,7 @@ namespace TalreFen
         private DataGridViewComboBoxColumn Combo2;
         private ComboBox[] comboBoxes;
 
-        public UploadBulkItem(string type, string Company_ID, DataGridViewComboBoxColumn Combo1, DataGridViewComboBoxColumn Combo2, DataGridView dataGridView5, SQLiteDataAdapter sda, DataSet item, int pagerecordItem, long pagecounnterItem, ToolStripLabel toolStripLabel1, long itemcount, string search, ToolStripTextBox toolStripTextBox1, TextBox textBox3, TextBox textBox2, Form form, ComboBox comboBox6, ComboBox comboBox7, ComboBox comboBox10, ComboBox comboBox12, ComboBox comboBox13)
+        public UploadBulkItem(string type, string Company_ID, DataGridViewComboBoxColumn Combo1, DataGridViewComboBoxColumn Combo2, DataGridView dataGridView5, SQLiteDataAdapter sda, DataSet item, int pagerecordItem, long pagecounnterItem, ToolStripLabel toolStripLabel1, long itemcount, string search, ToolStripTextBox toolStripTextBox1, TextBox textBox3, TextBox textBox2, OpenCompany form, ComboBox comboBox6, ComboBox comboBox7, ComboBox comboBox10, ComboBox comboBox12, ComboBox comboBox13)
         {
             this.Company_ID = Convert.ToInt64(Company_ID);
             this.Combo1 = Combo1;

@@ -5,6 +5,7 @@ using NPOI.SS.UserModel;
 using TalreFen;
 using Xunit;
 
+[Collection("Database")]
 public class ExcelExportTests
 {
     // The ledger's "export to Excel" writes a real .xls through the Excel stand-in.
@@ -15,8 +16,9 @@ public class ExcelExportTests
         t.Columns.Add("Date");
         t.Columns.Add("Credit");
         t.Rows.Add("01-04-2024", "150.00");
+        Database.CreateDatabase();
         string p = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
-        Assert.True(new ShowLedger().export_to_excel(t, p, "Acme", "Pune", "Bee Traders", "Mumbai", "01-04-2024", "31-03-2025", "150.00", "0.00"));
+        Assert.True(new ShowLedger(0, "", "", "", "").export_to_excel(t, p, "Acme", "Pune", "Bee Traders", "Mumbai", "01-04-2024", "31-03-2025", "150.00", "0.00"));
         using (var f = File.OpenRead(p))
         {
             var s = WorkbookFactory.Create(f).GetSheetAt(0);
