@@ -22,8 +22,8 @@ public class MessagingTests
 
     static long Contact(string mail)
     {
-        Comman.Query("insert into ContactList (Contact_ID,Business_Name,Contact_Person,Mobile_No,Email_ID) values (@p0,'Ravi Traders','Ravi','9876543210',@p1)", Company, mail);
-        return Convert.ToInt64(Comman.Query("select max(ID) from ContactList").Rows[0][0]);
+        SqlParam.Select("insert into ContactList (Contact_ID,Business_Name,Contact_Person,Mobile_No,Email_ID) values (@p0,'Ravi Traders','Ravi','9876543210',@p1)", Company, mail);
+        return Convert.ToInt64(SqlParam.Select("select max(ID) from ContactList").Rows[0][0]);
     }
 
     // A few lines of SMTP on 127.0.0.1: accepts one message and keeps what it was sent.
@@ -57,8 +57,8 @@ public class MessagingTests
         string received = null;
         Thread server = new Thread(() => received = Smtp(l));
         server.Start();
-        Comman.Query("insert into SMTP (SMTP_ID,Host,Port,Email,Password,SSL) values (@p0,'127.0.0.1',@p1,'shop@example.com','pw',0)", Company, ((IPEndPoint)l.LocalEndpoint).Port);
-        Comman.Query("insert into Email (Email_ID,Template_Name,Subject,Body) values (@p0,'Bill','Invoice','Dear #contact_name# of #business_name#')", Company);
+        SqlParam.Select("insert into SMTP (SMTP_ID,Host,Port,Email,Password,SSL) values (@p0,'127.0.0.1',@p1,'shop@example.com','pw',0)", Company, ((IPEndPoint)l.LocalEndpoint).Port);
+        SqlParam.Select("insert into Email (Email_ID,Template_Name,Subject,Body) values (@p0,'Bill','Invoice','Dear #contact_name# of #business_name#')", Company);
         string pdf = Path.Combine(Path.GetTempPath(), "INV-7_Ravi Traders.pdf");
         File.WriteAllText(pdf, "%PDF-1.4 test");
 
