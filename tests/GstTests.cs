@@ -56,44 +56,10 @@ public class GstTests : IDisposable
         Sql("insert into Invoice_Sales_List (Invoice_ID,Company_ID,HSN,QUT,Taxable_Value,CGST_Per,CGST_Amt,SGST_Per,SGST_Amt,IGST_Per,IGST_Amt,CESS_Per,CESS_Amt,Total) values (@a,1,@b,@c,@d,@e,@f,@e,@f,@g,@h,'0','0',@i)", id, hsn, "" + qty, "" + taxable, "" + cgstPer, "" + c, "" + igstPer, "" + i, "" + total);
     }
 
-    static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-    // Runs an export, answering its file or folder dialog with path and closing its message boxes; returns their texts.
-    static List<string> Answer(string path, Action run)
-    {
-        var said = new List<string>();
-        var t = new Timer { Interval = 200 };
-        t.Tick += (s, e) =>
-        {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-            {
-                object o = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).IsInstanceOfType(f) ? Field<object>(f, "owner") : null;
-                if (o is FileDialog)
-                {
-                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o)).Text = path;
-                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o)).PerformClick();
-                }
-                else if (o is FolderBrowserDialog)
-                {
-                    typeof(FolderBrowserDialog).GetField("selectedPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, path);
-                    f.DialogResult = DialogResult.OK;
-                }
-                else if (f.GetType().Name == "MessageBoxForm")
-                {
-                    said.Add(Field<string>(f, "msgbox_text"));
-                    f.Close();
-                }
-            }
-        };
-        t.Start();
-        try { run(); } finally { t.Stop(); }
-        return said;
-    }
-
     [Fact]
     public void GSTR1_WritesTheB2bB2csAndHsnRowsOfTheMonth()
     {
-        Assert.Equal(new[] { "Create SuccessFully." }, Answer(dir, () => new Comman().GSTR1("03-2026", 1)));
+        Assert.Equal(new[] { "Create SuccessFully." }, Ui.Answer(dir, () => new Comman().GSTR1("03-2026", 1)));
         string[] b2b = File.ReadAllLines(Path.Combine(dir, "b2b.csv")), b2cs = File.ReadAllLines(Path.Combine(dir, "b2cs.csv")), hsn = File.ReadAllLines(Path.Combine(dir, "hsn.csv"));
         Assert.Equal(new[] { "GSTIN/UIN of Recipient,Invoice Number,Invoice date,Invoice Value,Place Of Supply,Reverse Charge,Invoice Type,E-Commerce GSTIN,Rate,Taxable Value,Cess Amount,", "27BBBBB1111B1Z5,INV1,10-Mar-26,1180,27-Maharashtra,N,Regular,,18,1000,0," }, b2b);
         Assert.Equal(new[] { "OE,24-Gujarat,36,0,0,18,200,0,,", "OE,27-Maharashtra,0,45,45,18,500,0,," }, b2cs.Skip(1).OrderBy(l => l));
@@ -104,7 +70,7 @@ public class GstTests : IDisposable
     public void GetJson_WritesTheSectionsWithTheirTotalsAndTheSettingLines()
     {
         string p = Path.Combine(dir, "r.json");
-        Assert.Empty(Answer(p, () => Assert.Equal("File Create Successfully", new Comman().GetJson("03-2026", 1, 0, 0))));
+        Assert.Empty(Ui.Answer(p, () => Assert.Equal("File Create Successfully", new Comman().GetJson("03-2026", 1, 0, 0))));
         var j = JObject.Parse(File.ReadAllText(p));
         Assert.Equal("27AAAAA0000A1Z5|032026|GST3.2|hash", j["gstin"] + "|" + j["fp"] + "|" + j["version"] + "|" + j["hash"]);
         Assert.Equal("27BBBBB1111B1Z5|1180|90|90|1000", string.Join("|", j["b2b"][0]["ctin"], j["b2b"][0]["inv"][0]["val"], j["b2b"][0]["inv"][0]["itms"][0]["itm_det"]["camt"], j["b2b"][0]["inv"][0]["itms"][0]["itm_det"]["samt"], j["b2b"][0]["inv"][0]["itms"][0]["itm_det"]["txval"]));
@@ -117,7 +83,7 @@ public class GstTests : IDisposable
     public void ExportExcel_FillsTheGstr3bTemplate()
     {
         string p = Path.Combine(dir, "3b.xls");
-        Assert.Equal(new[] { "File created successfully." }, Answer(p, () => new Comman().exportExcel("03-2026", 1)));
+        Assert.Equal(new[] { "File created successfully." }, Ui.Answer(p, () => new Comman().exportExcel("03-2026", 1)));
         using (var f = File.OpenRead(p))
         {
             var w = WorkbookFactory.Create(f);
@@ -135,7 +101,7 @@ public class GstTests : IDisposable
     {
         Sale("INV4", 1, "B2B", "27BBBBB1111B1Z5", "8471", 1, 100, 9, 0, 4);
         string p = Path.Combine(dir, "q.json");
-        Answer(p, () => Assert.Equal("File Create Successfully", new Comman().GetJsonBetweenTwoMonth("strftime(\"%Y-%m\", b.Invoice_Date) between '2026-03' and '2026-04'", 1, 0, 0, "04-2026")));
+        Ui.Answer(p, () => Assert.Equal("File Create Successfully", new Comman().GetJsonBetweenTwoMonth("strftime(\"%Y-%m\", b.Invoice_Date) between '2026-03' and '2026-04'", 1, 0, 0, "04-2026")));
         var j = JObject.Parse(File.ReadAllText(p));
         Assert.Equal("042026|INV1,INV4", j["fp"] + "|" + string.Join(",", j["b2b"][0]["inv"].Select(i => i["inum"])));
     }

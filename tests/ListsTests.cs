@@ -23,28 +23,11 @@ public class ListsTests
         form.selectData9(); // newest first: row 0 is INV2
     }
 
-    static T F<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-    // Answers each message box (Yes, then OK) from inside its modal loop.
-    static Timer Answer()
-    {
-        Timer t = new Timer { Interval = 200 };
-        t.Tick += (s, e) =>
-        {
-            foreach (Form f in Application.OpenForms)
-                foreach (Control c in f.Controls)
-                    if (c is Button b && (b.Text.Replace("&", "") == "Yes" || b.Text == "OK")) { b.PerformClick(); return; }
-        };
-        t.Start();
-        return t;
-    }
-
     [Fact]
     public void DeleteAction_InDeleteMode_RemovesOnlyThatInvoiceAndItsLines()
     {
-        F<ToolStripMenuItem>(form, "deleteOperationToolStripMenuItem").Checked = true;
-        using (Answer())
-            F<DataGridView>(form, "dataGridView2").Rows[0].Cells[0].Value = "Delete";
+        Ui.Field<ToolStripMenuItem>(form, "deleteOperationToolStripMenuItem").Checked = true;
+        Ui.Answer("", () => Ui.Field<DataGridView>(form, "dataGridView2").Rows[0].Cells[0].Value = "Delete");
         Assert.Equal("0|0|1|1", Database.selectCount("select (select count(*) from Invoice_Sales where Invoice_ID = 'INV2') || '|' || (select count(*) from Invoice_Sales_List where Invoice_ID = 'INV2') || '|' || (select count(*) from Invoice_Sales) || '|' || (select count(*) from Invoice_Sales_List)"));
     }
 
@@ -53,7 +36,7 @@ public class ListsTests
     {
         string pdf = Application.StartupPath + "\\PDF\\INV2_Bee Traders.pdf";
         File.Delete(pdf);
-        F<DataGridView>(form, "dataGridView2").Rows[0].Cells[0].Value = "PDF";
+        Ui.Field<DataGridView>(form, "dataGridView2").Rows[0].Cells[0].Value = "PDF";
         Assert.StartsWith("%PDF", File.ReadAllText(pdf));
     }
 }

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+// Answers what the program asks while a job runs under Mono: a file or folder dialog gets path,
+// a message box is answered Yes (else OK) and its text kept.
+static class Ui
+{
+    public static T Field<T>(object o, string name)
+    {
+        for (Type t = o.GetType(); ; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+            if (f != null) return (T)f.GetValue(o);
+        }
+    }
+
+    public static List<string> Answer(string path, Action run)
+    {
+        var said = new List<string>();
+        var t = new Timer { Interval = 200 };
+        t.Tick += (s, e) =>
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+            {
+                object o = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).IsInstanceOfType(f) ? Field<object>(f, "owner") : null;
+                if (o is FileDialog)
+                {
+                    Field<ComboBox>(o, "fileNameComboBox").Text = path;
+                    Field<Button>(o, "openSaveButton").PerformClick();
+                }
+                else if (o is FolderBrowserDialog)
+                {
+                    typeof(FolderBrowserDialog).GetField("selectedPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, path);
+                    f.DialogResult = DialogResult.OK;
+                }
+                else if (f.GetType().Name == "MessageBoxForm")
+                {
+                    said.Add(Field<string>(f, "msgbox_text"));
+                    Button b = f.Controls.OfType<Button>().FirstOrDefault(c => c.Text.Replace("&", "") == "Yes") ?? f.Controls.OfType<Button>().FirstOrDefault(c => c.Text == "OK");
+                    if (b != null) b.PerformClick(); else f.Close();
+                }
+            }
+        };
+        t.Start();
+        try { run(); } finally { t.Stop(); }
+        return said;
+    }
+}
