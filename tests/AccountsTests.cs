@@ -27,8 +27,6 @@ public class AccountsTests
         form = new OpenCompany(1, "Talre Traders");
     }
 
-    static T Get<T>(Form f, string name) => Ui.Field<T>(f, name);
-
     // Rows as the sales save (OpenCompany.11) and the receipt save (OpenCompany.5) write them.
     static void SaleAndReceipt()
     {
@@ -41,13 +39,13 @@ public class AccountsTests
     {
         SaleAndReceipt();
         form.selectData12();
-        Get<DataGridView>(form, "dataGridView9").Rows[0].Cells[0].Value = "Show Ledger";
+        Ui.Field<DataGridView>(form, "dataGridView9").Rows[0].Cells[0].Value = "Show Ledger";
         ShowLedger f = Application.OpenForms.OfType<ShowLedger>().Last();
-        DataGridView g = Get<DataGridView>(f, "dataGridView1");
+        DataGridView g = Ui.Field<DataGridView>(f, "dataGridView1");
         Assert.Equal("Sales|0|1200|-1200", string.Join("|", g.Rows[1].Cells[1].Value, g.Rows[1].Cells[4].Value, g.Rows[1].Cells[5].Value, g.Rows[1].Cells[6].Value));
         Assert.Equal("Receipt|500|0|-700", string.Join("|", g.Rows[2].Cells[1].Value, g.Rows[2].Cells[4].Value, g.Rows[2].Cells[5].Value, g.Rows[2].Cells[6].Value));
         string xls = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
-        Assert.Contains("Export Successfully.", Ui.Answer(xls, () => Get<Button>(f, "button1").PerformClick()));
+        Assert.Contains("Export Successfully.", Ui.Answer(xls, () => Ui.Field<Button>(f, "button1").PerformClick()));
         f.Close();
         using (var s = File.OpenRead(xls))
         {
@@ -63,24 +61,24 @@ public class AccountsTests
     {
         SaleAndReceipt();
         form.selectData12();
-        var f = new ContactLedger(1, Get<DataGridView>(form, "dataGridView9"), Get<SQLiteDataAdapter>(form, "sda4"), Get<DataSet>(form, "Contact_Ledger"), 25, 0, new ToolStripLabel(), 1, "Search", null, form, "Edit", "1");
+        var f = new ContactLedger(1, Ui.Field<DataGridView>(form, "dataGridView9"), Ui.Field<SQLiteDataAdapter>(form, "sda4"), Ui.Field<DataSet>(form, "Contact_Ledger"), 25, 0, new ToolStripLabel(), 1, "Search", null, form, "Edit", "1");
         f.Show();
-        Get<TextBox>(f, "textBox1").Text = "200";
-        Get<RadioButton>(f, "radioButton2").Checked = true;
-        Assert.Contains("Adjust Success", Ui.Answer("", () => Get<Button>(f, "button1").PerformClick()));
-        Assert.Equal("-900", Database.selectCount("select Balance from Contact_Ledger where Contact_Ledger_ID = 1"));
-        Assert.Equal("-200|-900|DB", Database.selectCount("select Balance || '|' || Closing_Balance || '|' || Balance_Type from Ledger where Type = 'Adjust' and Con_ID = 1"));
-        Assert.Equal("900", Get<DataGridView>(form, "dataGridView9").Rows[0].Cells[2].Value.ToString());
+        Ui.Field<TextBox>(f, "textBox1").Text = "200";
+        Ui.Field<RadioButton>(f, "radioButton2").Checked = true;
+        Assert.Contains("Adjust Success", Ui.Answer("", () => Ui.Field<Button>(f, "button1").PerformClick()));
+        Assert.Equal("-900.0", Database.selectCount("select Balance from Contact_Ledger where Contact_Ledger_ID = 1"));
+        Assert.Equal("-200.0|-900.0|DB", Database.selectCount("select Balance || '|' || Closing_Balance || '|' || Balance_Type from Ledger where Type = 'Adjust' and Con_ID = 1"));
+        Assert.Equal("900", Ui.Field<DataGridView>(form, "dataGridView9").Rows[0].Cells[2].Value.ToString());
     }
 
     static void Bank(string type, string amount, string from, string to = null)
     {
         var f = new WidrawDepositTransfer(1, type);
         f.Show();
-        Get<ComboBox>(f, "comboBox1").Text = from;
-        if (to != null) Get<ComboBox>(f, "comboBox2").Text = to;
-        Get<TextBox>(f, "textBox1").Text = amount;
-        Assert.Equal("Save Success", Ui.Answer("", () => Get<Button>(f, "button1").PerformClick()).Single());
+        Ui.Field<ComboBox>(f, "comboBox1").Text = from;
+        if (to != null) Ui.Field<ComboBox>(f, "comboBox2").Text = to;
+        Ui.Field<TextBox>(f, "textBox1").Text = amount;
+        Assert.Equal("Save Success", Ui.Answer("", () => Ui.Field<Button>(f, "button1").PerformClick()).Single());
     }
 
     [Fact]
@@ -89,8 +87,8 @@ public class AccountsTests
         Bank("Deposit", "1000", "SBI");
         Bank("Widraw", "300", "SBI");
         Bank("", "200", "SBI", "HDFC");
-        Assert.Equal("1:500|2:200", Database.selectCount("select group_concat(Bank_Ledger_ID || ':' || Balance, '|') from Bank_Ledger where Bank_ID = 1"));
-        Assert.Equal("Deposit 1 1000 1000 CR|Widraw 1 -300 700 DB|Transfer 1 -200 500 DB|Transfer 2 200 200 CR",
+        Assert.Equal("1:500.0|2:200.0", Database.selectCount("select group_concat(Bank_Ledger_ID || ':' || Balance, '|') from Bank_Ledger where Bank_ID = 1"));
+        Assert.Equal("Deposit 1 1000.0 1000.0 CR|Widraw 1 -300.0 700.0 DB|Transfer 1 -200.0 500.0 DB|Transfer 2 200.0 200.0 CR",
             Database.selectCount("select group_concat(Type || ' ' || Bank_ID || ' ' || Balance || ' ' || Closing_Balance || ' ' || Balance_Type, '|') from (select * from BLedger where BLedger_ID = 1 order by ID)"));
     }
 
@@ -98,17 +96,17 @@ public class AccountsTests
     public void OpeningStockThenAdjustQty_PostStockAndItsLedger()
     {
         form.selectData19();
-        var grid = Get<DataGridView>(form, "dataGridView10");
-        var f = new AddItemForInventory(1, grid, Get<SQLiteDataAdapter>(form, "sda6"), Get<DataSet>(form, "ILedger"), 25, 0, new ToolStripLabel(), 0, "Search", new ToolStripTextBox(), form, "");
+        var grid = Ui.Field<DataGridView>(form, "dataGridView10");
+        var f = new AddItemForInventory(1, grid, Ui.Field<SQLiteDataAdapter>(form, "sda6"), Ui.Field<DataSet>(form, "ILedger"), 25, 0, new ToolStripLabel(), 0, "Search", new ToolStripTextBox(), form, "");
         f.Show();
-        Get<TextBox>(f, "textBox1").Text = "50";
-        Assert.Equal("Save Success", Ui.Answer("", () => Get<Button>(f, "button1").PerformClick()).Single());
+        Ui.Field<TextBox>(f, "textBox1").Text = "50";
+        Assert.Equal("Save Success", Ui.Answer("", () => Ui.Field<Button>(f, "button1").PerformClick()).Single());
         f.Close();
-        f = new AddItemForInventory(1, grid, Get<SQLiteDataAdapter>(form, "sda6"), Get<DataSet>(form, "ILedger"), 25, 0, new ToolStripLabel(), 1, "Search", new ToolStripTextBox(), form, "Edit", "1");
+        f = new AddItemForInventory(1, grid, Ui.Field<SQLiteDataAdapter>(form, "sda6"), Ui.Field<DataSet>(form, "ILedger"), 25, 0, new ToolStripLabel(), 1, "Search", new ToolStripTextBox(), form, "Edit", "1");
         f.Show();
-        Get<TextBox>(f, "textBox1").Text = "5";
-        Get<RadioButton>(f, "radioButton2").Checked = true;
-        Assert.Equal("Adjust Success", Ui.Answer("", () => Get<Button>(f, "button1").PerformClick()).Single());
+        Ui.Field<TextBox>(f, "textBox1").Text = "5";
+        Ui.Field<RadioButton>(f, "radioButton2").Checked = true;
+        Assert.Equal("Adjust Success", Ui.Answer("", () => Ui.Field<Button>(f, "button1").PerformClick()).Single());
         Assert.Equal("45", Database.selectCount("select Balance from Inventory_Ledger where Inventory_Ledger_ID = 1 and Inventory_ID = 1"));
         Assert.Equal("Opening 50 50 CR NOS|Adjust -5 45 DB NOS", Database.selectCount("select group_concat(Type || ' ' || Balance || ' ' || Closing_Balance || ' ' || Balance_Type || ' ' || Unit, '|') from (select * from ILedger where ILedger_ID = 1 and Item_ID = 1 order by ID)"));
         Assert.Equal("Pen|45", grid.Rows[0].Cells[1].Value + "|" + grid.Rows[0].Cells[2].Value);
@@ -121,15 +119,15 @@ public class AccountsTests
         {
             var a = new BankDataForFormat(1, "Add");
             a.Show();
-            Get<TextBox>(a, "textBox1").Text = bank;
-            Get<TextBox>(a, "textBox2").Text = "123";
-            Ui.Answer("", () => Get<Button>(a, "button1").PerformClick());
+            Ui.Field<TextBox>(a, "textBox1").Text = bank;
+            Ui.Field<TextBox>(a, "textBox2").Text = "123";
+            Ui.Answer("", () => Ui.Field<Button>(a, "button1").PerformClick());
         }
         Assert.Equal("SBI:1|HDFC:0", Database.selectCount("select group_concat(Bank_Name || ':' || Active, '|') from Bank_Detail_For_Print where Print_Bank_ID = 1"));
         var f = new ActiveBankDetail(1);
         f.Show();
-        Get<ComboBox>(f, "comboBox1").SelectedIndex = 1;
-        Assert.Equal("Save Success", Ui.Answer("", () => Get<Button>(f, "button1").PerformClick()).Single());
+        Ui.Field<ComboBox>(f, "comboBox1").SelectedIndex = 1;
+        Assert.Equal("Save Success", Ui.Answer("", () => Ui.Field<Button>(f, "button1").PerformClick()).Single());
         Assert.Equal("SBI:0|HDFC:1", Database.selectCount("select group_concat(Bank_Name || ':' || Active, '|') from Bank_Detail_For_Print where Print_Bank_ID = 1"));
     }
 }
