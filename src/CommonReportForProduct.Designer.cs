@@ -32,6 +32,8 @@ namespace TalreFen
             this.toolStripButton5.Click += new System.EventHandler(this.toolStripButton5_Click);
             this.toolStripButton1.Text = "Production Items To Excel";
             this.toolStripButton2.Text = "Raw Items To Excel";
+            this.toolStripButton1.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.toolStripButton2.Click += new System.EventHandler(this.toolStripButton2_Click);
             // 
             // dataGridView1: finished items; dataGridView2: raw material used
             // 

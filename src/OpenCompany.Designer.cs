@@ -496,7 +496,7 @@ namespace TalreFen
             this.seeReportToolStripMenuItem = new ToolStripMenuItem("See Report", null, this.seeReportToolStripMenuItem_Click);
             this.downloadCurrentStatusIntoExcelToolStripMenuItem = new ToolStripMenuItem("Download Current Status Into Excel", null, this.downloadCurrentStatusIntoExcelToolStripMenuItem_Click);
             this.statusStrip1 = new StatusStrip();
-            this.statusStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripStatusLabel1, this.toolStripStatusLabel2, new ToolStripDropDownButton("Task", null, this.clearToolStripMenuItem, this.seeReportToolStripMenuItem, this.downloadCurrentStatusIntoExcelToolStripMenuItem) });
+            this.statusStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripStatusLabel1, this.toolStripStatusLabel2, new ToolStripDropDownButton("Task", null, this.clearToolStripMenuItem, this.seeReportToolStripMenuItem, new ToolStripMenuItem("See SMS Report", null, this.seeSMSReportToolStripMenuItem_Click), this.downloadCurrentStatusIntoExcelToolStripMenuItem) });
             this.statusStrip1.SizeChanged += this.statusStrip1_SizeChanged;
             // menus
             this.enableDisableToolStripMenuItem = new ToolStripMenuItem("Disable");
@@ -533,10 +533,12 @@ namespace TalreFen
             this.expensesReportWithGroupByCategoryDateWiseToolStripMenuItem = new ToolStripMenuItem("Expenses Report With Group By Category Date Wise", null, this.expensesReportWithGroupByCategoryDateWiseToolStripMenuItem_Click);
             this.menuStrip1 = new MenuStrip();
             this.menuStrip1.Items.AddRange(new ToolStripItem[] {
-                new ToolStripMenuItem("Setting", null, new ToolStripMenuItem("Item Price List", null, this.enableDisableToolStripMenuItem), new ToolStripMenuItem("JSON", null, this.disableToolStripMenuItem), this.deleteOperationToolStripMenuItem, new ToolStripMenuItem("Reset Prefix", null, this.invoiceToolStripMenuItem, this.receiptToolStripMenuItem, this.expensesToolStripMenuItem)),
+                new ToolStripMenuItem("Setting", null, new ToolStripMenuItem("Item Price List", null, this.enableDisableToolStripMenuItem), new ToolStripMenuItem("JSON", null, this.disableToolStripMenuItem), this.deleteOperationToolStripMenuItem, new ToolStripMenuItem("Email Template", null, this.emailTemplateToolStripMenuItem_Click),
+                    new ToolStripMenuItem("SMS Template", null, this.sMSTemplateToolStripMenuItem_Click), new ToolStripMenuItem("SMTP Setting", null, this.sMTPSettingToolStripMenuItem_Click), new ToolStripMenuItem("SMS URL API Setting", null, this.sMSURLAPISettingToolStripMenuItem_Click), new ToolStripMenuItem("WhatsApp Setting", null, this.whatsAppSettingToolStripMenuItem_Click), new ToolStripMenuItem("Reset Prefix", null, this.invoiceToolStripMenuItem, this.receiptToolStripMenuItem, this.expensesToolStripMenuItem)),
                 new ToolStripMenuItem("Bulk", null, this.createBulkSalesInvoiceWithMultipleItemToolStripMenuItem, this.createBulkPurchaseInvoiceWithMultipleItemToolStripMenuItem, this.createBulkExpensesToolStripMenuItem, this.createBulkReceiptToolStripMenuItem, this.uploadBulkItemsToolStripMenuItem),
                 new ToolStripMenuItem("Bank Format", null, this.activeToolStripMenuItem, this.editToolStripMenuItem3, this.addToolStripMenuItem4),
-                new ToolStripMenuItem("Report", null, this.expensesReportWithGroupByCategoryDateWiseToolStripMenuItem), this.deleteOperationToolStripMenuItem1 });
+                new ToolStripMenuItem("Report", null, this.expensesReportWithGroupByCategoryDateWiseToolStripMenuItem, new ToolStripMenuItem("Find Customer Who Never Purchase From You", null, this.findCustomerToolStripMenuItem_Click), new ToolStripMenuItem("Production Report", null, this.productionReportToolStripMenuItem_Click)),
+                new ToolStripMenuItem("Quotation", null, this.quotationToolStripMenuItem_Click), this.deleteOperationToolStripMenuItem1 });
             // main toolbar; OpenCompany_Load inserts the bulk SMS "All" box at index 17
             this.toolStripButton72 = B("Withdraw", this.toolStripButton72_Click);
             this.toolStripButton73 = B("Deposit", this.toolStripButton73_Click);
@@ -549,8 +551,11 @@ namespace TalreFen
             this.toolStripButton50 = new ToolStripButton("Inventory Notes") { CheckOnClick = true };
             this.toolStripComboBox8 = new ToolStripComboBox();
             this.toolStripButton57 = B("Send Bulk Email", this.toolStripButton57_Click);
+            this.toolStripComboBox9 = new ToolStripComboBox();
+            this.toolStripComboBox9.DropDown += this.toolStripComboBox9_DropDown;
+            this.toolStripButton93 = B("Send Bulk SMS", this.toolStripButton93_Click);
             this.toolStrip2 = S(this.toolStripButton72, this.toolStripButton73, this.toolStripButton74, new ToolStripSeparator(), this.toolStripButton76, this.toolStripButton77, this.toolStripButton78,
-                new ToolStripSeparator(), this.toolStripButton79, new ToolStripLabel("Inventory"), this.toolStripButton45, this.toolStripButton50, new ToolStripSeparator(), new ToolStripLabel("Email Template"), this.toolStripComboBox8, this.toolStripButton57, new ToolStripLabel("SMS"));
+                new ToolStripSeparator(), this.toolStripButton79, new ToolStripLabel("Inventory"), this.toolStripButton45, this.toolStripButton50, new ToolStripSeparator(), new ToolStripLabel("Email Template"), this.toolStripComboBox8, this.toolStripButton57, new ToolStripLabel("SMS"), this.toolStripComboBox9, this.toolStripButton93);
             // items
             this.toolStripTextBox1 = new ToolStripTextBox();
             this.toolStripButton5 = B("Search");
@@ -562,6 +567,7 @@ namespace TalreFen
             // contacts
             this.toolStripTextBox2 = new ToolStripTextBox();
             this.toolStripButton9 = B("Search");
+            this.toolStripButton92 = B("Upload Bulk Contact", this.toolStripButton92_Click);
             this.toolStripLabel3 = new ToolStripLabel("0 To 0");
             this.Column16 = A("Action", "Column16");
             this.dataGridView6 = G(false, new DataGridViewCheckBoxColumn { HeaderText = "" }, this.Column16);
@@ -832,7 +838,7 @@ namespace TalreFen
             this.tabControl1 = new TabControl { Dock = DockStyle.Fill };
             this.tabControl1.TabPages.AddRange(new TabPage[] {
                 T("Items", this.dataGridView5, F(DockStyle.Top, this.textBox2, this.textBox3), S(this.toolStripTextBox1, this.toolStripButton5, this.toolStripLabel1)),
-                T("Contacts", this.dataGridView6, S(this.toolStripTextBox2, this.toolStripButton9, this.toolStripLabel3)),
+                T("Contacts", this.dataGridView6, S(this.toolStripTextBox2, this.toolStripButton9, this.toolStripLabel3, this.toolStripButton92)),
                 T("Sales Invoice", this.panel5, this.dataGridView3, F(DockStyle.Bottom, L("Total"), this.TotalInvoce, L("Discount"), this.TotalDiscount, L("Taxable"), this.TotalTaxable, L("IGST"), this.TotalIGST, L("CGST"), this.TotalCGST, L("SGST"), this.TotalSGST, L("CESS"), this.TotalCESS, L("Grand Total"), this.TotalGrand, this.button1),
                     F(DockStyle.Top, L("Customer"), this.comboBox1, this.linkLabel2, this.linkLabel4, L("Invoice No"), this.Invoice_IDtxt, L("Date"), this.dateTimePicker1, L("Reference"), this.Referencetxt, L("Due Date"), this.dateTimePicker2, L("Terms"), this.comboBox2, L("Billing"), this.Billingtxt, L("Shipping"), this.Shippingtxt, L("GSTIN"), this.GSTIN, L("B2B/B2C"), this.B2B, this.TCS1, this.TCS2, this.EOGSTIN, this.EMID, this.button26, this.button27)),
                 T("Sales List", this.dataGridView2, F(DockStyle.Bottom, L("Invoices"), this.TT, L("SGST"), this.TS, L("CGST"), this.TC, L("IGST"), this.TI, L("CESS"), this.TCE, L("Total Tax"), this.TTA, L("Total"), this.TV), this.toolStrip4, this.toolStrip8),
@@ -873,11 +879,12 @@ namespace TalreFen
         private StatusStrip statusStrip1;
         private MenuStrip menuStrip1;
         private ToolStripButton toolStripButton72, toolStripButton73, toolStripButton74, toolStripButton76, toolStripButton77, toolStripButton78, toolStripButton79, toolStripButton50;
+        private ToolStripButton toolStripButton92, toolStripButton93;
         private ToolStripButton toolStripButton57, toolStripButton5, toolStripButton52, toolStripButton24, toolStripButton25, toolStripButton26, toolStripButton27, toolStripButton28;
         private ToolStripButton toolStripButton53, toolStripButton54, toolStripButton55, toolStripButton56, toolStripButton80, toolStripButton18, toolStripButton19, toolStripButton20;
         private ToolStripButton toolStripButton21, toolStripButton81, toolStripButton82, toolStripButton83, toolStripButton84, toolStripButton85, toolStripButton31, toolStripButton32;
         private ToolStripButton toolStripButton33, toolStripButton34, toolStripButton35, toolStripButton86, toolStripButton87, toolStripButton88, toolStripButton89;
-        private ToolStripComboBox toolStripComboBox8, toolStripComboBox10;
+        private ToolStripComboBox toolStripComboBox8, toolStripComboBox9, toolStripComboBox10;
         private ToolStrip toolStrip2, toolStrip8, toolStrip4, toolStrip11, toolStrip12;
         private ToolStripTextBox toolStripTextBox1, toolStripTextBox8, toolStripTextBox4, toolStripTextBox11, toolStripTextBox3, toolStripTextBox12, toolStripTextBox5, toolStripTextBox6;
         private ToolStripLabel toolStripLabel1, toolStripLabel7, toolStripLabel19, toolStripLabel5, toolStripLabel26, toolStripLabel9, toolStripLabel29, toolStripLabel22;
