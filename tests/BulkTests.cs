@@ -82,4 +82,18 @@ public class BulkTests
         Assert.Equal("Row 4: Item 'Ghost' not found", form.dataGridView2.Rows[0].Cells[8].Value);
         File.Delete(p);
     }
+
+    // The window's "Upload Bulk Contact" dialog: a row whose state is unknown is refused, the rest saved and listed.
+    [Fact]
+    public void UploadBulkContact_SavesGoodRowsAndListsTheRowWithAnUnknownState()
+    {
+        string p = Sheet(new[] { "Business Name", "User ID" }, new[] { "Asha Stores", "U1", "Customer", "Asha", "", "", "", "9800000001", "Maharashtra", "Pune", "411001" }, new[] { "Nowhere Co", "U2", "Customer", "Nil", "", "", "", "9800000002", "Atlantis" });
+        var form = new UploadBulkContact(new OpenCompany(1, "Talre Traders"), 1);
+        var said = Ui.Answer(p, () => { Ui.Field<Button>(form, "button1").PerformClick(); Ui.Field<Button>(form, "button2").PerformClick(); });
+        Assert.Equal("Upload Successfully.", said[0]);
+        Assert.Equal("Asha|9800000001|", Database.selectCount("select Contact_Person || '|' || Mobile_No || '|' || Pincode from ContactList where Business_Name = 'Asha Stores'"));
+        Assert.Equal("0", Database.selectCount("select count(*) from ContactList where Business_Name = 'Nowhere Co'"));
+        Assert.Equal("Nowhere Co", Ui.Field<DataGridView>(form, "dataGridView2").Rows[0].Cells[0].Value);
+        File.Delete(p);
+    }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -79,30 +81,60 @@ public class MessagingTests
         Assert.Equal("Email ID not found.", new Comman().SendEmail(Company, "Sales Invoice", "x.pdf", Contact("").ToString(), "INV-8", "Bill"));
     }
 
-    [Fact]
-    public void SendBulkSMS_SuccessOnlyWhenGatewayReplyHoldsKey()
+    // A gateway on 127.0.0.1 answering "status=SENT" to n requests; seen gets each query.
+    static HttpListener Gateway(int n, Action<string> seen, out string url)
     {
         int port = new Random().Next(20000, 40000);
         HttpListener h = new HttpListener();
         h.Prefixes.Add("http://127.0.0.1:" + port + "/");
         h.Start();
-        string query = null;
         new Thread(() =>
         {
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < n; i++)
             {
                 HttpListenerContext c = h.GetContext();
-                query = c.Request.Url.Query;
+                seen(c.Request.Url.Query);
                 byte[] b = Encoding.UTF8.GetBytes("status=SENT");
                 c.Response.OutputStream.Write(b, 0, b.Length);
                 c.Response.Close();
             }
         }).Start();
-        string url = "http://127.0.0.1:" + port + "/send?to=#mobile_no#&text=#message#";
+        url = "http://127.0.0.1:" + port + "/send?to=#mobile_no#&text=#message#";
+        return h;
+    }
+
+    [Fact]
+    public void SendBulkSMS_SuccessOnlyWhenGatewayReplyHoldsKey()
+    {
+        string query = null;
+        HttpListener h = Gateway(2, q => query = q, out string url);
 
         Assert.Equal("send successfully.", new Comman().SendBulkSMS("Hi #contact_name#", "Ravi Traders", "Ravi", "9876543210", url, "SENT"));
         Assert.Equal("?to=9876543210&text=Hi%20Ravi", query);
         Assert.Equal("send fail.", new Comman().SendBulkSMS("Hi #contact_name#", "Ravi Traders", "Ravi", "9876543210", url, "DELIVERED"));
         h.Stop();
+    }
+
+    // The window's "Send Bulk SMS" with "All" checked: the chosen template goes to every contact on ReadExcel31.
+    [Fact]
+    public void BulkSms_SendsTheTemplateToEveryContactAndReportsEach()
+    {
+        var queries = new List<string>();
+        HttpListener h = Gateway(2, q => { lock (queries) queries.Add(q); }, out string url);
+        SqlParam.Select("insert into SMS (SMS_ID,SMS_URL,Response_Keyword) values (@p0,@p1,'SENT')", Company, url);
+        SqlParam.Select("insert into SMS_Templates (SMST_ID,Template_Name,Message) values (@p0,'Offer','Hi #contact_name#')", Company);
+        SqlParam.Select("insert into Company_Parameter (Parameter_ID,Parameter_Name,Parameter_Value) values (@p0,'Expenses Prefix','EX'),(@p0,'Receipt_Prifix','RC')", Company);
+        Contact("");
+        SqlParam.Select("insert into ContactList (Contact_ID,Business_Name,Contact_Person,Mobile_No) values (@p0,'Mina Stores','Mina','9800000001')", Company);
+        var form = new OpenCompany(Company, "Talre Traders");
+        form.Show();
+        Ui.Field<CheckBox>(form, "sendBulkSMS").Checked = true;
+        Ui.Field<ToolStripComboBox>(form, "toolStripComboBox9").Text = "Offer";
+        Ui.Field<ToolStripButton>(form, "toolStripButton93").PerformClick();
+        while (Ui.Field<Thread>(form, "ReadExcel31").IsAlive) Application.DoEvents();
+        h.Stop();
+        Assert.Equal("Ravi Traders send successfully.|Mina Stores send successfully.", string.Join("|", Ui.Field<List<BulkReportSMS>>(form, "bulkreport1").Select(r => r.Business_Name + " " + r.error)));
+        Assert.Contains("?to=9800000001&text=Hi%20Mina", queries);
+        Assert.Equal("Background Task Done...", Ui.Field<Label>(form, "ProccessingLabel").Text);
     }
 }
