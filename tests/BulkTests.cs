@@ -89,9 +89,10 @@ public class BulkTests
     {
         string p = Sheet(new[] { "Business Name", "User ID" }, new[] { "Asha Stores", "U1", "Customer", "Asha", "", "", "", "9800000001", "Maharashtra", "Pune", "411001" }, new[] { "Nowhere Co", "U2", "Customer", "Nil", "", "", "", "9800000002", "Atlantis" });
         var form = new UploadBulkContact(new OpenCompany(1, "Talre Traders"), 1);
+        form.Show();
         var said = Ui.Answer(p, () => { Ui.Field<Button>(form, "button1").PerformClick(); Ui.Field<Button>(form, "button2").PerformClick(); });
         Assert.Equal("Upload Successfully.", said[0]);
-        Assert.Equal("Asha|9800000001|", Database.selectCount("select Contact_Person || '|' || Mobile_No || '|' || Pincode from ContactList where Business_Name = 'Asha Stores'"));
+        Assert.Equal("Asha|9800000001|411001", Database.selectCount("select Contact_Person || '|' || Mobile_No || '|' || Pincode from ContactList where Business_Name = 'Asha Stores'"));
         Assert.Equal("0", Database.selectCount("select count(*) from ContactList where Business_Name = 'Nowhere Co'"));
         Assert.Equal("Nowhere Co", Ui.Field<DataGridView>(form, "dataGridView2").Rows[0].Cells[0].Value);
         File.Delete(p);

@@ -42,8 +42,8 @@ public class ReportsTests
         Ui.Field<ToolStripButton>(form, "toolStripButton5").PerformClick();
         DataTable made = (DataTable)Ui.Field<DataGridView>(form, "dataGridView1").DataSource, used = (DataTable)Ui.Field<DataGridView>(form, "dataGridView2").DataSource;
         form.Close();
-        Assert.Equal("Bread|1205.0|NOS", made.Rows[0][0] + "|" + made.Rows[0][1] + "|" + made.Rows[0][2]);
-        Assert.Equal("Flour|50.0|150.0|KG", used.Rows[0][0] + "|" + used.Rows[0][1] + "|" + used.Rows[0][2] + "|" + used.Rows[0][3]);
+        Assert.Equal("Bread|1205|NOS", made.Rows[0][0] + "|" + made.Rows[0][1] + "|" + made.Rows[0][2]);
+        Assert.Equal("Flour|50|150|KG", used.Rows[0][0] + "|" + used.Rows[0][1] + "|" + used.Rows[0][2] + "|" + used.Rows[0][3]);
         Assert.Equal(2, made.Rows.Count + used.Rows.Count);
     }
 }
