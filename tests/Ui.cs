@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using TalreFen;
 
 // Answers what the program asks while a job runs under Mono: a file or folder dialog gets path,
-// a message box is answered Yes (else OK) and its text kept.
+// a message box is answered Yes (else OK) and its text kept; a Form2 gets its button named path (Yes/No) clicked,
+// a PasswordForm gets path as the password.
 static class Ui
 {
     public static T Field<T>(object o, string name)
@@ -41,6 +43,12 @@ static class Ui
                     said.Add(Field<string>(f, "msgbox_text"));
                     Button b = f.Controls.OfType<Button>().FirstOrDefault(c => c.Text.Replace("&", "") == "Yes") ?? f.Controls.OfType<Button>().FirstOrDefault(c => c.Text == "OK");
                     if (b != null) b.PerformClick(); else f.Close();
+                }
+                else if (f is Form2 || f is PasswordForm)
+                {
+                    Button b = f.Controls.OfType<Button>().FirstOrDefault(c => c.Text == path);
+                    if (b == null) { f.Controls.OfType<TextBox>().First().Text = path; b = (Button)f.AcceptButton; }
+                    b.PerformClick();
                 }
             }
         };
