@@ -7,7 +7,7 @@ using Xunit;
 
 // The company window as Global opens it: its load, lists, delete mode, delete jobs and closing.
 [Collection("Database")]
-public class OpenCompanyTests
+public class OpenCompanyTests : IDisposable
 {
     readonly string log = Application.StartupPath + "\\Setting\\log.txt";
 
@@ -42,6 +42,8 @@ public class OpenCompanyTests
         File.Delete(log);
     }
 
+    public void Dispose() { foreach (Form f in Application.OpenForms.OfType<OpenCompany>().ToArray()) f.Close(); }
+
     static int Rows(Form f, string grid) => Ui.Field<DataGridView>(f, grid).Rows.Count;
 
     static void Click(Form f, string item) => Ui.Field<ToolStripItem>(f, item).PerformClick();
@@ -60,7 +62,6 @@ public class OpenCompanyTests
         Assert.Equal("INV1", Ui.Field<DataGridView>(form, "dataGridView2").Rows[0].Cells["Invoice_ID"].Value);
         Assert.Equal("Talre Traders", Ui.Field<Label>(form, "label33").Text);
         Assert.False(File.Exists(log));
-        form.Close();
     }
 
     [Fact]
@@ -81,7 +82,6 @@ public class OpenCompanyTests
         Assert.Equal("26 To 30", label.Text);
         Click(form, "toolStripButton53");
         Assert.Equal("1 To 30", label.Text);
-        form.Close();
     }
 
     [Fact]
@@ -94,7 +94,6 @@ public class OpenCompanyTests
         Ui.Field<CheckBox>(form, "InvoiceCheckBox").Checked = true;
         Click(form, "toolStripButton52");
         Assert.Equal("1 To 1|INV2", Ui.Field<ToolStripLabel>(form, "toolStripLabel19").Text + "|" + Ui.Field<DataGridView>(form, "dataGridView2").Rows[0].Cells[1].Value);
-        form.Close();
     }
 
     [Fact]
@@ -119,6 +118,7 @@ public class OpenCompanyTests
     public void DeleteJobs_AnsweredYes_EmptyThisCompanysTablesOnly()
     {
         var form = new OpenCompany(1, "Talre Traders");
+        form.Show();
         Click(form, "deleteOperationToolStripMenuItem");
         var said = Ui.Answer("Yes", () => { foreach (var j in jobs.Append("deleteAllBankManagementToolStripMenuItem")) Click(form, j); });
         Assert.DoesNotContain(said, m => !m.StartsWith("Are you sure") && !m.StartsWith("Successfully"));
@@ -129,6 +129,7 @@ public class OpenCompanyTests
     public void DeleteJobs_AnsweredNo_DeleteNothing()
     {
         var form = new OpenCompany(1, "Talre Traders");
+        form.Show();
         Ui.Answer("No", () => { foreach (var j in jobs.Append("deleteAllToolStripMenuItem")) Click(form, j); });
         Assert.Equal("111111111111111111", Counts(1));
     }
@@ -141,9 +142,8 @@ public class OpenCompanyTests
         var said = Ui.Answer("Yes", () => Click(form, "deleteAllToolStripMenuItem"));
         Assert.Equal("Successfully Delete all data for this Company.", said.Single());
         Assert.Equal("000000000000000000|111111111111111111", Counts(1) + "|" + Counts(2));
-        var reopened = Application.OpenForms.OfType<OpenCompany>().Single();
-        Assert.NotSame(form, reopened);
-        reopened.Close();
+        Assert.True(form.IsDisposed);
+        Assert.Equal("OpenCompany - Talre Traders", Application.OpenForms.OfType<OpenCompany>().Single().Text);
     }
 
     [Fact]
