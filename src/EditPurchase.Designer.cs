@@ -43,6 +43,7 @@ namespace TalreFen
             this.textBox25 = new TextBox();
             this.label123 = new Label();
             this.button11 = new Button();
+            this.button1 = new Button();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView4)).BeginInit();
             this.SuspendLayout();
             // 
@@ -129,8 +130,16 @@ namespace TalreFen
             this.button11.Size = new Size(195, 28);
             this.button11.Click += new System.EventHandler(this.button11_Click);
             // 
+            // button1: save
+            // 
+            this.button1.Location = new Point(1060, 24);
+            this.button1.Size = new Size(100, 28);
+            this.button1.Text = "Save";
+            this.button1.Click += new System.EventHandler(this.button1_Click);
+            // 
             // EditPurchase
             // 
+            this.Controls.Add(this.button1);
             this.ClientSize = new Size(1180, 500);
             this.Controls.Add(this.panel7);
             this.Controls.Add(this.panel8);
@@ -154,7 +163,7 @@ namespace TalreFen
         private ComboBox comboBox3, comboBox4;
         private DataGridView dataGridView4;
         private Label label109, label112, label114, label116, label119, label123;
-        private Button button11, button23, button24;
+        private Button button1, button11, button23, button24;
         private Panel panel7, panel8, panel9;
     }
 }

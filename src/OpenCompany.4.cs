@@ -35,7 +35,7 @@ namespace TalreFen
         private ToolStripTextBox toolStripTextBox2;
         internal ToolStripButton toolStripButton9;
         private ToolStripLabel toolStripLabel3;
-        private ToolStripButton toolStripButton17;
+        internal ToolStripButton toolStripButton17;
         private DataGridView dataGridView6;
         public ToolStripButton toolStripButton45;
         public ToolStripButton toolStripButton38;
