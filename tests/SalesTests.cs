@@ -19,6 +19,7 @@ public class SalesTests : IDisposable
         Database.Select1("insert into Company (Company_Name,Company_Address,Company_State,GSTIN,Mobile,PAN,Prefix,Last_Invoice) values ('Talre Traders','Pune','Maharashtra','','','','TT',6)");
         Database.Select1("insert into ContactList (Contact_ID,Business_Name,Address,State,GSTIN,Mobile_No) values (1,'Bee Traders','Mumbai','Maharashtra','','')");
         Database.Select1("insert into ItemList (Item_ID,Item_Description,HSN_SAC_Code,Selling_Price,Unit_Of_Measurement,IsBox,ItemCount) values (1,'Pen','8471','10','NOS',1,'12')");
+        Database.Select1("insert into Company_Parameter (Parameter_ID,Company_Parameter,Parameter_Name,Parameter_Value) values (1,4,'Receipt_Prifix','RC'),(1,null,'Expenses Prefix','EX')");
         Database.Select1("insert into Contact_Ledger (Contact_Ledger_ID,Ledger_ID,Balance) values (1,1,'500')");
         Database.Select1("insert into Inventory_Ledger (Inventory_Ledger_ID,Inventory_ID,Balance) values (1,1,'40')");
         form = new OpenCompany(1, "Talre Traders");
@@ -142,7 +143,7 @@ public class SalesTests : IDisposable
     [Fact]
     public void CashMemo_SavesTheCollectionSplitAndACashReceipt()
     {
-        Database.Select1("insert into Company_Parameter (Parameter_ID,Company_Parameter,Parameter_Name,Parameter_Value) values (1,null,'allow case memo','True'),(1,4,'Receipt_Prifix','RC')");
+        Database.Select1("insert into Company_Parameter (Parameter_ID,Company_Parameter,Parameter_Name,Parameter_Value) values (1,null,'allow case memo','True')");
         F<ComboBox>("comboBox1").SelectedIndex = 0;
         Line();
         When<Collection>(f => Ui.Field<Button>(f, "button1").PerformClick());
