@@ -96,6 +96,7 @@ public class SalesTests : IDisposable
         Call("button1_Click");
         form.selectData9();
         string csv = Path.Combine(Path.GetTempPath(), "sales.csv");
+        File.Delete(csv);
         Ui.Answer(csv, () => typeof(OpenCompany).GetMethod("toolStripButton78_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }));
         string[] rows = File.ReadAllLines(csv);
         Assert.Equal(2, rows.Length);
