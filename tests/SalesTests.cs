@@ -38,7 +38,7 @@ public class SalesTests : IDisposable
         t.Start();
     }
 
-    void Call(string handler) => Ui.Answer("", () => typeof(OpenCompany).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }));
+    System.Collections.Generic.List<string> Call(string handler) => Ui.Answer("", () => typeof(OpenCompany).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }));
 
     // One line: 5 pens at 10, 9% CGST and 9% SGST, totals summed by Calcinvoice.
     void Line()
@@ -151,5 +151,16 @@ public class SalesTests : IDisposable
         Call("button1_Click");
         Assert.Equal("Cash|59", Database.selectCount("select Payment_Name || '|' || Payment_Amount from SalesCollectionPayment where Invoice_ID = 'TT7'"));
         Assert.Equal("RC1|500", Database.selectCount("select Receipt_Number || '|' || (select Balance from Contact_Ledger) from Receipt where Invoice_Name = 'TT7'"));
+    }
+
+    [Fact]
+    public void CashMemo_CancelledCollectionSavesNothing()
+    {
+        Database.Select1("insert into Company_Parameter (Parameter_ID,Company_Parameter,Parameter_Name,Parameter_Value) values (1,null,'allow case memo','true')");
+        F<ComboBox>("comboBox1").SelectedIndex = 0;
+        Line();
+        When<Collection>(f => f.Close());
+        Assert.Contains("Operation Fail.", Call("button1_Click"));
+        Assert.Equal("0", Database.selectCount("select count(*) from Invoice_Sales"));
     }
 }
