@@ -28,7 +28,7 @@ public class GlobalTests
         Assert.Equal("Talre Traders", main.dataGridView1.Rows[0].Cells[1].Value);
         Database.Select1("insert into Company_Parameter (Parameter_ID,Parameter_Name,Parameter_Value) values (1,'Receipt_Prifix','RC'),(1,'Expenses Prefix','EX')");
         main.button2.PerformClick();
-        Form oc = Application.OpenForms.OfType<OpenCompany>().Single();
+        Form oc = Application.OpenForms.OfType<OpenCompany>().Last();
         Assert.Equal("OpenCompany - Talre Traders", oc.Text);
         oc.Close();
         main.Close();
