@@ -547,7 +547,7 @@ namespace TalreFen
             this.toolStripButton77 = B("Export CSV", this.toolStripButton77_Click);
             this.toolStripButton78 = B("Export Sales CSV", this.toolStripButton78_Click);
             this.toolStripButton79 = B("PDF Backup", this.toolStripButton79_Click);
-            this.toolStripButton45 = B("Search");
+            this.toolStripButton45 = B("Search", this.toolStripButton45_Click);
             this.toolStripButton50 = new ToolStripButton("Inventory Notes") { CheckOnClick = true };
             this.toolStripComboBox8 = new ToolStripComboBox();
             this.toolStripButton57 = B("Send Bulk Email", this.toolStripButton57_Click);
@@ -558,7 +558,7 @@ namespace TalreFen
                 new ToolStripSeparator(), this.toolStripButton79, new ToolStripLabel("Inventory"), this.toolStripButton45, this.toolStripButton50, new ToolStripSeparator(), new ToolStripLabel("Email Template"), this.toolStripComboBox8, this.toolStripButton57, new ToolStripLabel("SMS"), this.toolStripComboBox9, this.toolStripButton93);
             // items
             this.toolStripTextBox1 = new ToolStripTextBox();
-            this.toolStripButton5 = B("Search");
+            this.toolStripButton5 = B("Search", this.toolStripButton5_Click);
             this.toolStripLabel1 = new ToolStripLabel("0 To 0");
             this.textBox2 = new TextBox();
             this.textBox3 = new TextBox();
@@ -566,7 +566,7 @@ namespace TalreFen
             this.dataGridView5 = G(false, new DataGridViewCheckBoxColumn { HeaderText = "" }, this.Column15);
             // contacts
             this.toolStripTextBox2 = new ToolStripTextBox();
-            this.toolStripButton9 = B("Search");
+            this.toolStripButton9 = B("Search", this.toolStripButton9_Click);
             this.toolStripButton92 = B("Upload Bulk Contact", this.toolStripButton92_Click);
             this.toolStripLabel3 = new ToolStripLabel("0 To 0");
             this.Column16 = A("Action", "Column16");
@@ -668,12 +668,12 @@ namespace TalreFen
             this.toolStripButton52 = new ToolStripButton("Search", null, this.toolStripButton52_Click) { CheckOnClick = true };
             this.toolStrip8 = S(new ToolStripLabel("From"), new ToolStripLabel("To"), this.toolStripTextBox8, this.toolStripButton52);
             this.toolStripTextBox4 = new ToolStripTextBox();
-            this.toolStripButton24 = B("Search");
-            this.toolStripButton25 = B("First");
-            this.toolStripButton26 = B("Previous");
+            this.toolStripButton24 = B("Search", this.toolStripButton24_Click);
+            this.toolStripButton25 = B("First", this.salesPager_Click);
+            this.toolStripButton26 = B("Previous", this.salesPager_Click);
             this.toolStripLabel7 = new ToolStripLabel("0 To 0");
-            this.toolStripButton27 = B("Next");
-            this.toolStripButton28 = B("Last");
+            this.toolStripButton27 = B("Next", this.salesPager_Click);
+            this.toolStripButton28 = B("Last", this.salesPager_Click);
             this.toolStripButton53 = new ToolStripButton("First", null, this.toolStripButton53_Click) { Enabled = false };
             this.toolStripButton54 = new ToolStripButton("Previous", null, this.toolStripButton54_Click) { Enabled = false };
             this.toolStripLabel19 = new ToolStripLabel("0 To 0");
@@ -692,12 +692,12 @@ namespace TalreFen
             this.toolStripButton80 = new ToolStripButton("Search", null, this.toolStripButton80_Click) { CheckOnClick = true };
             this.toolStrip11 = S(new ToolStripLabel("From"), new ToolStripLabel("To"), this.toolStripTextBox11, this.toolStripButton80);
             this.toolStripTextBox3 = new ToolStripTextBox();
-            this.toolStripButton17 = B("Search");
-            this.toolStripButton18 = B("First");
-            this.toolStripButton19 = B("Previous");
+            this.toolStripButton17 = B("Search", this.toolStripButton17_Click);
+            this.toolStripButton18 = B("First", this.purchasePager_Click);
+            this.toolStripButton19 = B("Previous", this.purchasePager_Click);
             this.toolStripLabel5 = new ToolStripLabel("0 To 0");
-            this.toolStripButton20 = B("Next");
-            this.toolStripButton21 = B("Last");
+            this.toolStripButton20 = B("Next", this.purchasePager_Click);
+            this.toolStripButton21 = B("Last", this.purchasePager_Click);
             this.toolStripButton81 = new ToolStripButton("First", null, this.toolStripButton81_Click) { Enabled = false };
             this.toolStripButton82 = new ToolStripButton("Previous", null, this.toolStripButton82_Click) { Enabled = false };
             this.toolStripLabel26 = new ToolStripLabel("0 To 0");
@@ -714,7 +714,7 @@ namespace TalreFen
             this.toolStripButton85 = new ToolStripButton("Search", null, this.toolStripButton85_Click) { CheckOnClick = true };
             this.toolStrip12 = S(new ToolStripLabel("From"), new ToolStripLabel("To"), this.toolStripTextBox12, this.toolStripButton85);
             this.toolStripTextBox5 = new ToolStripTextBox();
-            this.toolStripButton31 = B("Search");
+            this.toolStripButton31 = B("Search", this.toolStripButton31_Click);
             this.toolStripButton32 = B("First", this.toolStripButton32_Click);
             this.toolStripButton33 = B("Previous", this.toolStripButton33_Click);
             this.toolStripLabel9 = new ToolStripLabel("0 To 0");
@@ -742,7 +742,7 @@ namespace TalreFen
             this.dataGridView15.CurrentCellDirtyStateChanged += this.dataGridView15_CurrentCellDirtyStateChanged;
             // account balances
             this.toolStripTextBox6 = new ToolStripTextBox();
-            this.toolStripButton38 = B("Search");
+            this.toolStripButton38 = B("Search", this.toolStripButton38_Click);
             this.toolStripLabel11 = new ToolStripLabel("0 To 0");
             this.label33 = new Label { AutoSize = true };
             this.label129 = new Label { Location = new Point(0, 4), AutoSize = true };
@@ -770,6 +770,7 @@ namespace TalreFen
             this.toolStripLabel15 = new ToolStripLabel("0 To 0");
             this.dataGridView14 = G(false);
             this.toolStripTextBox9 = new ToolStripTextBox();
+            this.toolStripButton94 = B("Add Bank", this.toolStripButton94_Click);
             this.dataGridView16 = G(false);
             this.toolStripTextBox10 = new ToolStripTextBox();
             // quick invoice (dataGridView11 holds 28 fixed rows: name, value)
@@ -850,7 +851,7 @@ namespace TalreFen
                 T("Expenses", this.dataGridView15, S(this.toolStripTextBox10, this.toolStripLabel22, new ToolStripLabel("Rows"), this.toolStripComboBox10)),
                 T("Stock", this.dataGridView10, S(this.toolStripTextBox7, this.toolStripLabel13, this.toolStripButton90, this.toolStripButton91)),
                 T("Stock Ledger", this.dataGridView14, S(this.toolStripLabel15)),
-                T("Bank Accounts", this.dataGridView16, S(this.toolStripTextBox9)),
+                T("Bank Accounts", this.dataGridView16, S(this.toolStripTextBox9, this.toolStripButton94)),
                 T("Account Balance", this.dataGridView9, panelTotals, F(DockStyle.Top, this.label33), S(this.toolStripTextBox6, this.toolStripButton38, this.toolStripLabel11)),
                 T("Quick Invoice", this.dataGridView11, F(DockStyle.Top, this.button10),
                     F(DockStyle.Top, L("Customer"), this.comboBox11, L("Item"), this.comboBox12, this.dateTimePicker8, L("Rate"), this.textBox16, L("Billing Price"), this.textBox17, this.button18),
@@ -879,7 +880,7 @@ namespace TalreFen
         private StatusStrip statusStrip1;
         private MenuStrip menuStrip1;
         private ToolStripButton toolStripButton72, toolStripButton73, toolStripButton74, toolStripButton76, toolStripButton77, toolStripButton78, toolStripButton79, toolStripButton50;
-        private ToolStripButton toolStripButton92, toolStripButton93;
+        private ToolStripButton toolStripButton92, toolStripButton93, toolStripButton94;
         private ToolStripButton toolStripButton57, toolStripButton5, toolStripButton52, toolStripButton24, toolStripButton25, toolStripButton26, toolStripButton27, toolStripButton28;
         private ToolStripButton toolStripButton53, toolStripButton54, toolStripButton55, toolStripButton56, toolStripButton80, toolStripButton18, toolStripButton19, toolStripButton20;
         private ToolStripButton toolStripButton21, toolStripButton81, toolStripButton82, toolStripButton83, toolStripButton84, toolStripButton85, toolStripButton31, toolStripButton32;
