@@ -97,6 +97,50 @@ public class OpenCompanyTests : IDisposable
     }
 
     [Fact]
+    public void PurchaseList_PlainPager_PagesThroughTheRows()
+    {
+        for (int i = 2; i <= 30; i++)
+            Database.Select2("insert into Invoice_Purchase (Invoice_ID,Company_ID,Invoice_Date,Due_Date,Vendor_Name,Grand_Total) values ('P" + i + "',1,@date,@date,1,50)", DateTime.Now);
+        var form = new OpenCompany(1, "Talre Traders");
+        form.Show();
+        var label = Ui.Field<ToolStripLabel>(form, "toolStripLabel5");
+        Click(form, "toolStripButton20");
+        Assert.Equal("26 To 30|5", label.Text + "|" + Rows(form, "dataGridView1"));
+        Click(form, "toolStripButton19");
+        Assert.Equal("1 To 30|25", label.Text + "|" + Rows(form, "dataGridView1"));
+        Click(form, "toolStripButton21");
+        Assert.Equal("26 To 30", label.Text);
+        Click(form, "toolStripButton18");
+        Assert.Equal("1 To 30", label.Text);
+    }
+
+    [Fact]
+    public void ContactSearch_FiltersByNameAndCancels()
+    {
+        Database.Select1("insert into ContactList (Contact_ID,Business_Name,State,GSTIN) values (1,'Cee Stores','Maharashtra','')");
+        var form = new OpenCompany(1, "Talre Traders");
+        form.Show();
+        var search = Ui.Field<ToolStripButton>(form, "toolStripButton9");
+        Ui.Field<ToolStripTextBox>(form, "toolStripTextBox2").Text = "cee stores ";
+        search.PerformClick();
+        Assert.Equal("Cancel Search|1 To 1|Cee Stores", search.Text + "|" + Ui.Field<ToolStripLabel>(form, "toolStripLabel3").Text + "|" + Ui.Field<DataGridView>(form, "dataGridView6").Rows[0].Cells["Business Name"].Value);
+        search.PerformClick();
+        Assert.Equal("Search|1 To 2|2", search.Text + "|" + Ui.Field<ToolStripLabel>(form, "toolStripLabel3").Text + "|" + Rows(form, "dataGridView6"));
+    }
+
+    [Fact]
+    public void AddBank_StoresTheBankForThisCompanyAndLists()
+    {
+        var form = new OpenCompany(1, "Talre Traders");
+        form.Show();
+        var box = Ui.Field<ToolStripTextBox>(form, "toolStripTextBox9");
+        box.Text = "HDFC";
+        Click(form, "toolStripButton94");
+        Assert.Equal("SBI,HDFC", string.Join(",", Database.Select("select Bank_Name from Bank_Detail where Account_ID = 1 order by ID").Rows.Cast<System.Data.DataRow>().Select(r => r[0])));
+        Assert.Equal("2|True", Rows(form, "dataGridView16") + "|" + box.AutoCompleteCustomSource.Contains("HDFC"));
+    }
+
+    [Fact]
     public void DeleteMode_SwitchesOnAndOff_BehindThePasswordWhenSet()
     {
         var form = new OpenCompany(1, "Talre Traders");
