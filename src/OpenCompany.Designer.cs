@@ -607,6 +607,7 @@ namespace TalreFen
             this.Combo1 = A("Item", "Combo1");
             this.dataGridView3 = G(true, this.Combo1, C("Notes"), C("Type"), C("HSN/SAC"), C("QTY"), C("Rate"), C("Discount"), C("Total Discount"), C("Taxable Value"), C("CGST %"), C("CGST"), C("SGST %"), C("SGST"), C("IGST %"), C("IGST"), C("CESS %"), C("CESS"), C("Total"), C("Item Notes"));
             this.dataGridView3.MouseClick += this.dataGridView3_MouseClick;
+            this.dataGridView3.CellValueChanged += this.dataGridView3_CellValueChanged;
             this.dataGridView3.Columns[1].Visible = false;
             this.textBox1 = new TextBox { Location = new Point(11, 8) };
             this.label56 = new Label { Text = "0", Location = new Point(11, 32), AutoSize = true };
