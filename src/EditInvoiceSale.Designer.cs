@@ -90,6 +90,7 @@ namespace TalreFen
             this.dataGridView3.Columns[18].Visible = false;
             this.dataGridView3.MouseClick += new MouseEventHandler(this.dataGridView3_MouseClick);
             this.dataGridView3.CellClick += new DataGridViewCellEventHandler(this.dataGridView3_CellClick);
+            this.dataGridView3.CellValueChanged += new DataGridViewCellEventHandler(this.dataGridView3_CellValueChanged);
             // 
             // button1 / button2
             // 
