@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using NPOI.SS.UserModel;
@@ -53,5 +54,34 @@ public class PurchaseTests : IDisposable
         Assert.Equal("1|5|10|59", Q("select Item_Description||'|'||QUT||'|'||Rate_Item||'|'||Total from Invoice_Purchase_List"));
         Assert.Equal("59|59|59|CR", Q("select (select Balance from Contact_Ledger where Contact_Ledger_ID=1)||'|'||Balance||'|'||Closing_Balance||'|'||Balance_Type from Ledger where Type='Purchase' and Con_ID=1"));
         Assert.Equal("15|5|15|DR|NOS", Q("select (select Balance from Inventory_Ledger where Inventory_Ledger_ID=1)||'|'||Balance||'|'||Closing_Balance||'|'||Balance_Type||'|'||Unit from ILedger where Type='Purchase' and Item_ID=1"));
+    }
+
+    [Fact]
+    public void PurchaseListCsv_HasHeaderAndOneRowPerInvoice()
+    {
+        Buy("P1");
+        string csv = Path.Combine(Path.GetTempPath(), "purchase.csv");
+        File.Delete(csv);
+        Ui.Answer(csv, () => Click(form, "toolStripButton77_Click"));
+        string[] rows = File.ReadAllLines(csv);
+        Assert.Equal(2, rows.Length);
+        Assert.StartsWith("P1,", rows[1]);
+        Assert.EndsWith(",Bee Traders,Maharashtra,,0.00,50.00,0.00,4.50,4.50,0.00,59.00,", rows[1]);
+    }
+
+    [Fact]
+    public void PurchaseListExcel_ListsInvoicesAndSummarySheetTotals()
+    {
+        Buy("P1");
+        string xls = Path.Combine(Path.GetTempPath(), "purchase.xls");
+        File.Delete(xls);
+        Assert.Contains("File Created.", Ui.Answer(xls, () => Click(form, "toolStripButton76_Click")));
+        using (var f = File.OpenRead(xls))
+        {
+            var b = WorkbookFactory.Create(f);
+            Assert.Equal("P1", b.GetSheetAt(0).GetRow(1).GetCell(0).StringCellValue);
+            var r = b.GetSheetAt(1).GetRow(1);
+            Assert.Equal("1.00|4.50|4.50|0.00|0.00|9.00|59.00", string.Join("|", Enumerable.Range(0, 7).Select(c => r.GetCell(c).StringCellValue)));
+        }
     }
 }
