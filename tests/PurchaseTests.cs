@@ -84,4 +84,22 @@ public class PurchaseTests : IDisposable
             Assert.Equal("1.00|4.50|4.50|0.00|0.00|9.00|59.00", string.Join("|", Enumerable.Range(0, 7).Select(c => r.GetCell(c).StringCellValue)));
         }
     }
+
+    [Fact]
+    public void EditSale_NewQuantitySavesLinesTotalsAndLedger()
+    {
+        Ui.Field<ComboBox>(form, "comboBox1").SelectedIndex = 0;
+        Ui.Field<DataGridView>(form, "dataGridView3").Rows.Add(1L, "", "Goods", "8471", "5", "10", "0", "0", "50", "9", "4.5", "9", "4.5", "0", "0", "0", "0", "59", "");
+        form.Calcinvoice();
+        Click(form, "button1_Click");
+        string id = Q("select Invoice_ID from Invoice_Sales");
+        var e = new EditInvoiceSale(form, "1", id, Ui.Field<ToolStripButton>(form, "toolStripButton38").Text, Ui.Field<ToolStripButton>(form, "toolStripButton24").Text, Ui.Field<ToolStripButton>(form, "toolStripButton52").Text);
+        e.Show();
+        var r = Ui.Field<DataGridView>(e, "dataGridView3").Rows[0];
+        r.Cells[4].Value = "10"; r.Cells[8].Value = "100"; r.Cells[10].Value = "9"; r.Cells[12].Value = "9"; r.Cells[17].Value = "118";
+        e.Calcinvoice();
+        Assert.Contains("Update Successfully", Ui.Answer("", () => Click(e, "button1_Click")));
+        Assert.Equal("118.00|10|118", Q("select Grand_Total||'|'||(select QUT from Invoice_Sales_List)||'|'||(select Total from Invoice_Sales_List) from Invoice_Sales"));
+        Assert.Equal("-118|-118|-118", Q("select Balance||'|'||Closing_Balance||'|'||(select Balance from Contact_Ledger where Contact_Ledger_ID=1) from Ledger where Type='Sales'"));
+    }
 }
