@@ -102,4 +102,19 @@ public class PurchaseTests : IDisposable
         Assert.Equal("118.00|10|118", Q("select Grand_Total||'|'||(select QUT from Invoice_Sales_List)||'|'||(select Total from Invoice_Sales_List) from Invoice_Sales"));
         Assert.Equal("-118|-118|-118", Q("select Balance||'|'||Closing_Balance||'|'||(select Balance from Contact_Ledger where Contact_Ledger_ID=1) from Ledger where Type='Sales'"));
     }
+
+    [Fact]
+    public void EditPurchase_NewQuantityMovesLedgerAndStockByTheDifference()
+    {
+        Buy("P1");
+        var e = new EditPurchase(form, 1, "P1");
+        e.Show();
+        var r = Ui.Field<DataGridView>(e, "dataGridView4").Rows[0];
+        r.Cells[4].Value = "10"; r.Cells[8].Value = "100"; r.Cells[10].Value = "9"; r.Cells[12].Value = "9"; r.Cells[17].Value = "118";
+        e.Calcinvoice1();
+        Assert.Contains("Update Successfully", Ui.Answer("", () => Click(e, "button1_Click")));
+        Assert.Equal("118.00|10|118", Q("select Grand_Total||'|'||(select QUT from Invoice_Purchase_List)||'|'||(select Total from Invoice_Purchase_List) from Invoice_Purchase"));
+        Assert.Equal("118.0|118.0|118.0", Q("select (select Balance from Contact_Ledger where Contact_Ledger_ID=1)||'|'||Balance||'|'||Closing_Balance from Ledger where Type='Purchase'"));
+        Assert.Equal("20.0|10.0|20.0", Q("select (select Balance from Inventory_Ledger where Inventory_Ledger_ID=1)||'|'||Balance||'|'||Closing_Balance from ILedger where Type='Purchase'"));
+    }
 }
