@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using NPOI.SS.UserModel;
@@ -8,7 +9,7 @@ using Xunit;
 
 // Purchase invoices in OpenCompany (grid dataGridView4, save button4), their list exports, and the edit windows.
 [Collection("Database")]
-public class PurchaseTests
+public class PurchaseTests : IDisposable
 {
     readonly OpenCompany form;
     readonly DataGridView g;
@@ -22,40 +23,98 @@ public class PurchaseTests
         Database.Select1("insert into ItemList (Item_ID,Item_Description,HSN_SAC_Code,Purchase_Price,Discount,Unit_Of_Measurement) values (1,'Laptop','8471','100','0','NOS'),(1,'Milk','0401','50','0','LTR')");
         Database.Select1("insert into Contact_Ledger (Contact_Ledger_ID,Ledger_ID,Balance) values (1,1,'0'),(2,1,'0')");
         Database.Select1("insert into Inventory_Ledger (Inventory_Ledger_ID,Inventory_ID,Balance) values (1,1,'10'),(2,1,'10')");
-        new Global();
+        Database.Select1("insert into Company_Parameter (Parameter_ID,Company_Parameter,Parameter_Name,Parameter_Value) values (1,4,'Receipt_Prifix','RC'),(1,null,'Expenses Prefix','EX')");
+        Global.f = new Global();
         form = new OpenCompany(1, "Talre Traders");
-        Click(form, "ContactRefresh", false);
-        form.ItemRefresh();
-        form.selectData5();
+        form.Show();
         g = Ui.Field<DataGridView>(form, "dataGridView4");
-        g.CreateControl();
     }
+
+    public void Dispose() => form.Dispose();
 
     static void Click(object o, string name, bool handler = true, object e = null) => Ui.Answer("", () => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, handler ? new object[] { null, e ?? EventArgs.Empty } : null));
 
-    void Line(long item)
-    {
-        int r = g.Rows.Add();
-        g.Rows[r].Cells[0].Value = item;
-    }
-
+    // One line: 5 laptops at 10, 9% CGST and 9% SGST, totals summed by Calcinvoice1; saved as invoice id.
     void Buy(string id)
     {
         Ui.Field<ComboBox>(form, "comboBox3").SelectedValue = 1L;
         Ui.Field<TextBox>(form, "PurchaseInvoiceID").Text = id;
-        Line(1);
+        g.Rows.Add(1L, "", "Goods", "8471", "5", "10", "0", "0", "50", "9", "4.5", "9", "4.5", "0", "0", "0", "0", "59", "");
+        form.Calcinvoice1();
         Click(form, "button4_Click");
     }
 
     static string Q(string sql) => Database.selectCount(sql);
 
-    [Fact(Skip = "Combo2.DataSource reads back null after ItemRefresh under Mono, so the line gets no price or tax")]
+    [Fact]
     public void SavePurchase_WritesInvoiceLinesLedgerAndStock()
     {
         Buy("P1");
-        Assert.Equal("P1|1|118.00|100.00|18.00", Q("select Invoice_ID||'|'||Vendor_Name||'|'||Grand_Total||'|'||Total_Taxable||'|'||Total_IGST from Invoice_Purchase"));
-        Assert.Equal("1|1|100|118", Q("select Item_Description||'|'||QUT||'|'||Rate_Item||'|'||Total from Invoice_Purchase_List"));
-        Assert.Equal("118|118|118|CR", Q("select (select Balance from Contact_Ledger where Contact_Ledger_ID=1)||'|'||Balance||'|'||Closing_Balance||'|'||Balance_Type from Ledger where Type='Purchase' and Con_ID=1"));
-        Assert.Equal("11|1|11|DR", Q("select (select Balance from Inventory_Ledger where Inventory_Ledger_ID=1)||'|'||Balance||'|'||Closing_Balance||'|'||Balance_Type from ILedger where Type='Purchase' and Item_ID=1"));
+        Assert.Equal("P1|1|59.00|50.00|4.50", Q("select Invoice_ID||'|'||Vendor_Name||'|'||Grand_Total||'|'||Total_Taxable||'|'||Total_CGST from Invoice_Purchase"));
+        Assert.Equal("1|5|10|59", Q("select Item_Description||'|'||QUT||'|'||Rate_Item||'|'||Total from Invoice_Purchase_List"));
+        Assert.Equal("59|59|59|CR", Q("select (select Balance from Contact_Ledger where Contact_Ledger_ID=1)||'|'||Balance||'|'||Closing_Balance||'|'||Balance_Type from Ledger where Type='Purchase' and Con_ID=1"));
+        Assert.Equal("15|5|15|DR|NOS", Q("select (select Balance from Inventory_Ledger where Inventory_Ledger_ID=1)||'|'||Balance||'|'||Closing_Balance||'|'||Balance_Type||'|'||Unit from ILedger where Type='Purchase' and Item_ID=1"));
+    }
+
+    [Fact]
+    public void PurchaseListCsv_HasHeaderAndOneRowPerInvoice()
+    {
+        Buy("P1");
+        string csv = Path.Combine(Path.GetTempPath(), "purchase.csv");
+        File.Delete(csv);
+        Ui.Answer(csv, () => Click(form, "toolStripButton77_Click"));
+        string[] rows = File.ReadAllLines(csv);
+        Assert.Equal(2, rows.Length);
+        Assert.StartsWith("P1,", rows[1]);
+        Assert.EndsWith(",Bee Traders,Maharashtra,,0.00,50.00,0.00,4.50,4.50,0.00,59.00,", rows[1]);
+    }
+
+    [Fact]
+    public void PurchaseListExcel_ListsInvoicesAndSummarySheetTotals()
+    {
+        Buy("P1");
+        string xls = Path.Combine(Path.GetTempPath(), "purchase.xls");
+        File.Delete(xls);
+        Assert.Contains("File Created.", Ui.Answer(xls, () => Click(form, "toolStripButton76_Click")));
+        using (var f = File.OpenRead(xls))
+        {
+            var b = WorkbookFactory.Create(f);
+            Assert.Equal("P1", b.GetSheetAt(0).GetRow(1).GetCell(0).StringCellValue);
+            var r = b.GetSheetAt(1).GetRow(1);
+            Assert.Equal("1.00|4.50|4.50|0.00|0.00|9.00|59.00", string.Join("|", Enumerable.Range(0, 7).Select(c => r.GetCell(c).StringCellValue)));
+        }
+    }
+
+    [Fact]
+    public void EditSale_NewQuantitySavesLinesTotalsAndLedger()
+    {
+        Ui.Field<ComboBox>(form, "comboBox1").SelectedIndex = 0;
+        Ui.Field<DataGridView>(form, "dataGridView3").Rows.Add(1L, "", "Goods", "8471", "5", "10", "0", "0", "50", "9", "4.5", "9", "4.5", "0", "0", "0", "0", "59", "");
+        form.Calcinvoice();
+        Click(form, "button1_Click");
+        string id = Q("select Invoice_ID from Invoice_Sales");
+        var e = new EditInvoiceSale(form, "1", id, Ui.Field<ToolStripButton>(form, "toolStripButton38").Text, Ui.Field<ToolStripButton>(form, "toolStripButton24").Text, Ui.Field<ToolStripButton>(form, "toolStripButton52").Text);
+        e.Show();
+        var r = Ui.Field<DataGridView>(e, "dataGridView3").Rows[0];
+        r.Cells[4].Value = "10"; r.Cells[8].Value = "100"; r.Cells[10].Value = "9"; r.Cells[12].Value = "9"; r.Cells[17].Value = "118";
+        e.Calcinvoice();
+        Assert.Contains("Update Successfully", Ui.Answer("", () => Click(e, "button1_Click")));
+        Assert.Equal("118.00|10|118", Q("select Grand_Total||'|'||(select QUT from Invoice_Sales_List)||'|'||(select Total from Invoice_Sales_List) from Invoice_Sales"));
+        Assert.Equal("-118|-118|-118", Q("select Balance||'|'||Closing_Balance||'|'||(select Balance from Contact_Ledger where Contact_Ledger_ID=1) from Ledger where Type='Sales'"));
+    }
+
+    [Fact]
+    public void EditPurchase_NewQuantityMovesLedgerAndStockByTheDifference()
+    {
+        Buy("P1");
+        var e = new EditPurchase(form, 1, "P1");
+        e.Show();
+        var r = Ui.Field<DataGridView>(e, "dataGridView4").Rows[0];
+        r.Cells[4].Value = "10"; r.Cells[8].Value = "100"; r.Cells[10].Value = "9"; r.Cells[12].Value = "9"; r.Cells[17].Value = "118";
+        e.Calcinvoice1();
+        Assert.Contains("Update Successfully", Ui.Answer("", () => Click(e, "button1_Click")));
+        Assert.Equal("118.00|10|118", Q("select Grand_Total||'|'||(select QUT from Invoice_Purchase_List)||'|'||(select Total from Invoice_Purchase_List) from Invoice_Purchase"));
+        Assert.Equal("118.0|118.0|118.0", Q("select (select Balance from Contact_Ledger where Contact_Ledger_ID=1)||'|'||Balance||'|'||Closing_Balance from Ledger where Type='Purchase'"));
+        Assert.Equal("20.0|10.0|20.0", Q("select (select Balance from Inventory_Ledger where Inventory_Ledger_ID=1)||'|'||Balance||'|'||Closing_Balance from ILedger where Type='Purchase'"));
     }
 }
