@@ -37,14 +37,44 @@ public class PurchaseTests : IDisposable
     // One line: 5 laptops at 10, 9% CGST and 9% SGST, totals summed by Calcinvoice1; saved as invoice id.
     void Buy(string id)
     {
-        Ui.Field<ComboBox>(form, "comboBox3").SelectedValue = 1L;
+        Line();
         Ui.Field<TextBox>(form, "PurchaseInvoiceID").Text = id;
-        g.Rows.Add(1L, "", "Goods", "8471", "5", "10", "0", "0", "50", "9", "4.5", "9", "4.5", "0", "0", "0", "0", "59", "");
-        form.Calcinvoice1();
         Click(form, "button4_Click");
     }
 
-    static string Q(string sql) => Database.selectCount(sql);
+    void Line()
+    {
+        Ui.Field<ComboBox>(form, "comboBox3").SelectedValue = 1L;
+        g.Rows.Add(1L, "", "Goods", "8471", "5", "10", "0", "0", "50", "9", "4.5", "9", "4.5", "0", "0", "0", "0", "59", "");
+        form.Calcinvoice1();
+    }
+
+    static string Cells(DataGridViewRow r, params int[] c) => string.Join("|", c.Select(i => r.Cells[i].FormattedValue));
+    string Totals() => string.Join("|", new[] { "PurchaseTotalDiscount", "PurchaseTotalTaxable", "PurchaseTotalCGST", "PurchaseTotalSGST", "PurchaseTotalIGST", "PurchaseTotalGrand" }.Select(n => Ui.Field<Control>(form, n).Text));
+
+    [Fact]
+    public void AdjustLine_DiscountRsRepricesLineAndTotals_CancelLeavesIt()
+    {
+        Line();
+        g.FirstDisplayedScrollingColumnIndex = 17;
+        var c = g.GetCellDisplayRectangle(17, 0, false);
+        Click(form, "dataGridView4_MouseClick", e: new MouseEventArgs(MouseButtons.Right, 1, c.X + c.Width / 2, c.Y + c.Height / 2, 0));
+        Click(form, "f_ItemClicked1", e: new ToolStripItemClickedEventArgs(new ToolStripMenuItem("Discount (RS)") { Name = "DiscountRS" }));
+        var p = Ui.Field<Panel>(form, "panel7");
+        Assert.True(p.Visible);
+        Assert.Equal("Discount RS", Ui.Field<Button>(form, "button23").Text);
+        Ui.Field<TextBox>(form, "textBox20").Text = "5.9";
+        Click(form, "button23_Click");
+        Assert.False(p.Visible);
+        string line = Cells(g.Rows[0], 4, 5, 6, 7, 8, 10, 12, 17);
+        Assert.StartsWith("5|10|1.000000|5.000000|45.00|4.05|4.05|53.", line);
+        Assert.Equal("5.00|45.00|4.05|4.05|0.00|53.10", Totals());
+        Click(form, "f_ItemClicked1", e: new ToolStripItemClickedEventArgs(new ToolStripMenuItem("Reverse") { Name = "Reverse" }));
+        Ui.Field<TextBox>(form, "textBox20").Text = "100";
+        Click(form, "label112_Click");
+        Assert.False(p.Visible);
+        Assert.Equal(line, Cells(g.Rows[0], 4, 5, 6, 7, 8, 10, 12, 17));
+    }
 
     [Fact]
     public void SavePurchase_WritesInvoiceLinesLedgerAndStock()
