@@ -72,6 +72,8 @@ namespace TalreFen
                         dataGridView4.Rows[e.RowIndex].Cells[4].Value = "1";
                         dataGridView4.Rows[e.RowIndex].Cells[8].Value = "0";
                         dataGridView4.Rows[e.RowIndex].Cells[17].Value = "0";
+                        DataTable st = Database.CheckState(comboBox3.SelectedValue + "");
+                        flage1 = st.Rows.Count > 0 && st.Rows[0][0].ToString().Trim() == st.Rows[0][1].ToString().Trim();
 
                         if (!flage1)
                         {

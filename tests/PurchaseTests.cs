@@ -77,6 +77,18 @@ public class PurchaseTests : IDisposable
     }
 
     [Fact]
+    public void PickItem_FillsRateTaxAndTotals()
+    {
+        Ui.Field<ComboBox>(form, "comboBox3").SelectedValue = 1L;
+        g.Rows.Add();
+        g.Rows[0].Cells[0].Value = "Laptop";
+        Assert.Equal("8471|1|100|0|100|9|9|0|9|9|118", Cells(g.Rows[0], 3, 4, 5, 6, 8, 9, 11, 13, 10, 12, 17));
+        Assert.Equal("0.00|100.00|9.00|9.00|0.00|118.00", Totals());
+    }
+
+    static string Q(string sql) => Database.selectCount(sql);
+
+    [Fact]
     public void SavePurchase_WritesInvoiceLinesLedgerAndStock()
     {
         Buy("P1");
