@@ -69,6 +69,7 @@ namespace TalreFen
             foreach (string h in new string[] { "Type", "HSN/SAC", "QTY", "Rate", "Discount", "Total Discount", "Taxable Value", "CGST %", "CGST", "SGST %", "SGST", "IGST %", "IGST", "CESS %", "CESS", "Total", "Item Notes" })
                 this.dataGridView4.Columns.Add(h.Replace(" ", ""), h);
             this.dataGridView4.Columns[18].Visible = false;
+            this.dataGridView4.MouseClick += new MouseEventHandler(this.dataGridView4_MouseClick);
             // 
             // panel7: one-value line adjustment (button23's caption picks the action)
             // 
@@ -112,6 +113,7 @@ namespace TalreFen
             this.label116.Text = "0";
             this.button24.Location = new Point(11, 100);
             this.button24.Size = new Size(195, 28);
+            this.button24.Text = "Reverse With QTY 1";
             this.button24.Click += new System.EventHandler(this.button24_Click);
             // 
             // panel9: reverse with fixed QTY (quantity, total)
@@ -128,6 +130,7 @@ namespace TalreFen
             this.textBox25.Location = new Point(11, 46);
             this.button11.Location = new Point(11, 77);
             this.button11.Size = new Size(195, 28);
+            this.button11.Text = "Reverse With Fix QTY";
             this.button11.Click += new System.EventHandler(this.button11_Click);
             // 
             // button1: save

@@ -33,6 +33,8 @@ namespace TalreFen
             foreach (string h in new string[] { "Type", "HSN/SAC", "QTY", "Rate", "Discount", "Total Discount", "Taxable Value", "CGST %", "CGST", "SGST %", "SGST", "IGST %", "IGST", "CESS %", "CESS", "Total", "Item Notes" })
                 this.dataGridView3.Columns.Add(h.Replace(" ", ""), h);
             this.dataGridView3.Columns[18].Visible = false;
+            this.dataGridView3.MouseClick += new MouseEventHandler(this.dataGridView3_MouseClick);
+            this.dataGridView3.CellValueChanged += new DataGridViewCellEventHandler(this.dataGridView3_CellValueChanged);
             // 
             // totals: caption above each box
             // 
