@@ -117,4 +117,20 @@ public class PurchaseTests : IDisposable
         Assert.Equal("118.0|118.0|118.0", Q("select (select Balance from Contact_Ledger where Contact_Ledger_ID=1)||'|'||Balance||'|'||Closing_Balance from Ledger where Type='Purchase'"));
         Assert.Equal("20.0|10.0|20.0", Q("select (select Balance from Inventory_Ledger where Inventory_Ledger_ID=1)||'|'||Balance||'|'||Closing_Balance from ILedger where Type='Purchase'"));
     }
+
+    [Fact]
+    public void EditPurchase_ReverseFromTheMenuSolvesTheRate()
+    {
+        Buy("P1");
+        var e = new EditPurchase(form, 1, "P1");
+        e.Show();
+        var g4 = Ui.Field<DataGridView>(e, "dataGridView4");
+        g4.FirstDisplayedScrollingColumnIndex = 17;
+        var r = g4.GetCellDisplayRectangle(17, 0, false);
+        Click(e, "dataGridView4_MouseClick", true, new MouseEventArgs(MouseButtons.Right, 1, r.X + 2, r.Y + 2, 0));
+        Click(e, "f_ItemClicked1", true, new ToolStripItemClickedEventArgs(new ToolStripMenuItem { Name = "Reverse" }));
+        Ui.Field<TextBox>(e, "textBox20").Text = "118";
+        Click(e, "button5_Click");
+        Assert.Equal("20|100.00|118|118.00", string.Join("|", g4.Rows[0].Cells[5].Value, g4.Rows[0].Cells[8].Value, g4.Rows[0].Cells[17].Value, Ui.Field<TextBox>(e, "PurchaseTotalGrand").Text));
+    }
 }
