@@ -27,7 +27,7 @@ static class Ui
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
             {
-                object o = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).IsInstanceOfType(f) ? Field<object>(f, "owner") : null;
+                object o = f.Visible && typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).IsInstanceOfType(f) ? Field<object>(f, "owner") : null;
                 if (o is FileDialog)
                 {
                     Field<ComboBox>(o, "fileNameComboBox").Text = path;
