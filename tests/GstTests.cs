@@ -13,7 +13,7 @@ using Xunit;
 
 // Company 1 in Maharashtra (27) sells in 03-2026: INV1 B2B and INV2 B2C in the state, INV3 B2C to Gujarat (24).
 [Collection("Database")]
-public class GstTests : IDisposable
+public class GstTests
 {
     static readonly DateTime Day = new DateTime(2026, 3, 10);
     readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
@@ -36,7 +36,6 @@ public class GstTests : IDisposable
         Sql("insert into Invoice_Purchase (Invoice_ID,Company_ID,Invoice_Date,Total_Taxable,Total_IGST,Total_CGST,Total_SGST,Total_CESS,Grand_Total) values ('P1',1,@a,'300','54','0','0','0','354')", Day);
     }
 
-    public void Dispose() => Directory.Delete(dir, true);
 
     static void Sql(string q, params object[] v)
     {
