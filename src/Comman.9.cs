@@ -18,6 +18,7 @@ namespace TalreFen
         public string generateInvoicePdf1(string Invoice_ID, string Business_Name, string Invoice_Date, string Reference, long Company_ID, string Customer_ID)
         {
             Document document = new Document(PageSize.A4, 10f, 10f, 30f, 10f);
+            FileStream pdfFile = null;
             try
             {
                 Func<string, string> clean = s => s.Replace("\\", "").Replace(":", "").Replace("*", "").Replace("/", "").Replace("<", "").Replace(">", "").Replace("\"", "").Replace("?", "").Replace("|", "");
@@ -34,7 +35,7 @@ namespace TalreFen
                 Font regular = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 8f, 0, BaseColor.Black);
                 Font big = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 12f, 1, BaseColor.Black);
                 Font rupee = FontFactory.GetFont(Application.StartupPath + "\\Rupee_Foradian.ttf", "Identity-H", 8f, 1, BaseColor.Black);
-                PdfWriter.GetInstance(document, new FileStream(path, FileMode.Create));
+                PdfWriter.GetInstance(document, pdfFile = new FileStream(path, FileMode.Create));
                 document.Open();
                 Func<Phrase, int, int, int, PdfPCell> cell = (p, colspan, border, align) => new PdfPCell(p) { Colspan = colspan, Border = border, HorizontalAlignment = align, Padding = 3f };
                 PdfPTable table = new PdfPTable(2) { TotalWidth = 570f, LockedWidth = true };
@@ -79,6 +80,7 @@ namespace TalreFen
                 if (document.IsOpen()) { document.Close(); }
                 return ex.GetType() + "\n" + ex.Message;
             }
+            finally { pdfFile?.Dispose(); }
         }
     }
 }

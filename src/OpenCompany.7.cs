@@ -16,6 +16,7 @@ namespace TalreFen
             // tall, with margins of 10 left, 10 right, 30 top and 10 bottom. A receipt taller than
             // that carries onto a second short page.
             Document document = new Document(new iTextSharp.text.Rectangle(PageSize.A4.Width, 400f), 10f, 10f, 30f, 10f);
+            FileStream receiptFile = null;
             try
             {
                 // The layout is chosen by the exact, case-sensitive Type string. "SAMPLE1" is the
@@ -51,7 +52,7 @@ namespace TalreFen
                     // Everything added afterwards goes both to the file on disk and to the
                     // in-memory stream. Both must be attached before Open, because a writer added
                     // after Open does not receive the content already laid out.
-                    PdfWriter.GetInstance(document, new FileStream(path, FileMode.Create));
+                    PdfWriter.GetInstance(document, receiptFile = new FileStream(path, FileMode.Create));
                     PdfWriter.GetInstance(document, memoryStream);
                     document.Open();
                     PdfPTable table = new PdfPTable(3);
@@ -310,7 +311,7 @@ namespace TalreFen
                     _ = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 8f, 1, BaseColor.Black);
                     iTextSharp.text.Font smallFont = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 8f, 0, BaseColor.Black);
                     _ = FontFactory.GetFont(Application.StartupPath + "\\times.ttf", "Identity-H", 7f, 1, BaseColor.Black);
-                    PdfWriter.GetInstance(document, new FileStream(receiptPath, FileMode.Create));
+                    PdfWriter.GetInstance(document, receiptFile = new FileStream(receiptPath, FileMode.Create));
                     MemoryStream os = pdfStream;
                     _ = PdfWriter.GetInstance(document, os).PageSize;
                     document.Open();
@@ -798,14 +799,14 @@ namespace TalreFen
             }
             catch (Exception ex)
             {
-                // Closing the document here releases the file handle even after a failure. The
-                // file itself may be left incomplete or empty.
+                // The file may be left incomplete or empty; finally releases its handle.
                 document.Close();
                 MessageBox.Show("Generate Fail please Check Company Logo.Or set Company Logo.");
                 // The error is appended to the log at the path held in file, together with its
                 // type, message and the trailing portion of the stack trace after its last space.
                 File.AppendAllText(file, Environment.NewLine + Environment.NewLine + DateTime.Now + "     " + ex.GetType() + Environment.NewLine + ex.Message.ToString() + ex.StackTrace.Substring(ex.StackTrace.LastIndexOf(' ')));
             }
+            finally { receiptFile?.Dispose(); }
         }
     }
 }

@@ -24,6 +24,7 @@ namespace TalreFen
                     Document doc = new Document(PageSize.A4, 10f, 10f, 10f, 10f);
 
                     string pathPDF = Application.StartupPath + @"\temp\te.pdf";
+                    FileStream stockFile = null;
 
                     try
                     {
@@ -57,7 +58,7 @@ namespace TalreFen
 
                             // The same document is written to both the file and the memory stream.
                             // Only the file path is passed on to the mail dialog.
-                            PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(pathPDF, FileMode.Create));
+                            PdfWriter writer = PdfWriter.GetInstance(doc, stockFile = new FileStream(pathPDF, FileMode.Create));
                             PdfWriter.GetInstance(doc, output);
                             // The document must be opened after both writers are attached, or the
                             // second writer will receive no content.
@@ -264,6 +265,7 @@ namespace TalreFen
                     finally
                     {
                         doc.Close();
+                        stockFile?.Dispose();
                     }
 
                     // pathPDF now holds the randomly chosen name from the loop above, not the

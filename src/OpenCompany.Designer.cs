@@ -10,6 +10,7 @@ namespace TalreFen
         public void Generate_Expenses(object sender, DataGridViewCellEventArgs e, string mess)
         {
             iTextSharp.text.Document doc = new iTextSharp.text.Document(new iTextSharp.text.Rectangle(iTextSharp.text.PageSize.A4.Width, 500), 5f + 5f, 5f + 5f, 30f, 5f + 5f);
+            System.IO.FileStream voucherFile = null;
             try
             {
                 DataTable dtb = new DataTable();
@@ -34,7 +35,7 @@ namespace TalreFen
 
                 iTextSharp.text.Font Rupee_Foradian = iTextSharp.text.FontFactory.GetFont(Application.StartupPath + "\\Rupee_Foradian.ttf", "Identity-H", this.Font.Bold, 7);
 
-                iTextSharp.text.pdf.PdfWriter wri = iTextSharp.text.pdf.PdfWriter.GetInstance(doc, new System.IO.FileStream(@filename, System.IO.FileMode.Create));
+                iTextSharp.text.pdf.PdfWriter wri = iTextSharp.text.pdf.PdfWriter.GetInstance(doc, voucherFile = new System.IO.FileStream(@filename, System.IO.FileMode.Create));
                 iTextSharp.text.pdf.PdfWriter writer = iTextSharp.text.pdf.PdfWriter.GetInstance(doc, memoryStream);
                 doc.Open();
 
@@ -322,6 +323,7 @@ namespace TalreFen
                 MessageBox.Show("Generate Fail please Check Company Logo.Or set Company Logo.");
                 System.IO.File.AppendAllText(@file, Environment.NewLine + Environment.NewLine + DateTime.Now + "     " + eee.GetType() + Environment.NewLine + eee.Message.ToString() + eee.StackTrace.Substring(eee.StackTrace.LastIndexOf(' ')));
             }
+            finally { voucherFile?.Dispose(); }
         }
         private void deleteAllBankManagementToolStripMenuItem_Click(object sender, EventArgs e)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using NPOI.XSSF.UserModel;
 using TalreFen;
@@ -42,6 +43,9 @@ public class ReceiptsTests
         var form = new OpenCompany(1, "Talre Traders");
         form.selectData14();
         form.Generate_Receipt(null, new DataGridViewCellEventArgs(0, 0), "", layout);
+        File.WriteAllText(pdf, "");
+        // made again in the same run, as Re-Generate does: the first file was let go
+        Assert.Equal(new[] { "Re-Generate Successfully" }, Ui.Answer("", () => form.Generate_Receipt(null, new DataGridViewCellEventArgs(0, 0), "regenerate", layout)));
         Assert.StartsWith("%PDF", File.ReadAllText(pdf));
     }
 
@@ -54,7 +58,23 @@ public class ReceiptsTests
         var form = new OpenCompany(1, "Talre Traders");
         form.selectData38();
         form.Generate_Expenses(null, new DataGridViewCellEventArgs(0, 0), "");
+        Assert.Equal(new[] { "Re-Generate Successfully" }, Ui.Answer("", () => form.Generate_Expenses(null, new DataGridViewCellEventArgs(0, 0), "regenerate")));
         Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+    }
+
+    [Fact]
+    public void ExpensesList_ShowsThisCompanysExpensesWithOrWithoutABankAndNoOther()
+    {
+        Database.Select1("insert into Company (Company_Name,Company_Address,Company_State,GSTIN,Mobile,PAN) values ('Other Co','Pune','Maharashtra','','','')");
+        Database.Select1("insert into ContactList (Contact_ID,Business_Name,Address) values (2,'Sea Traders','Goa')");
+        Database.Select1("insert into MainCategory (Main_ID,Main_Name) values (2,'Car'),(1,'Travel')");
+        Database.Select1("insert into SubCategory (Sub_ID,SubMain_ID,Sub_Name) values (1,3,'Taxi'),(2,2,'Fuel')");
+        Database.Select1("insert into Bank_Detail (Account_ID,Bank_Name) values (1,'SBI')");
+        Database.Select2("insert into Expenses (Expenses,Print_ID,Date,Sub_Category,Customer_ID,Amount,Payment_Method,My_Bank) values (1,'EX1',@date,1,1,300,'Cash',null),(1,'EX2',@date,3,1,80,'Bank',1),(2,'EX9',@date,4,2,50,'Cash',null)", DateTime.Now);
+        var form = new OpenCompany(1, "Talre Traders");
+        form.selectData38();
+        var grid = Ui.Field<DataGridView>(form, "dataGridView15");
+        Assert.Equal("EX1|EX2", string.Join("|", grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[2].Value)));
     }
 
     [Fact]
