@@ -97,11 +97,11 @@ namespace TalreFen
 
                             }
 
-                            // The thread starts before the dialog is assigned, so the worker can
-                            // run before progress refers to the new dialog.
+                            // The thread starts once the dialog is shown, so the worker always
+                            // finds progress referring to it.
                             this.ReadExcel = new Thread(ReadExcel1);
-                            ReadExcel.Start();
                             progress = new ProgressForm();
+                            progress.Shown += (s1, a1) => ReadExcel.Start();
                             progress.ShowDialog();
                             // Runs only after the progress dialog has closed.
                             button21.Enabled = true;

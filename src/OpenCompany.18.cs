@@ -497,7 +497,7 @@ namespace TalreFen
                             // Clears the flag before Abort because nothing after Abort in this try
                             // block runs.
                             ReadExcelThreadFalg = false;
-                            progress.Invoke(new Action(() => progress.Visible = false));
+                            progress.Invoke(new Action(() => progress.Close()));
                             // If ReadExcel is the thread running this method, Abort raises
                             // ThreadAbortException right here. The empty catch below absorbs it,
                             // and finally still shuts Excel down. The exception is raised again

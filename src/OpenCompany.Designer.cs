@@ -489,7 +489,7 @@ namespace TalreFen
             FlowLayoutPanel F(DockStyle d, params Control[] cs) { var f = new FlowLayoutPanel { Dock = d, AutoSize = true }; f.Controls.AddRange(cs); return f; }
             TabPage T(string t, params Control[] cs) { var tp = new TabPage(t); tp.Controls.AddRange(cs); return tp; }
             ToolStripButton B(string t, EventHandler h = null) => new ToolStripButton(t, null, h);
-            ToolStrip S(params ToolStripItem[] items) { var ts = new ToolStrip(); ts.Items.AddRange(items); return ts; }
+            ToolStrip S(params ToolStripItem[] items) { foreach (var b in items.OfType<ToolStripTextBox>()) b.TextBox.MinimumSize = new Size(150, 0); var ts = new ToolStrip(); ts.Items.AddRange(items); return ts; }
             DataGridViewComboBoxColumn A(string h, string n) => new DataGridViewComboBoxColumn { HeaderText = h, Name = n };
             this.toolStripStatusLabel1 = new ToolStripStatusLabel();
             this.toolStripStatusLabel2 = new ToolStripStatusLabel();
@@ -498,7 +498,8 @@ namespace TalreFen
             this.seeReportToolStripMenuItem = new ToolStripMenuItem("See Report", null, this.seeReportToolStripMenuItem_Click);
             this.downloadCurrentStatusIntoExcelToolStripMenuItem = new ToolStripMenuItem("Download Current Status Into Excel", null, this.downloadCurrentStatusIntoExcelToolStripMenuItem_Click);
             this.statusStrip1 = new StatusStrip();
-            this.statusStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripStatusLabel1, this.toolStripStatusLabel2, new ToolStripDropDownButton("Task", null, this.clearToolStripMenuItem, this.seeReportToolStripMenuItem, new ToolStripMenuItem("See SMS Report", null, this.seeSMSReportToolStripMenuItem_Click), this.downloadCurrentStatusIntoExcelToolStripMenuItem) });
+            this.statusStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripStatusLabel1, this.toolStripStatusLabel2, new ToolStripDropDownButton("Task") });
+            ((ToolStripDropDownButton)this.statusStrip1.Items[2]).DropDownItems.AddRange(new ToolStripItem[] { this.clearToolStripMenuItem, this.seeReportToolStripMenuItem, new ToolStripMenuItem("See SMS Report", null, this.seeSMSReportToolStripMenuItem_Click), this.downloadCurrentStatusIntoExcelToolStripMenuItem });
             this.statusStrip1.SizeChanged += this.statusStrip1_SizeChanged;
             // menus
             this.enableDisableToolStripMenuItem = new ToolStripMenuItem("Disable");

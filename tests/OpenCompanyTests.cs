@@ -65,6 +65,23 @@ public class OpenCompanyTests : IDisposable
     }
 
     [Fact]
+    public void ToolbarTextBoxes_AreWideEnoughToTypeIn()
+    {
+        var form = new OpenCompany(1, "Talre Traders");
+        form.Show();
+        Assert.True(Ui.Field<ToolStripTextBox>(form, "toolStripTextBox9").Width >= 100);
+    }
+
+    [Fact]
+    public void TaskMenu_HoldsItsFourItems()
+    {
+        var form = new OpenCompany(1, "Talre Traders");
+        form.Show();
+        var task = Ui.Field<StatusStrip>(form, "statusStrip1").Items.OfType<ToolStripDropDownButton>().Single();
+        Assert.Equal("Clear|See Report|See SMS Report|Download Current Status Into Excel", string.Join("|", task.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text)));
+    }
+
+    [Fact]
     public void SalesSearch_PagesThroughTheDatesRows()
     {
         for (int i = 2; i <= 30; i++)
