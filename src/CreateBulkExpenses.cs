@@ -7,9 +7,9 @@ namespace TalreFen
     /// <summary>
     /// Bulk expenses, read and listed as UploadBulkReceipt does, one expense a row: 1 Business
     /// Name, 2 Date, 3 Main Category, 4 Sub Category, 5 Amount, 6 Payment Method, 7 My Bank (blank
-    /// for none), 8 Client Bank, 9 Client Bank Detail, 10 Remark, 11 Billed. Numbered 'Expenses
-    /// Prefix' + count + 1; the amount paid is taken off the contact's balance in an 'Expenses'
-    /// Ledger row.
+    /// for none), 8 Client Bank, 9 Client Bank Detail, 10 Remark, 11 Billed. A main or sub category
+    /// this company lacks is added. Numbered 'Expenses Prefix' + count + 1; the amount paid is
+    /// taken off the contact's balance in an 'Expenses' Ledger row.
     /// </summary>
     public class CreateBulkExpenses : UploadBulkReceipt
     {
@@ -25,10 +25,21 @@ namespace TalreFen
             string T(int k) => r.Cells[j, k].text;
             object con = contact(c, T(1));
             DateTime date = day(T(2));
-            object sub = q(c, "select b.ID from SubCategory b join MainCategory c on c.ID = b.SubMain_ID where b.Sub_ID = @p0 and c.Main_ID = @p0 and trim(lower(c.Main_Name)) = @p1 and trim(lower(b.Sub_Name)) = @p2", Company_ID, T(3).Trim().ToLower(), T(4).Trim().ToLower());
-            if (sub == null)
+            if (T(3).Trim() == "" || T(4).Trim() == "")
             {
                 throw new Exception("Category not found.");
+            }
+            object main = q(c, "select ID from MainCategory where Main_ID = @p0 and trim(lower(Main_Name)) = @p1", Company_ID, T(3).Trim().ToLower());
+            if (main == null)
+            {
+                q(c, "insert into MainCategory (Main_ID,Main_Name) values (@p0,@p1)", Company_ID, T(3).Trim());
+                main = q(c, "select last_insert_rowid()");
+            }
+            object sub = q(c, "select ID from SubCategory where Sub_ID = @p0 and SubMain_ID = @p1 and trim(lower(Sub_Name)) = @p2", Company_ID, main, T(4).Trim().ToLower());
+            if (sub == null)
+            {
+                q(c, "insert into SubCategory (Sub_ID,SubMain_ID,Sub_Name) values (@p0,@p1,@p2)", Company_ID, main, T(4).Trim());
+                sub = q(c, "select last_insert_rowid()");
             }
             double amount = money(T(5));
             object bank = DBNull.Value;

@@ -198,6 +198,15 @@ namespace TalreFen
 
                 }
 
+                try
+                {
+                    // The cash memo switch ('allow case memo') likewise: the first open stores 'false'.
+                    DataTable memo = SqlParam.Select("select Parameter_Value from Company_Parameter where Parameter_ID = @p0 and Parameter_Name = 'allow case memo'", Company_ID);
+                    if (memo.Rows.Count == 0) { SqlParam.Execute("insert into Company_Parameter (Parameter_ID,Parameter_Name,Parameter_Value) values (@p0,'allow case memo','false')", Company_ID); }
+                    cashMemo(memo.Rows.Count > 0 && memo.Rows[0][0].ToString().Trim().ToLower() == "true");
+                }
+                catch { }
+
                 DataTable Expenses_R, Receipt_E;
                 try
                 {

@@ -30,6 +30,7 @@ namespace TalreFen
                     {
                         AddItemForInventory f = new AddItemForInventory(Company_ID, grid, sda6, ILedger, pagerecordItem6, pagecounnterItem6, toolStripLabel13, itemcount6, toolStripButton45.Text.ToString(), toolStripTextBox7, this, "Edit", grid.Rows[e.RowIndex].Cells[4].FormattedValue.ToString());
                         f.ShowDialog();
+                        selectdata23();
                     }
                     grid.Rows[e.RowIndex].Cells[0].Value = "Click Here";
                 }
@@ -44,6 +45,7 @@ namespace TalreFen
         {
             AddItemForInventory f = new AddItemForInventory(Company_ID, dataGridView10, sda6, ILedger, pagerecordItem6, pagecounnterItem6, toolStripLabel13, itemcount6, toolStripButton45.Text.ToString(), toolStripTextBox7, this, "");
             f.ShowDialog();
+            selectdata23();
         }
 
         private void toolStripButton91_Click(object sender, EventArgs e)

@@ -51,12 +51,23 @@ namespace TalreFen
         }
 
         /// <summary>
-        /// The plain sales and purchase pagers (First, Previous, Next, Last), paging as the
-        /// receipt pager toolStripButton32 to 35 does.
+        /// The plain pagers (First, Previous, Next, Last) of the sales, purchase, items, contacts,
+        /// stock, stock ledger and account balance lists, paging as the receipt pager
+        /// toolStripButton32 to 35 does.
         /// </summary>
         private void salesPager_Click(object sender, EventArgs e) { page(sender, ref pagecounnterItem3, pagerecordItem3, itemcount3, sda3, Sales, toolStripLabel7); }
 
         private void purchasePager_Click(object sender, EventArgs e) { page(sender, ref pagecounnterItem2, pagerecordItem2, itemcount2, sda2, Purchase, toolStripLabel5); }
+
+        private void itemsPager_Click(object sender, EventArgs e) { page(sender, ref pagecounnterItem, pagerecordItem, itemcount, sda, item, toolStripLabel1); }
+
+        private void contactsPager_Click(object sender, EventArgs e) { page(sender, ref pagecounnterItem1, pagerecordItem1, itemcount1, sda1, Contact, toolStripLabel3); }
+
+        private void stockPager_Click(object sender, EventArgs e) { page(sender, ref pagecounnterItem6, pagerecordItem6, itemcount6, sda6, ILedger, toolStripLabel13); }
+
+        private void stockLedgerPager_Click(object sender, EventArgs e) { page(sender, ref pagecounnterItem7, pagerecordItem7, itemcount7, sda7, ILedgerSet, toolStripLabel15); }
+
+        private void balancePager_Click(object sender, EventArgs e) { page(sender, ref pagecounnterItem4, pagerecordItem4, itemcount4, sda4, Contact_Ledger, toolStripLabel11); }
 
         void page(object sender, ref long counter, int record, long count, SQLiteDataAdapter sda, DataSet ds, ToolStripLabel label)
         {
@@ -74,6 +85,23 @@ namespace TalreFen
                 label.Text = (ds.Tables[0].Rows.Count == 0 ? counter : counter + 1) + " To " + count;
             }
             catch (Exception ex) { log(ex); }
+        }
+
+        /// <summary>
+        /// The Setting menu's cash memo switch: turns 'allow case memo' over between 'true' and
+        /// 'false'; it shows "Enable" with the checkmark when on, as the item price and JSON switches.
+        /// </summary>
+        private void cashMemoToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            bool on = cashMemoToolStripMenuItem.Text != "Enable";
+            SqlParam.Execute("update Company_Parameter set Parameter_Value = @p1 where Parameter_ID = @p0 and Parameter_Name = 'allow case memo'", Company_ID, on ? "true" : "false");
+            cashMemo(on);
+        }
+
+        void cashMemo(bool on)
+        {
+            cashMemoToolStripMenuItem.Text = on ? "Enable" : "Disable";
+            cashMemoToolStripMenuItem.Image = on ? TalreFen.Properties.Resources.icons8_Checkmark_32 : TalreFen.Properties.Resources.icons8_Delete_32;
         }
 
         /// <summary>

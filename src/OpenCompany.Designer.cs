@@ -501,6 +501,7 @@ namespace TalreFen
             // menus
             this.enableDisableToolStripMenuItem = new ToolStripMenuItem("Disable");
             this.disableToolStripMenuItem = new ToolStripMenuItem("Disable");
+            this.cashMemoToolStripMenuItem = new ToolStripMenuItem("Disable", null, this.cashMemoToolStripMenuItem_Click);
             this.deleteOperationToolStripMenuItem = new ToolStripMenuItem("Delete Operation", null, this.deleteOperationToolStripMenuItem_Click);
             this.invoiceToolStripMenuItem = new ToolStripMenuItem("Invoice", null, this.invoiceToolStripMenuItem_Click);
             this.receiptToolStripMenuItem = new ToolStripMenuItem("Receipt", null, this.receiptToolStripMenuItem_Click);
@@ -533,7 +534,7 @@ namespace TalreFen
             this.expensesReportWithGroupByCategoryDateWiseToolStripMenuItem = new ToolStripMenuItem("Expenses Report With Group By Category Date Wise", null, this.expensesReportWithGroupByCategoryDateWiseToolStripMenuItem_Click);
             this.menuStrip1 = new MenuStrip();
             this.menuStrip1.Items.AddRange(new ToolStripItem[] {
-                new ToolStripMenuItem("Setting", null, new ToolStripMenuItem("Item Price List", null, this.enableDisableToolStripMenuItem), new ToolStripMenuItem("JSON", null, this.disableToolStripMenuItem), this.deleteOperationToolStripMenuItem, new ToolStripMenuItem("Email Template", null, this.emailTemplateToolStripMenuItem_Click),
+                new ToolStripMenuItem("Setting", null, new ToolStripMenuItem("Item Price List", null, this.enableDisableToolStripMenuItem), new ToolStripMenuItem("JSON", null, this.disableToolStripMenuItem), new ToolStripMenuItem("Cash Memo", null, this.cashMemoToolStripMenuItem), this.deleteOperationToolStripMenuItem, new ToolStripMenuItem("Email Template", null, this.emailTemplateToolStripMenuItem_Click),
                     new ToolStripMenuItem("SMS Template", null, this.sMSTemplateToolStripMenuItem_Click), new ToolStripMenuItem("SMTP Setting", null, this.sMTPSettingToolStripMenuItem_Click), new ToolStripMenuItem("SMS URL API Setting", null, this.sMSURLAPISettingToolStripMenuItem_Click), new ToolStripMenuItem("WhatsApp Setting", null, this.whatsAppSettingToolStripMenuItem_Click), new ToolStripMenuItem("Reset Prefix", null, this.invoiceToolStripMenuItem, this.receiptToolStripMenuItem, this.expensesToolStripMenuItem)),
                 new ToolStripMenuItem("Bulk", null, this.createBulkSalesInvoiceWithMultipleItemToolStripMenuItem, this.createBulkPurchaseInvoiceWithMultipleItemToolStripMenuItem, this.createBulkExpensesToolStripMenuItem, this.createBulkReceiptToolStripMenuItem, this.uploadBulkItemsToolStripMenuItem),
                 new ToolStripMenuItem("Bank Format", null, this.activeToolStripMenuItem, this.editToolStripMenuItem3, this.addToolStripMenuItem4),
@@ -543,8 +544,8 @@ namespace TalreFen
             this.toolStripButton72 = B("Withdraw", this.toolStripButton72_Click);
             this.toolStripButton73 = B("Deposit", this.toolStripButton73_Click);
             this.toolStripButton74 = B("Transfer", this.toolStripButton74_Click);
-            this.toolStripButton76 = B("Export Sales", this.toolStripButton76_Click);
-            this.toolStripButton77 = B("Export CSV", this.toolStripButton77_Click);
+            this.toolStripButton76 = B("Export Purchase", this.toolStripButton76_Click);
+            this.toolStripButton77 = B("Export Purchase CSV", this.toolStripButton77_Click);
             this.toolStripButton78 = B("Export Sales CSV", this.toolStripButton78_Click);
             this.toolStripButton79 = B("PDF Backup", this.toolStripButton79_Click);
             this.toolStripButton45 = B("Search", this.toolStripButton45_Click);
@@ -752,7 +753,7 @@ namespace TalreFen
             var panelTotals = new Panel { Dock = DockStyle.Bottom, Height = 24 };
             panelTotals.Controls.AddRange(new Control[] { this.label129, this.label130, this.label131 });
             this.Column4 = A("Action", "Column4");
-            this.Column4.Items.AddRange(new object[] { "Click Here", "Show Ledger", "Adjust Balance" });
+            this.Column4.Items.AddRange(new object[] { "Click Here", "Show Ledger", "Adjust Balance", "Send SMS", "Send Whatsapp" });
             this.dataGridView9 = G(false, this.Column4);
             this.dataGridView9.CellValueChanged += this.dataGridView9_CellValueChanged;
             this.dataGridView9.CurrentCellDirtyStateChanged += this.dataGridView9_CurrentCellDirtyStateChanged;
@@ -813,9 +814,9 @@ namespace TalreFen
             this.linkLabel9.LinkClicked += this.linkLabel9_LinkClicked;
             this.linkLabel10 = new LinkLabel { Text = "Sample Reverse", AutoSize = true };
             this.linkLabel10.LinkClicked += this.linkLabel10_LinkClicked;
-            this.linkLabel11 = new LinkLabel { Text = "Sample Fix QTY", AutoSize = true };
+            this.linkLabel11 = new LinkLabel { Text = "Sample Rate", AutoSize = true };
             this.linkLabel11.LinkClicked += this.linkLabel11_LinkClicked;
-            this.linkLabel12 = new LinkLabel { Text = "Sample QTY 1", AutoSize = true };
+            this.linkLabel12 = new LinkLabel { Text = "Sample QTY", AutoSize = true };
             this.linkLabel12.LinkClicked += this.linkLabel12_LinkClicked;
             this.linkLabel13 = new LinkLabel { Text = "Export Success", AutoSize = true };
             this.linkLabel13.LinkClicked += this.linkLabel13_LinkClicked;
@@ -839,8 +840,8 @@ namespace TalreFen
             // tabs
             this.tabControl1 = new TabControl { Dock = DockStyle.Fill };
             this.tabControl1.TabPages.AddRange(new TabPage[] {
-                T("Items", this.dataGridView5, F(DockStyle.Top, this.textBox2, this.textBox3), S(this.toolStripTextBox1, this.toolStripButton5, this.toolStripLabel1)),
-                T("Contacts", this.dataGridView6, S(this.toolStripTextBox2, this.toolStripButton9, this.toolStripLabel3, this.toolStripButton92)),
+                T("Items", this.dataGridView5, F(DockStyle.Top, this.textBox2, this.textBox3), S(this.toolStripTextBox1, this.toolStripButton5, B("First", this.itemsPager_Click), B("Previous", this.itemsPager_Click), this.toolStripLabel1, B("Next", this.itemsPager_Click), B("Last", this.itemsPager_Click))),
+                T("Contacts", this.dataGridView6, S(this.toolStripTextBox2, this.toolStripButton9, B("First", this.contactsPager_Click), B("Previous", this.contactsPager_Click), this.toolStripLabel3, B("Next", this.contactsPager_Click), B("Last", this.contactsPager_Click), this.toolStripButton92)),
                 T("Sales Invoice", this.panel5, this.dataGridView3, F(DockStyle.Bottom, L("Total"), this.TotalInvoce, L("Discount"), this.TotalDiscount, L("Taxable"), this.TotalTaxable, L("IGST"), this.TotalIGST, L("CGST"), this.TotalCGST, L("SGST"), this.TotalSGST, L("CESS"), this.TotalCESS, L("Grand Total"), this.TotalGrand, this.button1),
                     F(DockStyle.Top, L("Customer"), this.comboBox1, this.linkLabel2, this.linkLabel4, L("Invoice No"), this.Invoice_IDtxt, L("Date"), this.dateTimePicker1, L("Reference"), this.Referencetxt, L("Due Date"), this.dateTimePicker2, L("Terms"), this.comboBox2, L("Billing"), this.Billingtxt, L("Shipping"), this.Shippingtxt, L("GSTIN"), this.GSTIN, L("B2B/B2C"), this.B2B, this.TCS1, this.TCS2, this.EOGSTIN, this.EMID, this.button26, this.button27)),
                 T("Sales List", this.dataGridView2, F(DockStyle.Bottom, L("Invoices"), this.TT, L("SGST"), this.TS, L("CGST"), this.TC, L("IGST"), this.TI, L("CESS"), this.TCE, L("Total Tax"), this.TTA, L("Total"), this.TV), this.toolStrip4, this.toolStrip8),
@@ -849,11 +850,11 @@ namespace TalreFen
                 T("Purchase List", this.dataGridView1, F(DockStyle.Bottom, L("Invoices"), this.PTT, L("SGST"), this.PTS, L("CGST"), this.PTC, L("IGST"), this.PTI, L("CESS"), this.PTCE, L("Total Tax"), this.PTTA, L("Total"), this.PTV),
                     S(this.toolStripTextBox3, this.toolStripButton17, new ToolStripSeparator(), this.toolStripButton18, this.toolStripButton19, this.toolStripLabel5, this.toolStripButton20, this.toolStripButton21, new ToolStripSeparator(), this.toolStripButton81, this.toolStripButton82, this.toolStripLabel26, this.toolStripButton83, this.toolStripButton84), this.toolStrip11),
                 T("Receipts", this.dataGridView8, S(this.toolStripTextBox5, this.toolStripButton31, new ToolStripSeparator(), this.toolStripButton32, this.toolStripButton33, this.toolStripLabel9, this.toolStripButton34, this.toolStripButton35, new ToolStripSeparator(), this.toolStripButton86, this.toolStripButton87, this.toolStripLabel29, this.toolStripButton88, this.toolStripButton89), this.toolStrip12),
-                T("Expenses", this.dataGridView15, S(this.toolStripTextBox10, this.toolStripLabel22, new ToolStripLabel("Rows"), this.toolStripComboBox10)),
-                T("Stock", this.dataGridView10, S(this.toolStripTextBox7, this.toolStripLabel13, this.toolStripButton90, this.toolStripButton91)),
-                T("Stock Ledger", this.dataGridView14, S(this.toolStripLabel15)),
+                T("Expenses", this.dataGridView15, S(this.toolStripTextBox10, B("Search", (s, e) => { pagecounnterItem8 = 0; if (toolStripTextBox10.Text.Trim() == "") selectData38(); else selectData39(toolStripTextBox10.Text.Trim()); }), this.toolStripLabel22, new ToolStripLabel("Rows"), this.toolStripComboBox10)),
+                T("Stock", this.dataGridView10, S(this.toolStripTextBox7, B("First", this.stockPager_Click), B("Previous", this.stockPager_Click), this.toolStripLabel13, B("Next", this.stockPager_Click), B("Last", this.stockPager_Click), this.toolStripButton90, this.toolStripButton91)),
+                T("Stock Ledger", this.dataGridView14, S(B("First", this.stockLedgerPager_Click), B("Previous", this.stockLedgerPager_Click), this.toolStripLabel15, B("Next", this.stockLedgerPager_Click), B("Last", this.stockLedgerPager_Click))),
                 T("Bank Accounts", this.dataGridView16, S(this.toolStripTextBox9, this.toolStripButton94)),
-                T("Account Balance", this.dataGridView9, panelTotals, F(DockStyle.Top, this.label33), S(this.toolStripTextBox6, this.toolStripButton38, this.toolStripLabel11)),
+                T("Account Balance", this.dataGridView9, panelTotals, F(DockStyle.Top, this.label33), S(this.toolStripTextBox6, this.toolStripButton38, B("First", this.balancePager_Click), B("Previous", this.balancePager_Click), this.toolStripLabel11, B("Next", this.balancePager_Click), B("Last", this.balancePager_Click))),
                 T("Quick Invoice", this.dataGridView11, F(DockStyle.Top, this.button10),
                     F(DockStyle.Top, L("Customer"), this.comboBox11, L("Item"), this.comboBox12, this.dateTimePicker8, L("Rate"), this.textBox16, L("Billing Price"), this.textBox17, this.button18),
                     F(DockStyle.Top, L("Customer"), this.comboBox9, L("Item"), this.comboBox10, this.dateTimePicker7, L("Total"), this.textBox14, L("QTY"), this.textBox15, this.button17),
@@ -877,7 +878,7 @@ namespace TalreFen
         private ToolStripMenuItem expensesToolStripMenuItem, deleteSalesInvoiceToolStripMenuItem, deletePurchaseInvoiceToolStripMenuItem, deleteEmailTemplateToolStripMenuItem, deleteSMSTemplateToolStripMenuItem, deleteAccountBalanceToolStripMenuItem, deleteInventoryManagementToolStripMenuItem, deleteBankAccountToolStripMenuItem;
         private ToolStripMenuItem deleteAllBankManagementToolStripMenuItem, deleteSMTPSettingToolStripMenuItem, deleteAllSMSURLAPISettingToolStripMenuItem, deleteAllContactToolStripMenuItem, deleteAllItemToolStripMenuItem, deleteAllReceiptToolStripMenuItem, deleteAllToolStripMenuItem, deleteOperationToolStripMenuItem1;
         private ToolStripMenuItem createBulkSalesInvoiceWithMultipleItemToolStripMenuItem, createBulkPurchaseInvoiceWithMultipleItemToolStripMenuItem, createBulkExpensesToolStripMenuItem, createBulkReceiptToolStripMenuItem, uploadBulkItemsToolStripMenuItem, activeToolStripMenuItem, editToolStripMenuItem3, addToolStripMenuItem4;
-        private ToolStripMenuItem expensesReportWithGroupByCategoryDateWiseToolStripMenuItem;
+        private ToolStripMenuItem expensesReportWithGroupByCategoryDateWiseToolStripMenuItem, cashMemoToolStripMenuItem;
         private StatusStrip statusStrip1;
         private MenuStrip menuStrip1;
         private ToolStripButton toolStripButton72, toolStripButton73, toolStripButton74, toolStripButton76, toolStripButton77, toolStripButton78, toolStripButton79, toolStripButton50;
