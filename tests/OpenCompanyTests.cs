@@ -115,6 +115,25 @@ public class OpenCompanyTests : IDisposable
     }
 
     [Fact]
+    public void ContactsPager_PagesThroughTheRows()
+    {
+        for (int i = 2; i <= 30; i++)
+            Database.Select1("insert into ContactList (Contact_ID,Business_Name,State,GSTIN) values (1,'C" + i + "','Maharashtra','')");
+        var form = new OpenCompany(1, "Talre Traders");
+        form.Show();
+        var label = Ui.Field<ToolStripLabel>(form, "toolStripLabel3");
+        void Pager(string b) => label.Owner.Items.Cast<ToolStripItem>().First(i => i.Text == b).PerformClick();
+        Pager("Next");
+        Assert.Equal("26 To 30|5", label.Text + "|" + Rows(form, "dataGridView6"));
+        Pager("Previous");
+        Assert.Equal("1 To 30|25", label.Text + "|" + Rows(form, "dataGridView6"));
+        Pager("Last");
+        Assert.Equal("26 To 30", label.Text);
+        Pager("First");
+        Assert.Equal("1 To 30", label.Text);
+    }
+
+    [Fact]
     public void ContactSearch_FiltersByNameAndCancels()
     {
         Database.Select1("insert into ContactList (Contact_ID,Business_Name,State,GSTIN) values (1,'Cee Stores','Maharashtra','')");

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using NPOI.XSSF.UserModel;
 using TalreFen;
@@ -69,15 +70,20 @@ public class ReceiptsTests
         Assert.Equal("500|500", Database.selectCount("select Balance || '|' || Closing_Balance from Ledger where Type = 'Receipt' and Invoice_ID = 'RC42' and Con_ID = 1"));
     }
 
+    // A sheet naming categories the company lacks adds them once and saves every expense; the category report shows them.
     [Fact]
-    public void BulkExpenses_SavesTheExpenseWithLedgerAndListsTheUnknownCategory()
+    public void BulkExpenses_AddsMissingCategoriesAndSavesTheExpensesWithLedger()
     {
         var form = new CreateBulkExpenses(1);
-        form.upload(Sheet(new[] { "Business Name" }, new[] { "Bee Traders", "2026-03-15", "Office", "Rent", "300", "Cash", "", "", "", "May rent", "Billed" }, new[] { "Bee Traders", "2026-03-15", "Office", "Fuel", "50" }));
-        Assert.Equal("EX1", form.dataGridView1.Rows[0].Cells[2].Value);
-        Assert.Equal("Category not found.", form.dataGridView2.Rows[0].Cells[2].Value);
-        Assert.Equal("1|EX1|300|May rent", Database.selectCount("select count(*) || '|' || Print_ID || '|' || Amount || '|' || Remark from Expenses"));
+        form.upload(Sheet(new[] { "Business Name" }, new[] { "Bee Traders", "2026-03-15", "Office", "Rent", "300", "Cash", "", "", "", "May rent", "Billed" }, new[] { "Bee Traders", "2026-03-15", "Travel", "Fuel", "50" }, new[] { "Bee Traders", "2026-03-16", "travel ", "fuel", "20" }));
+        Assert.Equal("EX1,EX2,EX3|0", form.dataGridView1.Rows[0].Cells[2].Value + "," + form.dataGridView1.Rows[1].Cells[2].Value + "," + form.dataGridView1.Rows[2].Cells[2].Value + "|" + form.dataGridView2.Rows.Count);
+        Assert.Equal("2|3", Database.selectCount("select (select count(*) from MainCategory) || '|' || (select count(*) from SubCategory)"));
         Assert.Equal("-300|-300", Database.selectCount("select Balance || '|' || Closing_Balance from Ledger where Type = 'Expenses' and Invoice_ID = 'EX1'"));
+        var report = new CatagoryReport(1);
+        report.dateTimePicker1.Value = new DateTime(2026, 3, 1);
+        report.button1_Click(null, EventArgs.Empty);
+        var t = (DataTable)report.dataGridView1.DataSource;
+        Assert.Equal("Office|Rent|300,Travel|Fuel|70", string.Join(",", t.Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1] + "|" + r[2])));
     }
 
     [Fact]

@@ -141,22 +141,31 @@ public class SalesTests : IDisposable
         Assert.Equal(2, F<ComboBox>("comboBox11").Items.Count);
     }
 
+    // The Setting menu's cash memo switch: on, the save asks for the split, stores it with a cash
+    // receipt and opens the customer's account; switched off again, the next save asks nothing.
     [Fact]
-    public void CashMemo_SavesTheCollectionSplitAndACashReceipt()
+    public void CashMemoSwitch_OnStoresTheSplitAndOpensTheAccount_OffSavesWithoutIt()
     {
-        Database.Select1("insert into Company_Parameter (Parameter_ID,Company_Parameter,Parameter_Name,Parameter_Value) values (1,null,'allow case memo','True')");
+        var memo = F<ToolStripMenuItem>("cashMemoToolStripMenuItem");
+        Database.Select1("delete from Contact_Ledger");
+        memo.PerformClick();
         F<ComboBox>("comboBox1").SelectedIndex = 0;
         Line();
         When<Collection>(f => Ui.Field<Button>(f, "button1").PerformClick());
         Call("button1_Click");
         Assert.Equal("Cash|59", Database.selectCount("select Payment_Name || '|' || Payment_Amount from SalesCollectionPayment where Invoice_ID = 'TT7'"));
-        Assert.Equal("RC1|500", Database.selectCount("select Receipt_Number || '|' || (select Balance from Contact_Ledger) from Receipt where Invoice_Name = 'TT7'"));
+        Assert.Equal("RC1|1|0", Database.selectCount("select Receipt_Number || '|' || (select count(*) from Ledger where Type = 'Opening' and Con_ID = 1) || '|' || (select Balance from Contact_Ledger where Contact_Ledger_ID = 1) from Receipt where Invoice_Name = 'TT7'"));
+        memo.PerformClick();
+        F<ComboBox>("comboBox1").SelectedIndex = 0;
+        Line();
+        Call("button1_Click");
+        Assert.Equal("Disable|false|1|0", memo.Text + "|" + Database.selectCount("select (select Parameter_Value from Company_Parameter where Parameter_Name = 'allow case memo') || '|' || (select count(*) from Invoice_Sales where Invoice_ID = 'TT8') || '|' || (select count(*) from SalesCollectionPayment where Invoice_ID = 'TT8')"));
     }
 
     [Fact]
     public void CashMemo_CancelledCollectionSavesNothing()
     {
-        Database.Select1("insert into Company_Parameter (Parameter_ID,Company_Parameter,Parameter_Name,Parameter_Value) values (1,null,'allow case memo','true')");
+        F<ToolStripMenuItem>("cashMemoToolStripMenuItem").PerformClick();
         F<ComboBox>("comboBox1").SelectedIndex = 0;
         Line();
         When<Collection>(f => f.Close());
