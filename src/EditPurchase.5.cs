@@ -96,5 +96,26 @@ namespace TalreFen
                 MessageBox.Show(ex.GetType() + "\n" + ex.Message);
             }
         }
+
+        /// <summary>
+        /// Re-totals a filled line when its QTY, rate or discount is typed, as EditInvoiceSale's grid
+        /// does; the adjustments of the right-click menu set these cells themselves and are left alone.
+        /// </summary>
+        private void dataGridView4_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            try
+            {
+                if (e.RowIndex >= 0 && e.ColumnIndex >= 4 && e.ColumnIndex <= 6 && dataGridView4.IsCurrentCellInEditMode && dataGridView4.Rows[e.RowIndex].Cells[17].Value != null)
+                {
+                    UpdateLineAmounts(dataGridView4.Rows[e.RowIndex]);
+                    RecalculateRowTaxes(dataGridView4.Rows[e.RowIndex], false);
+                    Calcinvoice1();
+                }
+            }
+            catch (Exception ex)
+            {
+                System.IO.File.AppendAllText(file, Environment.NewLine + Environment.NewLine + DateTime.Now + "     " + ex.GetType() + Environment.NewLine + ex.Message.ToString() + ex.StackTrace.Substring(ex.StackTrace.LastIndexOf(' ')));
+            }
+        }
     }
 }

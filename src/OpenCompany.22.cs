@@ -1101,6 +1101,100 @@ namespace TalreFen
             }
         }
 
+        // panel8 (Reverse With QTY 1: price, discount, bill amount) and panel9 (Reverse With Fix QTY: QTY, bill amount), as EditPurchase's.
+        private TextBox textBox21, textBox22, textBox23, textBox24, textBox25;
+        private Label label114, label116, label119, label123;
+        private Button button24;
 
+        /// <summary>Reverse With Fix QTY, as EditPurchase.button11_Click: the line takes QTY textBox24, and its discount is solved for bill amount textBox25.</summary>
+        private void button25_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (textBox24.Text.Trim() != "" && textBox25.Text.Trim() != "" && textBox24.Text.Trim() != "0" && textBox25.Text.Trim() != "0")
+                {
+                    dataGridView4.Rows[hittestinfo1.RowIndex].Cells[4].Value = textBox24.Text.Trim();
+                    reverse1(dataGridView4.Rows[hittestinfo1.RowIndex], Convert.ToDouble(textBox25.Text));
+                }
+                else
+                {
+                    MessageBox.Show("Please Enter some value or Zero not allow.");
+                }
+            }
+            catch (Exception ex) { log(ex); label119_Click(null, null); }
+        }
+
+        /// <summary>Reverse With QTY 1, as EditPurchase.button24_Click: the line takes QTY 1 at price textBox22, and its discount is solved for bill amount textBox23.</summary>
+        private void button24_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (textBox23.Text.Trim() != "" && textBox22.Text.Trim() != "")
+                {
+                    DataGridViewRow row = dataGridView4.Rows[hittestinfo1.RowIndex];
+                    if (row.Cells[4].FormattedValue.ToString().Trim() != "0" && row.Cells[4].FormattedValue.ToString().Trim() != "")
+                    {
+                        row.Cells[4].Value = "1";
+                        row.Cells[5].Value = Convert.ToDouble(textBox22.Text).ToString("F");
+                        reverse1(row, Convert.ToDouble(textBox23.Text));
+                    }
+                }
+                else
+                {
+                    MessageBox.Show("Please Enter some value.");
+                }
+            }
+            catch (Exception ex) { log(ex); label119_Click(null, null); }
+        }
+
+        /// <summary>
+        /// Taxable value = bill amount / (1 + the line's tax rates / 100); the discount per unit closes the gap
+        /// from rate x QTY; then the taxes, the line total and the invoice totals, and the panel closes.
+        /// </summary>
+        void reverse1(DataGridViewRow row, double total)
+        {
+            row.Cells[8].Value = (total / (1 + (Convert.ToDouble(row.Cells[15].FormattedValue.ToString()) + Convert.ToDouble(row.Cells[13].FormattedValue.ToString()) + Convert.ToDouble(row.Cells[11].FormattedValue.ToString()) + Convert.ToDouble(row.Cells[9].FormattedValue.ToString())) / 100)).ToString("F");
+            double qty = Convert.ToDouble(row.Cells[4].FormattedValue.ToString().Trim());
+            row.Cells[6].Value = ((Convert.ToDouble(row.Cells[5].FormattedValue.ToString().Trim()) * qty - Convert.ToDouble(row.Cells[8].Value)) / qty).ToString("N6");
+            row.Cells[7].Value = (qty * Convert.ToDouble(row.Cells[6].FormattedValue.ToString().Trim())).ToString("N6");
+            DataGridViewCellEventArgs a = new DataGridViewCellEventArgs(17, row.Index);
+            foreach (int c in new int[] { 9, 11, 13, 15 }) { if (rate1(a, c)) { taxAmount1(a, c); } }
+            CalcTotal1(a);
+            Calcinvoice1();
+            label119_Click(null, null);
+        }
+
+        /// <summary>Closes panel8 and panel9 (their X, or after a reverse) with their boxes emptied.</summary>
+        private void label119_Click(object sender, EventArgs e)
+        {
+            textBox21.Text = textBox22.Text = textBox23.Text = textBox24.Text = textBox25.Text = "";
+            label114.Text = label116.Text = "0";
+            panel8.Visible = panel9.Visible = false;
+        }
+
+        /// <summary>
+        /// panel8's price (textBox22) and discount (textBox21), as EditPurchase's textBox22_Leave and textBox21_Leave:
+        /// with a bill amount (textBox23) the other of the two follows from it, else the bill amount is price - discount;
+        /// label116 shows bill / price and label114 the rest.
+        /// </summary>
+        private void textBox21_Leave(object sender, EventArgs e)
+        {
+            try
+            {
+                if (textBox23.Text.Trim() != "" && ((TextBox)sender).Text.Trim() != "")
+                {
+                    if (sender == textBox22) { textBox21.Text = (Convert.ToDouble(textBox22.Text) - Convert.ToDouble(textBox23.Text)).ToString("F"); }
+                    else { textBox22.Text = (Convert.ToDouble(textBox21.Text) + Convert.ToDouble(textBox23.Text)).ToString("F"); }
+                }
+                else if (textBox23.Text.Trim() == "" && textBox21.Text.Trim() != "" && textBox22.Text.Trim() != "")
+                {
+                    textBox23.Text = (Convert.ToDouble(textBox22.Text) - Convert.ToDouble(textBox21.Text)).ToString("F");
+                }
+                else return;
+                label116.Text = (Convert.ToDouble(textBox23.Text) / Convert.ToDouble(textBox22.Text)).ToString("F");
+                label114.Text = (1 - Convert.ToDouble(label116.Text)).ToString("F");
+            }
+            catch (Exception ex) { log(ex); }
+        }
     }
 }

@@ -270,6 +270,19 @@ namespace TalreFen
                         Calcinvoice1(e);
                     }
                 }
+                else if (e.RowIndex >= 0 && e.ColumnIndex >= 4 && e.ColumnIndex <= 6 && dataGridView4.IsCurrentCellInEditMode && dataGridView4.Rows[e.RowIndex].Cells[17].Value != null)
+                {
+                    // A typed QTY, rate or discount of a filled line, as the sales grid does; the line
+                    // adjustments of the right-click menu set these cells themselves and are left alone.
+                    DataGridViewRow row = dataGridView4.Rows[e.RowIndex];
+                    row.Cells[8].Value = Convert.ToDouble(row.Cells[5].FormattedValue.ToString().Trim()) * Convert.ToDouble(row.Cells[4].FormattedValue.ToString()) - Convert.ToDouble(row.Cells[4].FormattedValue.ToString()) * Convert.ToDouble(row.Cells[6].FormattedValue.ToString());
+                    CalcCGST1(e);
+                    CalcSGST1(e);
+                    CalcIGST1(e);
+                    CalcCESS1(e);
+                    CalcTotal1(e);
+                    Calcinvoice1(e);
+                }
             }
             catch (Exception ex)
             {

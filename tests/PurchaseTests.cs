@@ -175,4 +175,56 @@ public class PurchaseTests : IDisposable
         Click(e, "button5_Click");
         Assert.Equal("20|100.00|118|118.00", string.Join("|", g4.Rows[0].Cells[5].Value, g4.Rows[0].Cells[8].Value, g4.Rows[0].Cells[17].Value, Ui.Field<TextBox>(e, "PurchaseTotalGrand").Text));
     }
+
+    // Types text into row 0's cell col as a user commits it.
+    static void Type(DataGridView grid, int col, string text)
+    {
+        grid.CurrentCell = grid.Rows[0].Cells[col];
+        grid.BeginEdit(true);
+        grid.EditingControl.Text = text;
+        grid.EndEdit();
+    }
+
+    [Fact]
+    public void TypedQuantity_RetotalsLineInvoiceAndSave()
+    {
+        Line();
+        Type(g, 4, "10");
+        Assert.Equal("100|9|9|118", Cells(g.Rows[0], 8, 10, 12, 17));
+        Assert.Equal("0.00|100.00|9.00|9.00|0.00|118.00", Totals());
+        Ui.Field<TextBox>(form, "PurchaseInvoiceID").Text = "P1";
+        Click(form, "button4_Click");
+        Assert.Equal("118.00|10|100|118", Q("select Grand_Total||'|'||(select QUT||'|'||Taxable_Value||'|'||Total from Invoice_Purchase_List) from Invoice_Purchase"));
+    }
+
+    [Fact]
+    public void EditPurchase_TypedQuantityAndRateRetotalAndSave()
+    {
+        Buy("P1");
+        var e = new EditPurchase(form, 1, "P1");
+        e.Show();
+        var g4 = Ui.Field<DataGridView>(e, "dataGridView4");
+        Type(g4, 4, "10");
+        Type(g4, 5, "20");
+        Assert.Contains("Update Successfully", Ui.Answer("", () => Click(e, "button1_Click")));
+        Assert.Equal("236.00|10|20|236", Q("select Grand_Total||'|'||(select QUT||'|'||Rate_Item||'|'||Total from Invoice_Purchase_List) from Invoice_Purchase"));
+    }
+
+    [Fact]
+    public void ReverseWithFixQty_SolvesDiscountForTheBillAmount()
+    {
+        Line();
+        g.FirstDisplayedScrollingColumnIndex = 17;
+        var c = g.GetCellDisplayRectangle(17, 0, false);
+        Click(form, "dataGridView4_MouseClick", e: new MouseEventArgs(MouseButtons.Right, 1, c.X + c.Width / 2, c.Y + c.Height / 2, 0));
+        Click(form, "f_ItemClicked1", e: new ToolStripItemClickedEventArgs(new ToolStripMenuItem("Reverse With Fix QTY") { Name = "ReverseWithFixQTY" }));
+        var p = Ui.Field<Panel>(form, "panel9");
+        Assert.True(p.Visible);
+        Ui.Field<TextBox>(form, "textBox24").Text = "10";
+        Ui.Field<TextBox>(form, "textBox25").Text = "59";
+        Click(form, "button25_Click");
+        Assert.False(p.Visible);
+        Assert.Equal("10|10|5.000000|50.000000|50.00|4.5|4.5|59", Cells(g.Rows[0], 4, 5, 6, 7, 8, 10, 12, 17));
+        Assert.Equal("50.00|50.00|4.50|4.50|0.00|59.00", Totals());
+    }
 }
