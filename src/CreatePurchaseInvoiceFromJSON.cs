@@ -204,6 +204,7 @@ namespace TalreFen
             this.dataGridView1.Name = "dataGridView1";
             this.dataGridView1.Size = new System.Drawing.Size(860, 300);
             this.dataGridView1.DataError += (s, e) => { e.ThrowException = false; };
+            Comman.ComboCells(this.dataGridView1);
             // 
             // button1
             // 

@@ -91,6 +91,7 @@ namespace TalreFen
             this.dataGridView3.MouseClick += new MouseEventHandler(this.dataGridView3_MouseClick);
             this.dataGridView3.CellClick += new DataGridViewCellEventHandler(this.dataGridView3_CellClick);
             this.dataGridView3.CellValueChanged += new DataGridViewCellEventHandler(this.dataGridView3_CellValueChanged);
+            Comman.ComboCells(this.dataGridView3);
             // 
             // button1 / button2
             // 

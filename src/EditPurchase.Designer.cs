@@ -70,6 +70,7 @@ namespace TalreFen
                 this.dataGridView4.Columns.Add(h.Replace(" ", ""), h);
             this.dataGridView4.Columns[18].Visible = false;
             this.dataGridView4.MouseClick += new MouseEventHandler(this.dataGridView4_MouseClick);
+            Comman.ComboCells(this.dataGridView4);
             // 
             // panel7: one-value line adjustment (button23's caption picks the action)
             // 

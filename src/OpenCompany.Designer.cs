@@ -608,6 +608,7 @@ namespace TalreFen
             this.dataGridView3 = G(true, this.Combo1, C("Notes"), C("Type"), C("HSN/SAC"), C("QTY"), C("Rate"), C("Discount"), C("Total Discount"), C("Taxable Value"), C("CGST %"), C("CGST"), C("SGST %"), C("SGST"), C("IGST %"), C("IGST"), C("CESS %"), C("CESS"), C("Total"), C("Item Notes"));
             this.dataGridView3.MouseClick += this.dataGridView3_MouseClick;
             this.dataGridView3.CellValueChanged += this.dataGridView3_CellValueChanged;
+            Comman.ComboCells(this.dataGridView3);
             this.dataGridView3.Columns[1].Visible = false;
             this.textBox1 = new TextBox { Location = new Point(11, 8) };
             this.label56 = new Label { Text = "0", Location = new Point(11, 32), AutoSize = true };
@@ -647,6 +648,7 @@ namespace TalreFen
             this.dataGridView4 = G(true, this.Combo2, C("Notes"), C("Type"), C("HSN/SAC"), C("QTY"), C("Rate"), this.Discount, C("Total Discount"), C("Taxable Value"), this.CGST, C("CGST"), this.SGST, C("SGST"), this.IGST, C("IGST"), this.CESS, C("CESS"), C("Total"), C("Item Notes"));
             this.dataGridView4.Columns[1].Visible = false;
             this.dataGridView4.CellValueChanged += this.dataGridView4_CellValueChanged;
+            Comman.ComboCells(this.dataGridView4);
             this.dataGridView4.MouseClick += this.dataGridView4_MouseClick;
             // line adjust panels shown over the purchase grid (placed in form coordinates)
             this.textBox20 = new TextBox { Location = new Point(11, 28) };
@@ -688,6 +690,7 @@ namespace TalreFen
             this.dataGridView2 = G(false, this.Column1);
             this.dataGridView2.CellValueChanged += this.dataGridView2_CellValueChanged;
             this.dataGridView2.CurrentCellDirtyStateChanged += this.dataGridView2_CurrentCellDirtyStateChanged;
+            Comman.ComboCells(this.dataGridView2);
             // purchase list
             this.toolStripTextBox11 = new ToolStripTextBox();
             this.toolStripButton80 = new ToolStripButton("Search", null, this.toolStripButton80_Click) { CheckOnClick = true };
@@ -710,6 +713,7 @@ namespace TalreFen
             this.dataGridView1 = G(false, this.Column2);
             this.dataGridView1.CellValueChanged += this.dataGridView1_CellValueChanged;
             this.dataGridView1.CurrentCellDirtyStateChanged += this.dataGridView1_CurrentCellDirtyStateChanged;
+            Comman.ComboCells(this.dataGridView1);
             // receipts
             this.toolStripTextBox12 = new ToolStripTextBox();
             this.toolStripButton85 = new ToolStripButton("Search", null, this.toolStripButton85_Click) { CheckOnClick = true };
@@ -731,6 +735,7 @@ namespace TalreFen
             this.dataGridView8 = G(false, this.Column3);
             this.dataGridView8.CellValueChanged += this.dataGridView8_CellValueChanged;
             this.dataGridView8.CurrentCellDirtyStateChanged += this.dataGridView8_CurrentCellDirtyStateChanged;
+            Comman.ComboCells(this.dataGridView8);
             // expenses
             this.toolStripLabel22 = new ToolStripLabel("0 To 0");
             this.toolStripComboBox10 = new ToolStripComboBox();
@@ -741,6 +746,7 @@ namespace TalreFen
             this.dataGridView15 = G(false, this.Column17);
             this.dataGridView15.CellValueChanged += this.dataGridView15_CellValueChanged;
             this.dataGridView15.CurrentCellDirtyStateChanged += this.dataGridView15_CurrentCellDirtyStateChanged;
+            Comman.ComboCells(this.dataGridView15);
             // account balances
             this.toolStripTextBox6 = new ToolStripTextBox();
             this.toolStripButton38 = B("Search", this.toolStripButton38_Click);
@@ -756,6 +762,7 @@ namespace TalreFen
             this.dataGridView9 = G(false, this.Column4);
             this.dataGridView9.CellValueChanged += this.dataGridView9_CellValueChanged;
             this.dataGridView9.CurrentCellDirtyStateChanged += this.dataGridView9_CurrentCellDirtyStateChanged;
+            Comman.ComboCells(this.dataGridView9);
             this.dataGridView9.Resize += this.dataGridView9_Resize;
             this.dataGridView9.ColumnWidthChanged += this.dataGridView9_ColumnWidthChanged;
             // stock, stock ledger and bank accounts
@@ -768,6 +775,7 @@ namespace TalreFen
             this.dataGridView10 = G(false, this.Column5);
             this.dataGridView10.CellValueChanged += this.dataGridView10_CellValueChanged;
             this.dataGridView10.CurrentCellDirtyStateChanged += this.dataGridView10_CurrentCellDirtyStateChanged;
+            Comman.ComboCells(this.dataGridView10);
             this.toolStripLabel15 = new ToolStripLabel("0 To 0");
             this.dataGridView14 = G(false);
             this.toolStripTextBox9 = new ToolStripTextBox();
@@ -836,6 +844,7 @@ namespace TalreFen
             this.dataGridView7 = G(false, this.Column6, C("Month"), C("Total Sales Invoice"), C("Sales Total"), C("Sales IGST"), C("Sales CGST"), C("Sales SGST"), C("Sales CESS"), C("Sales Total Tax"), C("Total Purchase Invoice"), C("Purchase Total"), C("Purchase IGST"), C("Purchase CGST"), C("Purchase SGST"), C("Purchase CESS"), C("Purchase Total Tax"), C("Difference"));
             this.dataGridView7.CellValueChanged += this.dataGridView7_CellValueChanged;
             this.dataGridView7.CurrentCellDirtyStateChanged += this.dataGridView7_CurrentCellDirtyStateChanged;
+            Comman.ComboCells(this.dataGridView7);
             // tabs
             this.tabControl1 = new TabControl { Dock = DockStyle.Fill };
             this.tabControl1.TabPages.AddRange(new TabPage[] {

@@ -35,6 +35,7 @@ namespace TalreFen
             this.dataGridView3.Columns[18].Visible = false;
             this.dataGridView3.MouseClick += new MouseEventHandler(this.dataGridView3_MouseClick);
             this.dataGridView3.CellValueChanged += new DataGridViewCellEventHandler(this.dataGridView3_CellValueChanged);
+            Comman.ComboCells(this.dataGridView3);
             // 
             // totals: caption above each box
             // 
