@@ -39,4 +39,19 @@ public class ListsTests
         Ui.Field<DataGridView>(form, "dataGridView2").Rows[0].Cells[0].Value = "PDF";
         Assert.StartsWith("%PDF", File.ReadAllText(pdf));
     }
+
+    [Fact]
+    public void DeletePickedInTheCellsEditor_RunsAtOnceAndTheListStaysUsable()
+    {
+        Global.f = new Global();
+        Database.Select1("insert into Company_Parameter (Parameter_ID,Parameter_Name,Parameter_Value) values (1,'Receipt_Prifix','RC'),(1,'Expenses Prefix','EX')");
+        form.Show();
+        Ui.Field<ToolStripMenuItem>(form, "deleteOperationToolStripMenuItem").PerformClick();
+        var g = Ui.Field<DataGridView>(form, "dataGridView2");
+        Ui.Answer("", () => Ui.Pick(g, 1, "Delete"));
+        Assert.Equal("1|INV2", Database.selectCount("select count(*) || '|' || Invoice_ID from Invoice_Sales"));
+        g.CurrentCell = g.Rows[0].Cells[2];
+        Assert.Equal(1, g.Rows.Count);
+    }
 }
+

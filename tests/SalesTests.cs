@@ -174,4 +174,18 @@ public class SalesTests : IDisposable
         g.Rows[0].Cells[4].Value = "5";
         Assert.Equal("50|4.5|4.5|0|59|59.00", string.Join("|", g.Rows[0].Cells[8].Value, g.Rows[0].Cells[10].Value, g.Rows[0].Cells[12].Value, g.Rows[0].Cells[14].Value, g.Rows[0].Cells[17].Value, F<TextBox>("TotalGrand").Text));
     }
+
+    [Fact]
+    public void ItemPickedInTheCellsEditor_FillsTheLineAndSavesTheItemsId()
+    {
+        F<ComboBox>("comboBox1").SelectedIndex = 0;
+        var g = F<DataGridView>("dataGridView3");
+        Ui.Pick(g, 0, "Pen");
+        g.CurrentCell = g.Rows[0].Cells[4];
+        Application.DoEvents();
+        Assert.Equal("1|Pen|11.8", g.Rows[0].Cells[0].Value + "|" + g.Rows[0].Cells[0].FormattedValue + "|" + g.Rows[0].Cells[17].Value);
+        Call("button1_Click");
+        Assert.Equal("1|1", Database.selectCount("select count(*) || '|' || Item_Description from Invoice_Sales_List"));
+    }
 }
+

@@ -56,4 +56,16 @@ static class Ui
         try { run(); } finally { t.Stop(); }
         return said;
     }
+
+    // Picks text in row's combo cell (column 0) through the grid's editor, as a user's mouse pick goes.
+    public static void Pick(DataGridView g, int row, string text)
+    {
+        if (g.Parent is TabPage p) ((TabControl)p.Parent).SelectedTab = p;
+        g.CurrentCell = g.Rows[row].Cells[0];
+        g.BeginEdit(true);
+        var cb = (ComboBox)g.EditingControl;
+        cb.SelectedIndex = cb.FindStringExact(text);
+        typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cb, new object[] { EventArgs.Empty });
+        Application.DoEvents();
+    }
 }
