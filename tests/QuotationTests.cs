@@ -30,7 +30,7 @@ public class QuotationTests : IDisposable
     {
         var g = Ui.Field<DataGridView>(form, "dataGridView3");
         g.Rows.Add();
-        g.Rows[0].Cells[0].Value = "Pen"; // under Mono the combo cell's FormattedValue is its value, not the display name
+        g.Rows[0].Cells[0].Value = 1L;
         g.Rows[0].Cells[4].Value = "5";
         Assert.Equal("59", "" + g.Rows[0].Cells[17].Value);
         g.FirstDisplayedScrollingColumnIndex = 17;
