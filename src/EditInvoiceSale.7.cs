@@ -7,13 +7,14 @@ namespace TalreFen
     public partial class EditInvoiceSale : Form
     {
         /// <summary>
-        /// Re-totals a filled line when its QTY, rate or discount changes, through CalcCGST(e) to CalcTotal(e).
+        /// Re-totals a filled line when its QTY, rate or discount is typed, through CalcCGST(e) to CalcTotal(e);
+        /// the right-click adjustments set these cells themselves and are left alone.
         /// </summary>
         private void dataGridView3_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             try
             {
-                if (e.RowIndex >= 0 && e.ColumnIndex >= 4 && e.ColumnIndex <= 6 && dataGridView3.Rows[e.RowIndex].Cells[17].Value != null)
+                if (e.RowIndex >= 0 && e.ColumnIndex >= 4 && e.ColumnIndex <= 6 && dataGridView3.IsCurrentCellInEditMode && dataGridView3.Rows[e.RowIndex].Cells[17].Value != null)
                 {
                     DataGridViewRow row = dataGridView3.Rows[e.RowIndex];
                     row.Cells[8].Value = Convert.ToDouble(row.Cells[5].FormattedValue.ToString().Trim()) * Convert.ToDouble(row.Cells[4].FormattedValue.ToString()) - Convert.ToDouble(row.Cells[4].FormattedValue.ToString()) * Convert.ToDouble(row.Cells[6].FormattedValue.ToString());

@@ -9,13 +9,13 @@ namespace TalreFen
         /// <summary>
         /// The sales counterpart of dataGridView4_CellValueChanged: picking an item fills the line from
         /// GetPer and GetSellingPrice (CGST/SGST when the customer's state is the company's, else IGST);
-        /// a filled line is re-totalled when its QTY, rate or discount changes.
+        /// a filled line is re-totalled when its QTY, rate or discount is typed (not when an adjustment sets them).
         /// </summary>
         private void dataGridView3_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             try
             {
-                if (e.RowIndex >= 0 && (e.ColumnIndex == Combo1.Index || e.ColumnIndex >= 4 && e.ColumnIndex <= 6 && dataGridView3.Rows[e.RowIndex].Cells[17].Value != null))
+                if (e.RowIndex >= 0 && (e.ColumnIndex == Combo1.Index || e.ColumnIndex >= 4 && e.ColumnIndex <= 6 && dataGridView3.IsCurrentCellInEditMode && dataGridView3.Rows[e.RowIndex].Cells[17].Value != null))
                 {
                     DataGridViewRow row = dataGridView3.Rows[e.RowIndex];
                     if (row.Cells[0].FormattedValue.ToString() == "") return;

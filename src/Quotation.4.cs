@@ -93,13 +93,13 @@ namespace TalreFen
 
         /// <summary>
         /// Picking an item fills the line as the company window's sales grid does, with CGST/SGST
-        /// (no customer: the company's own state); a QTY, rate or discount change re-totals it.
+        /// (no customer: the company's own state); a typed QTY, rate or discount re-totals it.
         /// </summary>
         private void dataGridView3_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             try
             {
-                if (e.RowIndex >= 0 && (e.ColumnIndex == 0 || e.ColumnIndex >= 4 && e.ColumnIndex <= 6 && dataGridView3.Rows[e.RowIndex].Cells[17].Value != null))
+                if (e.RowIndex >= 0 && (e.ColumnIndex == 0 || e.ColumnIndex >= 4 && e.ColumnIndex <= 6 && dataGridView3.IsCurrentCellInEditMode && dataGridView3.Rows[e.RowIndex].Cells[17].Value != null))
                 {
                     DataGridViewRow row = dataGridView3.Rows[e.RowIndex];
                     if (row.Cells[0].FormattedValue.ToString() == "") return;

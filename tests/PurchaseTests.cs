@@ -145,6 +145,26 @@ public class PurchaseTests : IDisposable
         Assert.Equal("-118|-118|-118", Q("select Balance||'|'||Closing_Balance||'|'||(select Balance from Contact_Ledger where Contact_Ledger_ID=1) from Ledger where Type='Sales'"));
     }
 
+    // The menu's adjustments write the line's cells themselves: a typed-QTY re-total must not redo them unrounded.
+    [Fact]
+    public void EditSale_DiscountRsFromTheMenuKeepsTheRoundedTaxableValue()
+    {
+        Ui.Field<ComboBox>(form, "comboBox1").SelectedIndex = 0;
+        Ui.Field<DataGridView>(form, "dataGridView3").Rows.Add(1L, "", "Goods", "8471", "10", "100", "0", "0", "1000", "9", "90", "9", "90", "0", "0", "0", "0", "1180", "");
+        form.Calcinvoice();
+        Click(form, "button1_Click");
+        var e = new EditInvoiceSale(form, "1", Q("select Invoice_ID from Invoice_Sales"), Ui.Field<ToolStripButton>(form, "toolStripButton38").Text, Ui.Field<ToolStripButton>(form, "toolStripButton24").Text, Ui.Field<ToolStripButton>(form, "toolStripButton52").Text);
+        e.Show();
+        var g3 = Ui.Field<DataGridView>(e, "dataGridView3");
+        g3.FirstDisplayedScrollingColumnIndex = 17;
+        var r = g3.GetCellDisplayRectangle(17, 0, false);
+        Click(e, "dataGridView3_MouseClick", true, new MouseEventArgs(MouseButtons.Right, 1, r.X + 2, r.Y + 2, 0));
+        Click(e, "f_ItemClicked", true, new ToolStripItemClickedEventArgs(new ToolStripMenuItem { Name = "DiscountRS" }));
+        Ui.Field<TextBox>(e, "textBox1").Text = "100";
+        Click(e, "button5_Click");
+        Assert.Equal("8.474576|915.25|82.3725|1079.995", string.Join("|", g3.Rows[0].Cells[6].Value, g3.Rows[0].Cells[8].Value, g3.Rows[0].Cells[10].Value, g3.Rows[0].Cells[17].Value));
+    }
+
     [Fact]
     public void EditPurchase_NewQuantityMovesLedgerAndStockByTheDifference()
     {
@@ -176,20 +196,11 @@ public class PurchaseTests : IDisposable
         Assert.Equal("20|100.00|118|118.00", string.Join("|", g4.Rows[0].Cells[5].Value, g4.Rows[0].Cells[8].Value, g4.Rows[0].Cells[17].Value, Ui.Field<TextBox>(e, "PurchaseTotalGrand").Text));
     }
 
-    // Types text into row 0's cell col as a user commits it.
-    static void Type(DataGridView grid, int col, string text)
-    {
-        grid.CurrentCell = grid.Rows[0].Cells[col];
-        grid.BeginEdit(true);
-        grid.EditingControl.Text = text;
-        grid.EndEdit();
-    }
-
     [Fact]
     public void TypedQuantity_RetotalsLineInvoiceAndSave()
     {
         Line();
-        Type(g, 4, "10");
+        Ui.Type(g, 4, "10");
         Assert.Equal("100|9|9|118", Cells(g.Rows[0], 8, 10, 12, 17));
         Assert.Equal("0.00|100.00|9.00|9.00|0.00|118.00", Totals());
         Ui.Field<TextBox>(form, "PurchaseInvoiceID").Text = "P1";
@@ -204,8 +215,8 @@ public class PurchaseTests : IDisposable
         var e = new EditPurchase(form, 1, "P1");
         e.Show();
         var g4 = Ui.Field<DataGridView>(e, "dataGridView4");
-        Type(g4, 4, "10");
-        Type(g4, 5, "20");
+        Ui.Type(g4, 4, "10");
+        Ui.Type(g4, 5, "20");
         Assert.Contains("Update Successfully", Ui.Answer("", () => Click(e, "button1_Click")));
         Assert.Equal("236.00|10|20|236", Q("select Grand_Total||'|'||(select QUT||'|'||Rate_Item||'|'||Total from Invoice_Purchase_List) from Invoice_Purchase"));
     }

@@ -31,7 +31,7 @@ public class QuotationTests : IDisposable
         var g = Ui.Field<DataGridView>(form, "dataGridView3");
         g.Rows.Add();
         g.Rows[0].Cells[0].Value = 1L;
-        g.Rows[0].Cells[4].Value = "5";
+        Ui.Type(g, 4, "5");
         Assert.Equal("59", "" + g.Rows[0].Cells[17].Value);
         g.FirstDisplayedScrollingColumnIndex = 17;
         var r = g.GetCellDisplayRectangle(17, 0, false);
@@ -40,6 +40,6 @@ public class QuotationTests : IDisposable
         Assert.True(Ui.Field<Panel>(form, "panel1").Visible);
         Ui.Field<TextBox>(form, "textBox1").Text = "118";
         Call("button5_Click", EventArgs.Empty);
-        Assert.Equal("20|100|9|9|118|118.00", string.Join("|", g.Rows[0].Cells[5].Value, g.Rows[0].Cells[8].Value, g.Rows[0].Cells[10].Value, g.Rows[0].Cells[12].Value, g.Rows[0].Cells[17].Value, Ui.Field<TextBox>(form, "TotalGrand").Text));
+        Assert.Equal("20|100.00|9|9|118|118.00", string.Join("|", g.Rows[0].Cells[5].Value, g.Rows[0].Cells[8].Value, g.Rows[0].Cells[10].Value, g.Rows[0].Cells[12].Value, g.Rows[0].Cells[17].Value, Ui.Field<TextBox>(form, "TotalGrand").Text));
     }
 }

@@ -180,7 +180,7 @@ public class SalesTests : IDisposable
         var g = F<DataGridView>("dataGridView3");
         g.Rows.Add();
         g.Rows[0].Cells[0].Value = 1L;
-        g.Rows[0].Cells[4].Value = "5";
+        Ui.Type(g, 4, "5");
         Assert.Equal("50|4.5|4.5|0|59|59.00", string.Join("|", g.Rows[0].Cells[8].Value, g.Rows[0].Cells[10].Value, g.Rows[0].Cells[12].Value, g.Rows[0].Cells[14].Value, g.Rows[0].Cells[17].Value, F<TextBox>("TotalGrand").Text));
     }
 

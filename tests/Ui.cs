@@ -57,6 +57,15 @@ static class Ui
         return said;
     }
 
+    // Types text into row 0's cell col as a user commits it.
+    public static void Type(DataGridView grid, int col, string text)
+    {
+        grid.CurrentCell = grid.Rows[0].Cells[col];
+        grid.BeginEdit(true);
+        grid.EditingControl.Text = text;
+        grid.EndEdit();
+    }
+
     // Picks text in row's combo cell (column 0) through the grid's editor, as a user's mouse pick goes.
     public static void Pick(DataGridView g, int row, string text)
     {
