@@ -49,6 +49,16 @@ public class PurchaseTests : IDisposable
         form.Calcinvoice1();
     }
 
+    // Right-clicks row 0's total cell of f's grid and picks the item named name from the line menu (handled by picked).
+    static void Menu(Form f, string grid, string picked, string name)
+    {
+        var g = Ui.Field<DataGridView>(f, grid);
+        g.FirstDisplayedScrollingColumnIndex = 17;
+        var c = g.GetCellDisplayRectangle(17, 0, false);
+        Click(f, grid + "_MouseClick", e: new MouseEventArgs(MouseButtons.Right, 1, c.X + c.Width / 2, c.Y + c.Height / 2, 0));
+        Click(f, picked, e: new ToolStripItemClickedEventArgs(new ToolStripMenuItem { Name = name }));
+    }
+
     static string Cells(DataGridViewRow r, params int[] c) => string.Join("|", c.Select(i => r.Cells[i].FormattedValue));
     string Totals() => string.Join("|", new[] { "PurchaseTotalDiscount", "PurchaseTotalTaxable", "PurchaseTotalCGST", "PurchaseTotalSGST", "PurchaseTotalIGST", "PurchaseTotalGrand" }.Select(n => Ui.Field<Control>(form, n).Text));
 
@@ -56,10 +66,7 @@ public class PurchaseTests : IDisposable
     public void AdjustLine_DiscountRsRepricesLineAndTotals_CancelLeavesIt()
     {
         Line();
-        g.FirstDisplayedScrollingColumnIndex = 17;
-        var c = g.GetCellDisplayRectangle(17, 0, false);
-        Click(form, "dataGridView4_MouseClick", e: new MouseEventArgs(MouseButtons.Right, 1, c.X + c.Width / 2, c.Y + c.Height / 2, 0));
-        Click(form, "f_ItemClicked1", e: new ToolStripItemClickedEventArgs(new ToolStripMenuItem("Discount (RS)") { Name = "DiscountRS" }));
+        Menu(form, "dataGridView4", "f_ItemClicked1", "DiscountRS");
         var p = Ui.Field<Panel>(form, "panel7");
         Assert.True(p.Visible);
         Assert.Equal("Discount RS", Ui.Field<Button>(form, "button23").Text);
@@ -156,10 +163,7 @@ public class PurchaseTests : IDisposable
         var e = new EditInvoiceSale(form, "1", Q("select Invoice_ID from Invoice_Sales"), Ui.Field<ToolStripButton>(form, "toolStripButton38").Text, Ui.Field<ToolStripButton>(form, "toolStripButton24").Text, Ui.Field<ToolStripButton>(form, "toolStripButton52").Text);
         e.Show();
         var g3 = Ui.Field<DataGridView>(e, "dataGridView3");
-        g3.FirstDisplayedScrollingColumnIndex = 17;
-        var r = g3.GetCellDisplayRectangle(17, 0, false);
-        Click(e, "dataGridView3_MouseClick", true, new MouseEventArgs(MouseButtons.Right, 1, r.X + 2, r.Y + 2, 0));
-        Click(e, "f_ItemClicked", true, new ToolStripItemClickedEventArgs(new ToolStripMenuItem { Name = "DiscountRS" }));
+        Menu(e, "dataGridView3", "f_ItemClicked", "DiscountRS");
         Ui.Field<TextBox>(e, "textBox1").Text = "100";
         Click(e, "button5_Click");
         Assert.Equal("8.474576|915.25|82.3725|1079.995", string.Join("|", g3.Rows[0].Cells[6].Value, g3.Rows[0].Cells[8].Value, g3.Rows[0].Cells[10].Value, g3.Rows[0].Cells[17].Value));
@@ -187,10 +191,7 @@ public class PurchaseTests : IDisposable
         var e = new EditPurchase(form, 1, "P1");
         e.Show();
         var g4 = Ui.Field<DataGridView>(e, "dataGridView4");
-        g4.FirstDisplayedScrollingColumnIndex = 17;
-        var r = g4.GetCellDisplayRectangle(17, 0, false);
-        Click(e, "dataGridView4_MouseClick", true, new MouseEventArgs(MouseButtons.Right, 1, r.X + 2, r.Y + 2, 0));
-        Click(e, "f_ItemClicked1", true, new ToolStripItemClickedEventArgs(new ToolStripMenuItem { Name = "Reverse" }));
+        Menu(e, "dataGridView4", "f_ItemClicked1", "Reverse");
         Ui.Field<TextBox>(e, "textBox20").Text = "118";
         Click(e, "button5_Click");
         Assert.Equal("20|100.00|118|118.00", string.Join("|", g4.Rows[0].Cells[5].Value, g4.Rows[0].Cells[8].Value, g4.Rows[0].Cells[17].Value, Ui.Field<TextBox>(e, "PurchaseTotalGrand").Text));
@@ -225,10 +226,7 @@ public class PurchaseTests : IDisposable
     public void ReverseWithFixQty_SolvesDiscountForTheBillAmount()
     {
         Line();
-        g.FirstDisplayedScrollingColumnIndex = 17;
-        var c = g.GetCellDisplayRectangle(17, 0, false);
-        Click(form, "dataGridView4_MouseClick", e: new MouseEventArgs(MouseButtons.Right, 1, c.X + c.Width / 2, c.Y + c.Height / 2, 0));
-        Click(form, "f_ItemClicked1", e: new ToolStripItemClickedEventArgs(new ToolStripMenuItem("Reverse With Fix QTY") { Name = "ReverseWithFixQTY" }));
+        Menu(form, "dataGridView4", "f_ItemClicked1", "ReverseWithFixQTY");
         var p = Ui.Field<Panel>(form, "panel9");
         Assert.True(p.Visible);
         Ui.Field<TextBox>(form, "textBox24").Text = "10";
