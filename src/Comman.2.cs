@@ -300,11 +300,9 @@ namespace TalreFen
                             b2CLS[i].pos = Distinct_Customer.Rows[i][0].ToString();
 
                             System.Data.DataTable Invoice_List = new System.Data.DataTable();
-                            // The invoice value is total(Grand_Total) over the joined rows grouped
-                            // by rate and invoice, so an invoice with several line items at one
-                            // rate sums its grand total once per line; an invoice with lines at
-                            // two rates also appears twice.
-                            Invoice_List = Database.Select("select b.Invoice_ID,b.Invoice_date,total(b.Grand_Total)  from Invoice_Sales_List a join Invoice_Sales b on b.Invoice_ID  = a.Invoice_ID join ContactList c on c.Id = b.Customer_Name join Company e on e.Company_State != c.State join States d on c.State = d.State_Name where a.Company_ID = " + Company_ID + " and b.Company_ID = " + Company_ID + " And c.Contact_ID = " + Company_ID + " and b.B2B = 'B2C' and d.TIN = '" + SqlText(Distinct_Customer.Rows[i][0].ToString()) + "' and e.Company_ID = " + Company_ID + " and Cast(b.Grand_Total as Number) > 250000 and strftime(\"%m-%Y\", b.Invoice_Date) = '" + SqlText(date) + "'  group by  (Cast(a.IGST_Per as real) + Cast(a.SGST_Per as real) + Cast(a.CGST_Per as real) ) ,b.Invoice_ID order by d.TIN");
+                            // The invoice value is the invoice's own Grand_Total, with one row per
+                            // invoice regardless of how many line items or rates it has.
+                            Invoice_List = Database.Select("select b.Invoice_ID,b.Invoice_date,b.Grand_Total  from Invoice_Sales_List a join Invoice_Sales b on b.Invoice_ID  = a.Invoice_ID join ContactList c on c.Id = b.Customer_Name join Company e on e.Company_State != c.State join States d on c.State = d.State_Name where a.Company_ID = " + Company_ID + " and b.Company_ID = " + Company_ID + " And c.Contact_ID = " + Company_ID + " and b.B2B = 'B2C' and d.TIN = '" + SqlText(Distinct_Customer.Rows[i][0].ToString()) + "' and e.Company_ID = " + Company_ID + " and Cast(b.Grand_Total as Number) > 250000 and strftime(\"%m-%Y\", b.Invoice_Date) = '" + SqlText(date) + "'  group by b.Invoice_ID order by d.TIN");
                             // Inv START
                             Inv1[] inv1s = new Inv1[Invoice_List.Rows.Count];
                             for (int j = 0; j < Invoice_List.Rows.Count; j++)
@@ -371,7 +369,7 @@ namespace TalreFen
                         // B2B and B2C alike. A code is described as GOODS when it appears in the
                         // HSN table, otherwise as SERVICES; the unit is always reported as NOS.
                         Distinct_Customer = Database.Select("select a.HSN as 'HSN',case when(select Count(*) from HSN where HSN_Code = a.HSN) > 0 then 'GOODS' else 'SERVICES' end as 'Description','NOS' as 'UQC'  ,Total(a.QUT) as 'Total Quantity',Total(a.Total)as 'Total Value',Total(a.Taxable_Value) as 'Taxable Value',Total(a.IGST_Amt) as 'Integrated Tax Amount',Total(a.CGST_Amt) as 'Central Tax Amount',Total(a.SGST_Amt) as 'State/UT Tax Amount',Total(a.CESS_Amt) as 'Cess Amount'" +
-                               " from Invoice_Sales_List a join Invoice_Sales b on a.Invoice_ID = b.Invoice_ID where a.Company_ID = " + Company_ID + " and strftime(\"%m-%Y\", b.Invoice_Date) = '" + SqlText(date) + "' group by a.HSN");
+                               " from Invoice_Sales_List a join Invoice_Sales b on a.Invoice_ID = b.Invoice_ID where a.Company_ID = " + Company_ID + " and b.Company_ID = " + Company_ID + " and strftime(\"%m-%Y\", b.Invoice_Date) = '" + SqlText(date) + "' group by a.HSN");
                         Hsn hsn = new Hsn();
                         Datum[] datum = new Datum[Distinct_Customer.Rows.Count];
                         for (int i = 0; i < Distinct_Customer.Rows.Count; i++)
