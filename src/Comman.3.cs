@@ -106,7 +106,7 @@ namespace TalreFen
                             b2cl[i].pos = ss.Rows[i][0].ToString();
 
                             DataTable sss = new DataTable();
-                            sss = Database.Select("select b.Invoice_ID,b.Invoice_date,total(b.Grand_Total)  from Invoice_Sales_List a join Invoice_Sales b on b.Invoice_ID  = a.Invoice_ID join ContactList c on c.Id = b.Customer_Name join Company e on e.Company_State != c.State join States d on c.State = d.State_Name where a.Company_ID = " + Company_ID + " and b.Company_ID = " + Company_ID + " And c.Contact_ID = " + Company_ID + " and b.B2B = 'B2C' and d.TIN = '" + ss.Rows[i][0].ToString().Replace("'", "''") + "' and e.Company_ID = " + Company_ID + " and Cast(b.Grand_Total as Number) > 250000 and (" + date + ")  group by  (Cast(a.IGST_Per as real) + Cast(a.SGST_Per as real) + Cast(a.CGST_Per as real) ) ,b.Invoice_ID order by d.TIN");
+                            sss = Database.Select("select b.Invoice_ID,b.Invoice_date,b.Grand_Total  from Invoice_Sales_List a join Invoice_Sales b on b.Invoice_ID  = a.Invoice_ID join ContactList c on c.Id = b.Customer_Name join Company e on e.Company_State != c.State join States d on c.State = d.State_Name where a.Company_ID = " + Company_ID + " and b.Company_ID = " + Company_ID + " And c.Contact_ID = " + Company_ID + " and b.B2B = 'B2C' and d.TIN = '" + ss.Rows[i][0].ToString().Replace("'", "''") + "' and e.Company_ID = " + Company_ID + " and Cast(b.Grand_Total as Number) > 250000 and (" + date + ")  group by b.Invoice_ID order by d.TIN");
                             Inv1[] Inv1 = new Inv1[sss.Rows.Count];
                             for (int j = 0; j <= sss.Rows.Count - 1; j++)
                             {
@@ -247,8 +247,9 @@ namespace TalreFen
                         MessageBox.Show("File Created");
 
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.GetType() + "\n" + ex.Message);
                     }
                 }
             }
