@@ -144,9 +144,9 @@ namespace TalreFen
                                 xlWorkSheet1.Cells[i + 3, 4].value = Convert.ToDouble(count.Rows[i][2].ToString()).ToString("F");
                             }
                         }
-                        // xlWorkbookNormal writes the legacy .xls format whatever extension the
-                        // user typed. xlExclusive opens the saved file in exclusive access mode.
-                        xlWorkBook.SaveAs(dialog.FileName, Excel2.XlFileFormat.xlWorkbookNormal, misValue, misValue, misValue, misValue, Excel2.XlSaveAsAccessMode.xlExclusive, misValue, misValue, misValue, misValue, misValue);
+                        // The save format follows the extension (ExcelFormatFor). xlExclusive
+                        // opens the saved file in exclusive access mode.
+                        xlWorkBook.SaveAs(dialog.FileName, ExcelFormatFor(dialog.FileName), misValue, misValue, misValue, misValue, Excel2.XlSaveAsAccessMode.xlExclusive, misValue, misValue, misValue, misValue, misValue);
                         xlWorkBook.Close(Type.Missing, Type.Missing, Type.Missing);
                         // Excel runs as a separate process, so it is quit after the workbook is
                         // closed. Skipping this would leave a hidden Excel instance running.
@@ -171,6 +171,18 @@ namespace TalreFen
                 // dialog or the Excel instance failing to open.
                 MessageBox.Show(eto.ToString());
             }
+        }
+
+        /// <summary>
+        /// The workbook format for a file name the user chose: the Open XML formats for .xlsx and
+        /// .xlsm, and the legacy .xls format for anything else.
+        /// </summary>
+        public static Excel.XlFileFormat ExcelFormatFor(string fileName)
+        {
+            string ext = Path.GetExtension(fileName).ToLowerInvariant();
+            if (ext == ".xlsx") return Excel.XlFileFormat.xlOpenXMLWorkbook;
+            if (ext == ".xlsm") return Excel.XlFileFormat.xlOpenXMLWorkbookMacroEnabled;
+            return Excel.XlFileFormat.xlWorkbookNormal;
         }
     }
 }

@@ -13,7 +13,7 @@ using XRange = Microsoft.Office.Interop.Excel.Range;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    public enum XlFileFormat { xlWorkbookNormal = -4143 }
+    public enum XlFileFormat { xlWorkbookNormal = -4143, xlOpenXMLWorkbook = 51, xlOpenXMLWorkbookMacroEnabled = 52 }
     public enum XlSaveAsAccessMode { xlExclusive = 3 }
     public enum XlHAlign { xlHAlignCenter = -4108, xlHAlignLeft = -4131, xlHAlignRight = -4152 }
     public enum XlRgbColor { rgbTomato = 4678655, rgbWheat = 11788021 }
