@@ -85,9 +85,9 @@ namespace TalreFen
                                 // Puts the selection back on A1 so the saved file opens at the
                                 // top-left.
                                 worksheet.Cells[1, 1].Select();
-                                // The file is always saved as xlWorkbookNormal, whatever extension
-                                // the user chose in the dialog.
-                                workbook.SaveAs(SFD.FileName, Microsoft.Office.Interop.Excel.XlFileFormat.xlWorkbookNormal, missing, missing, missing, missing, Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlExclusive, missing, missing, missing, missing, missing);
+                                // The file format follows the extension the user chose in the
+                                // dialog.
+                                workbook.SaveAs(SFD.FileName, ExcelFormatFor(SFD.FileName), missing, missing, missing, missing, Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlExclusive, missing, missing, missing, missing, missing);
                                 MessageBox.Show("File Created");
                             }
                             catch (Exception ex)
@@ -97,6 +97,8 @@ namespace TalreFen
                             finally
                             {
                                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+                                excel_app.DisplayAlerts = false;
+                                excel_app.Quit();
                                 excel_app = null;
                             }
                         }
