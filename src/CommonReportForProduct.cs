@@ -90,9 +90,9 @@ namespace TalreFen
                 DataTable dt2 = new DataTable();
                 // Sums raw-material quantities only for production entries whose IDs are in the
                 // list built above, so the date filter reaches this query through those IDs alone.
-                // Cost multiplies Total(a.Unit) without removing commas, so it can disagree with
-                // the comma-stripped 'Total Unit' column; a null b.Cost gives 0.
-                dt2 = Database.Select("Select b.Item_Description as 'Item Name',Total(Replace(a.Unit,',','')) as 'Total Unit',case when (b.Cost is null) then 0 else Total(a.Unit) * b.Cost end as 'Cost',a.Unit_Measurement as 'Unit Measurement' from Finished_Production_Raw_Item_List a join ItemList b on b.ID = a.Finished_Production_Item_Raw where a.Finished_Production_ID in (" + Id + ") and a.Finished_Production_C_ID_Raw = " + Company_ID + " and b.Item_ID = " + Company_ID + " group by a.Finished_Production_Item_Raw ,a.Unit_Measurement");
+                // Cost multiplies the same comma-stripped total as the 'Total Unit' column by
+                // b.Cost; a null b.Cost gives 0.
+                dt2 = Database.Select("Select b.Item_Description as 'Item Name',Total(Replace(a.Unit,',','')) as 'Total Unit',case when (b.Cost is null) then 0 else Total(Replace(a.Unit,',','')) * b.Cost end as 'Cost',a.Unit_Measurement as 'Unit Measurement' from Finished_Production_Raw_Item_List a join ItemList b on b.ID = a.Finished_Production_Item_Raw where a.Finished_Production_ID in (" + Id + ") and a.Finished_Production_C_ID_Raw = " + Company_ID + " and b.Item_ID = " + Company_ID + " group by a.Finished_Production_Item_Raw ,a.Unit_Measurement");
                 dataGridView2.DataSource = dt2;
             }
             catch (Exception m1)
