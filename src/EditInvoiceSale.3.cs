@@ -225,12 +225,11 @@ namespace TalreFen
                     {
                         // Example: a line total of 1180 less 100 gives 1080.
                         double discountamount = Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[17].Value.ToString()) - Convert.ToDouble(textBox1.Text.ToString());
-                        // The reduced total is stored with two decimals ("F"). The
-                        // back-calculation below reads it back, so it works from the rounded
-                        // figure.
-                        dataGridView3.Rows[hittestinfo.RowIndex].Cells[17].Value = discountamount.ToString("F");
+                        // The reduced total is stored with two decimals ("F"), and the
+                        // back-calculation below works from that rounded figure.
                         double total_tax = 0;
-                        total_tax = Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[17].Value.ToString()) / (1 + (Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[15].FormattedValue.ToString()) + Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[13].FormattedValue.ToString()) + Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[11].FormattedValue.ToString()) + Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[9].FormattedValue.ToString())) / 100);
+                        total_tax = Convert.ToDouble(discountamount.ToString("F")) / (1 + (Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[15].FormattedValue.ToString()) + Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[13].FormattedValue.ToString()) + Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[11].FormattedValue.ToString()) + Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[9].FormattedValue.ToString())) / 100);
+                        dataGridView3.Rows[hittestinfo.RowIndex].Cells[17].Value = discountamount.ToString("F");
                         dataGridView3.Rows[hittestinfo.RowIndex].Cells[8].Value = total_tax.ToString("F");
                         dataGridView3.Rows[hittestinfo.RowIndex].Cells[6].Value = ((Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[5].FormattedValue.ToString().Trim()) * Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[4].FormattedValue.ToString().Trim()) - total_tax) / Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[4].Value.ToString())).ToString("N" + 6);
                         // Discount total = quantity × the per-unit discount just written. Example:
@@ -530,9 +529,6 @@ namespace TalreFen
                         // input panel stays open.
                         if (dataGridView3.Rows[hittestinfo.RowIndex].Cells[4].FormattedValue.ToString().Trim() != "0" && dataGridView3.Rows[hittestinfo.RowIndex].Cells[4].FormattedValue.ToString().Trim() != "")
                         {
-                            // The target total is written first as two decimals. The sum at the
-                            // end replaces it.
-                            dataGridView3.Rows[hittestinfo.RowIndex].Cells[17].Value = Convert.ToDouble(textBox1.Text.ToString()).ToString("F");
                             double total_tax = 0;
                             double rate = 0;
                             // Taxable value backed out of the target total. Example: 1180 with 9 +
@@ -542,6 +538,9 @@ namespace TalreFen
                             // that rate × quantity − discount lands on the taxable value. Example:
                             // discount 2, quantity 10, taxable 1000 gives (20 + 1000) / 10 = 102.
                             rate = (Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[6].FormattedValue.ToString())*Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[4].FormattedValue.ToString())+total_tax )/ Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[4].FormattedValue.ToString());
+                            // The target total is written as two decimals once the taxable value
+                            // and rate are known. The sum at the end replaces it.
+                            dataGridView3.Rows[hittestinfo.RowIndex].Cells[17].Value = Convert.ToDouble(textBox1.Text.ToString()).ToString("F");
                             dataGridView3.Rows[hittestinfo.RowIndex].Cells[8].Value = total_tax.ToString("F");                          
                             // The rate is stored with default double formatting, unrounded, unlike
                             // the "F" and "N6" strings used elsewhere.
