@@ -121,7 +121,7 @@ namespace TalreFen
 
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[5].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
 
 
@@ -137,7 +137,7 @@ namespace TalreFen
                                                                     query = query + "TallyLRFormatDelivery_Date=@date1,TallyLRFormatPurchase_Order_No=" + AddExtraDataParameter(oCmd, 10) + ",";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date1", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[9].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
 
 
@@ -152,7 +152,7 @@ namespace TalreFen
                                                                     query = query + "TallyLRFormatPurchase_Order_Date=@date2,TallyLRFormatTransportation_Mode=" + AddExtraDataParameter(oCmd, 12) + ",TallyLRFormatTransport_Company=" + AddExtraDataParameter(oCmd, 13) + ",TallyLRFormatVehicle_No=" + AddExtraDataParameter(oCmd, 14) + ",";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date2", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[11].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
 
 
@@ -168,7 +168,7 @@ namespace TalreFen
                                                                     query = query + "TallyLRFormatDespatch_Date=@date3,TallyLRFormatL_R_No=" + AddExtraDataParameter(oCmd, 16) + ",Tally_FormatDelivery_Note=" + AddExtraDataParameter(oCmd, 17) + ",Tally_FormatMode_Terms_of_Payment=" + AddExtraDataParameter(oCmd, 18) + ",Tally_FormatSuppliers_Ref=" + AddExtraDataParameter(oCmd, 19) + ",Tally_FormatOther_Reference=" + AddExtraDataParameter(oCmd, 20) + ",Tally_FormatBuyer_Order_No=" + AddExtraDataParameter(oCmd, 21) + ",";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date3", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[15].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
 
 
@@ -184,7 +184,7 @@ namespace TalreFen
                                                                     query = query + "Tally_FormatDated=@date4,Tally_FormatDespatch_Document_No=" + AddExtraDataParameter(oCmd, 23) + ",";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date4", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[22].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
 
 
@@ -200,7 +200,7 @@ namespace TalreFen
                                                                     query = query + "Tally_FormatDelivery_Note_Date=@date5,Tally_FormatDespatched_Through=" + AddExtraDataParameter(oCmd, 25) + ",Tally_FormatTerms_of_Delivery=" + AddExtraDataParameter(oCmd, 26) + ",WithoutGSTPayment_Terms=" + AddExtraDataParameter(oCmd, 27) + ",";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date5", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[24].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
 
 
@@ -215,7 +215,7 @@ namespace TalreFen
                                                                     query = query + "Payment_Due_Date=@date6,MultiChallan_No=" + AddExtraDataParameter(oCmd, 29) + ",MultiOrder_No=" + AddExtraDataParameter(oCmd, 31) + ",MultiDespatched_Through=" + AddExtraDataParameter(oCmd, 33) + ",";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date6", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[28].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
                                                                 else
                                                                 {
@@ -226,7 +226,7 @@ namespace TalreFen
                                                                     query = query + "MultiChallan_Date=@date8, ";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date8", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[30].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
                                                                 else
                                                                 {
@@ -237,7 +237,7 @@ namespace TalreFen
                                                                     query = query + "MultiOrder_Date=@date7,Consignee_Name=" + AddExtraDataParameter(oCmd, 34) + ",Consignee_Address=" + AddExtraDataParameter(oCmd, 35) + ",State_Name=" + AddExtraDataParameter(oCmd, 36) + ",GSTIN=" + AddExtraDataParameter(oCmd, 37) + ",Contact_Person=" + AddExtraDataParameter(oCmd, 38) + ",Contact_Num=" + AddExtraDataParameter(oCmd, 39) + ",Email=" + AddExtraDataParameter(oCmd, 40) + "  where Invoice_ID = @invoiceId";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date7", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[32].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
 
                                                                 }
 
@@ -355,7 +355,7 @@ namespace TalreFen
                                                                     query = query + "@date," + AddExtraDataParameter(oCmd, 6) + "," + AddExtraDataParameter(oCmd, 7) + "," + AddExtraDataParameter(oCmd, 8) + ",";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[5].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
 
                                                                 else
@@ -370,7 +370,7 @@ namespace TalreFen
                                                                     query = query + "@date1," + AddExtraDataParameter(oCmd, 10) + ",";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date1", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[9].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
 
 
@@ -385,7 +385,7 @@ namespace TalreFen
                                                                     query = query + "@date2," + AddExtraDataParameter(oCmd, 12) + "," + AddExtraDataParameter(oCmd, 13) + "," + AddExtraDataParameter(oCmd, 14) + ",";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date2", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[11].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
                                                                 else
                                                                 {
@@ -398,7 +398,7 @@ namespace TalreFen
                                                                     query = query + "@date3," + AddExtraDataParameter(oCmd, 16) + "," + AddExtraDataParameter(oCmd, 17) + "," + AddExtraDataParameter(oCmd, 18) + "," + AddExtraDataParameter(oCmd, 19) + "," + AddExtraDataParameter(oCmd, 20) + "," + AddExtraDataParameter(oCmd, 21) + ",";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date3", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[15].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
                                                                 else
                                                                 {
@@ -411,7 +411,7 @@ namespace TalreFen
                                                                     query = query + "@date4," + AddExtraDataParameter(oCmd, 23) + ",";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date4", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[22].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
                                                                 else
                                                                 {
@@ -425,7 +425,7 @@ namespace TalreFen
                                                                     query = query + "@date5," + AddExtraDataParameter(oCmd, 25) + "," + AddExtraDataParameter(oCmd, 26) + "," + AddExtraDataParameter(oCmd, 27) + ",";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date5", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[24].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
 
                                                                 }
                                                                 else
@@ -439,7 +439,7 @@ namespace TalreFen
                                                                     query = query + "@date6," + Company_ID + "," + AddExtraDataParameter(oCmd, 29) + ",";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date6", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[28].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
 
                                                                 else
@@ -451,7 +451,7 @@ namespace TalreFen
                                                                     query = query + "@date7," + AddExtraDataParameter(oCmd, 31) + ",";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date7", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[30].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
 
                                                                 else
@@ -464,7 +464,7 @@ namespace TalreFen
                                                                     query = query + "@date8," + AddExtraDataParameter(oCmd, 33) + "," + AddExtraDataParameter(oCmd, 34) + "," + AddExtraDataParameter(oCmd, 35) + "," + AddExtraDataParameter(oCmd, 36) + "," + AddExtraDataParameter(oCmd, 37) + "," + AddExtraDataParameter(oCmd, 38) + "," + AddExtraDataParameter(oCmd, 39) + "," + AddExtraDataParameter(oCmd, 40) + ")";
                                                                     var tallyFormatExDated = oCmd.Parameters.Add("@date8", DbType.Date);
                                                                     DateTime dtIME = DateTime.ParseExact(extraData.Rows[32].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                    tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                    tallyFormatExDated.Value = dtIME;
                                                                 }
                                                                 else
                                                                 {
@@ -587,6 +587,12 @@ namespace TalreFen
                                                 MessageBox.Show("Fail");
                                             }
                                         }
+                                        else
+                                        {
+                                            MessageBox.Show("Fail");
+                                            return;
+                                        }
+                                        ko = ko.Replace("'", "''");
 
 
 
@@ -610,7 +616,7 @@ namespace TalreFen
                                                         try
                                                         {
 
-                                                            Database.Select1("update Invoice_Sales set Total_outstanding = (" + (Convert.ToDouble(he.ToString()) - Convert.ToDouble(GrandTotalForLedger.ToString())) + ") where Invoice_ID = '" + Invoice_IDtxt.Text.ToString() + "'");
+                                                            Database.Select1("update Invoice_Sales set Total_outstanding = (" + (Convert.ToDouble(he.ToString()) - Convert.ToDouble(GrandTotalForLedger.ToString())) + ") where Invoice_ID = '" + ko.ToString() + "'");
 
                                                         }
                                                         catch { }
@@ -723,7 +729,7 @@ namespace TalreFen
                                                                 try
                                                                 {
                                                                     DataTable dte5 = new DataTable();
-                                                                    dte5 = Database.Select("Select Invoice_ID from Ledger where ID > " + Convert.ToInt64(dtInve.Rows[0][0].ToString()) + " And MLedger_ID = " + Company_ID + " AND Con_ID = " + ct + "");
+                                                                    dte5 = Database.Select("Select Invoice_ID from Ledger where ID > " + Convert.ToInt64(dtInve.Rows[0][0].ToString()) + " And MLedger_ID = " + Company_ID + " AND Con_ID = " + ContactID + "");
                                                                     for (int i = 0; i < dte5.Rows.Count; i++)
                                                                     {
                                                                         try
@@ -1256,7 +1262,7 @@ namespace TalreFen
 
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[5].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
 
                                                             else
@@ -1271,7 +1277,7 @@ namespace TalreFen
                                                                 query = query + "TallyLRFormatDelivery_Date=@date1,TallyLRFormatPurchase_Order_No=" + AddExtraDataParameter(oCmd, 10) + ",";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date1", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[9].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
 
                                                             else
@@ -1284,7 +1290,7 @@ namespace TalreFen
                                                                 query = query + "TallyLRFormatPurchase_Order_Date=@date2,TallyLRFormatTransportation_Mode=" + AddExtraDataParameter(oCmd, 12) + ",TallyLRFormatTransport_Company=" + AddExtraDataParameter(oCmd, 13) + ",TallyLRFormatVehicle_No=" + AddExtraDataParameter(oCmd, 14) + ",";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date2", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[11].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
 
 
@@ -1300,7 +1306,7 @@ namespace TalreFen
                                                                 query = query + "TallyLRFormatDespatch_Date=@date3,TallyLRFormatL_R_No=" + AddExtraDataParameter(oCmd, 16) + ",Tally_FormatDelivery_Note=" + AddExtraDataParameter(oCmd, 17) + ",Tally_FormatMode_Terms_of_Payment=" + AddExtraDataParameter(oCmd, 18) + ",Tally_FormatSuppliers_Ref=" + AddExtraDataParameter(oCmd, 19) + ",Tally_FormatOther_Reference=" + AddExtraDataParameter(oCmd, 20) + ",Tally_FormatBuyer_Order_No=" + AddExtraDataParameter(oCmd, 21) + ",";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date3", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[15].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
 
                                                             else
@@ -1315,7 +1321,7 @@ namespace TalreFen
                                                                 query = query + "Tally_FormatDated=@date4,Tally_FormatDespatch_Document_No=" + AddExtraDataParameter(oCmd, 23) + ",";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date4", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[22].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
 
                                                             else
@@ -1330,7 +1336,7 @@ namespace TalreFen
                                                                 query = query + "Tally_FormatDelivery_Note_Date=@date5,Tally_FormatDespatched_Through=" + AddExtraDataParameter(oCmd, 25) + ",Tally_FormatTerms_of_Delivery=" + AddExtraDataParameter(oCmd, 26) + ",WithoutGSTPayment_Terms=" + AddExtraDataParameter(oCmd, 27) + ",";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date5", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[24].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
 
                                                             else
@@ -1344,7 +1350,7 @@ namespace TalreFen
                                                                 query = query + "Payment_Due_Date=@date6,MultiChallan_No=" + AddExtraDataParameter(oCmd, 29) + ",MultiOrder_No=" + AddExtraDataParameter(oCmd, 31) + ",MultiDespatched_Through=" + AddExtraDataParameter(oCmd, 33) + ",";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date6", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[28].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
                                                             else
                                                             {
@@ -1355,7 +1361,7 @@ namespace TalreFen
                                                                 query = query + "MultiChallan_Date=@date8, ";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date8", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[30].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
                                                             else
                                                             {
@@ -1366,7 +1372,7 @@ namespace TalreFen
                                                                 query = query + "MultiOrder_Date=@date7,Consignee_Name=" + AddExtraDataParameter(oCmd, 34) + ",Consignee_Address=" + AddExtraDataParameter(oCmd, 35) + ",State_Name=" + AddExtraDataParameter(oCmd, 36) + ",GSTIN=" + AddExtraDataParameter(oCmd, 37) + ",Contact_Person=" + AddExtraDataParameter(oCmd, 38) + ",Contact_Num=" + AddExtraDataParameter(oCmd, 39) + ",Email=" + AddExtraDataParameter(oCmd, 40) + "  where Invoice_ID = @invoiceId";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date7", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[32].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
 
                                                             }
 
@@ -1484,7 +1490,7 @@ namespace TalreFen
                                                                 query = query + "@date," + AddExtraDataParameter(oCmd, 6) + "," + AddExtraDataParameter(oCmd, 7) + "," + AddExtraDataParameter(oCmd, 8) + ",";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[5].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
 
                                                             else
@@ -1499,7 +1505,7 @@ namespace TalreFen
                                                                 query = query + "@date1," + AddExtraDataParameter(oCmd, 10) + ",";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date1", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[9].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
 
 
@@ -1514,7 +1520,7 @@ namespace TalreFen
                                                                 query = query + "@date2," + AddExtraDataParameter(oCmd, 12) + "," + AddExtraDataParameter(oCmd, 13) + "," + AddExtraDataParameter(oCmd, 14) + ",";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date2", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[11].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
                                                             else
                                                             {
@@ -1527,7 +1533,7 @@ namespace TalreFen
                                                                 query = query + "@date3," + AddExtraDataParameter(oCmd, 16) + "," + AddExtraDataParameter(oCmd, 17) + "," + AddExtraDataParameter(oCmd, 18) + "," + AddExtraDataParameter(oCmd, 19) + "," + AddExtraDataParameter(oCmd, 20) + "," + AddExtraDataParameter(oCmd, 21) + ",";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date3", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[15].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
                                                             else
                                                             {
@@ -1540,7 +1546,7 @@ namespace TalreFen
                                                                 query = query + "@date4," + AddExtraDataParameter(oCmd, 23) + ",";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date4", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[22].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
                                                             else
                                                             {
@@ -1554,7 +1560,7 @@ namespace TalreFen
                                                                 query = query + "@date5," + AddExtraDataParameter(oCmd, 25) + "," + AddExtraDataParameter(oCmd, 26) + "," + AddExtraDataParameter(oCmd, 27) + ",";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date5", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[24].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
 
                                                             }
                                                             else
@@ -1568,7 +1574,7 @@ namespace TalreFen
                                                                 query = query + "@date6," + Company_ID + "," + AddExtraDataParameter(oCmd, 29) + ",";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date6", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[28].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
 
                                                             else
@@ -1580,7 +1586,7 @@ namespace TalreFen
                                                                 query = query + "@date7," + AddExtraDataParameter(oCmd, 31) + ",";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date7", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[30].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
 
                                                             else
@@ -1593,7 +1599,7 @@ namespace TalreFen
                                                                 query = query + "@date8," + AddExtraDataParameter(oCmd, 33) + "," + AddExtraDataParameter(oCmd, 34) + "," + AddExtraDataParameter(oCmd, 35) + "," + AddExtraDataParameter(oCmd, 36) + "," + AddExtraDataParameter(oCmd, 37) + "," + AddExtraDataParameter(oCmd, 38) + "," + AddExtraDataParameter(oCmd, 39) + "," + AddExtraDataParameter(oCmd, 40) + ")";
                                                                 var tallyFormatExDated = oCmd.Parameters.Add("@date8", DbType.Date);
                                                                 DateTime dtIME = DateTime.ParseExact(extraData.Rows[32].Cells[2].Value.ToString(), @"MM-dd-yyyy", CultureInfo.InvariantCulture);
-                                                                tallyFormatExDated.Value = dtIME.ToString(@"MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                                tallyFormatExDated.Value = dtIME;
                                                             }
                                                             else
                                                             {
