@@ -28,7 +28,7 @@ namespace TalreFen
                     // sum of the four rate cells (15, 13, 11, 9) as a percentage gives the taxable
                     // value. Example: 1180 with rates 9 and 9 and two zeros gives 1180 / 1.18 =
                     // 1000.
-                    double roundof = 0; roundof = Convert.ToDouble(textBox25.Text.ToString()) / (1 + ((Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[15].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[13].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[11].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[9].FormattedValue.ToString())) / 100));
+                    double roundof = 0; roundof = Convert.ToDouble(textBox25.Text.ToString()) / (1 + ((RateValue(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[15]) + RateValue(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[13]) + RateValue(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[11]) + RateValue(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[9])) / 100));
                     // The taxable value is stored rounded to two decimals. Every tax cell below is
                     // then computed from this rounded text, not from the unrounded double.
                     dataGridView4.Rows[hittestinfo1.RowIndex].Cells[8].Value = roundof.ToString("F");
@@ -166,7 +166,7 @@ namespace TalreFen
                             // The taxable value is backed out of the discounted total with the
                             // same formula as the quantity edit. Example: 1180 at a combined 18%
                             // gives 1000.
-                            roundof = Convert.ToDouble(textBox23.Text.ToString()) / (1 + ((Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[15].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[13].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[11].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[9].FormattedValue.ToString())) / 100));
+                            roundof = Convert.ToDouble(textBox23.Text.ToString()) / (1 + ((RateValue(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[15]) + RateValue(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[13]) + RateValue(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[11]) + RateValue(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[9])) / 100));
                             dataGridView4.Rows[hittestinfo1.RowIndex].Cells[8].Value = roundof.ToString("F");
                             // Cell 5 must be written before the two lines below, because they read
                             // it back from the grid.
@@ -413,6 +413,12 @@ namespace TalreFen
             {
                 File.AppendAllText(file, Environment.NewLine + Environment.NewLine + DateTime.Now + "     " + ae.GetType() + Environment.NewLine + ae.Message.ToString() + ae.StackTrace.Substring(ae.StackTrace.LastIndexOf(' ')));
             }
+        }
+
+        private static double RateValue(DataGridViewCell cell)
+        {
+            string text = cell.FormattedValue.ToString().Trim();
+            return text == "" ? 0 : Convert.ToDouble(text);
         }
 
         protected override void Dispose(bool disposing)
