@@ -69,8 +69,8 @@ namespace TalreFen
                     SQLiteCommand cmd = null;
 
                     // The match with "all" ignores case. With nothing selected, Text is empty, so
-                    // this branch runs with an empty category.
-                    if (toolStripComboBox1.Text.ToString().ToLower().Trim() != "all")
+                    // all categories are listed.
+                    if (toolStripComboBox1.Text.ToString().ToLower().Trim() != "all" && toolStripComboBox1.Text.ToString().Trim() != "")
                     {
                         // A customer drops out if they have any invoice under this company dated
                         // on or after @date. The Last Purchase Date column reads the customer's
@@ -122,7 +122,7 @@ namespace TalreFen
                 SQLiteConnection conn = new SQLiteConnection(connectionString);
                 SQLiteCommand cmd = null;
 
-                if (toolStripComboBox1.Text.ToString().ToLower().Trim() != "all")
+                if (toolStripComboBox1.Text.ToString().ToLower().Trim() != "all" && toolStripComboBox1.Text.ToString().Trim() != "")
                 {
                     // This has no date window: any invoice under this company excludes the
                     // customer.
@@ -173,6 +173,7 @@ namespace TalreFen
                                 Microsoft.Office.Interop.Excel.Workbook workbook = excel.Workbooks.Add(Opt);
                                 Microsoft.Office.Interop.Excel.Worksheet sheet1 = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets[1];
                                 excel.Visible = false;
+                                excel.DisplayAlerts = false;
                                 // Both counts become last indexes for the inclusive loops below.
                                 // AllowUserToAddRows is false, so there is no placeholder new row
                                 // to leave out. For 4 columns, ColumnsCount is 3 and the title is
@@ -210,8 +211,8 @@ namespace TalreFen
                                 workSheet.Cells[2, 1].Select();
 
                                 #region Save
-                                // The file format is fixed whatever extension the dialog returns.
-                                workbook.SaveAs(dialog.FileName, Microsoft.Office.Interop.Excel.XlFileFormat.xlWorkbookNormal, Opt, Opt, Opt, Opt, Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlExclusive, Opt, Opt, Opt, Opt, Opt);
+                                // The file format follows the extension the dialog returns.
+                                workbook.SaveAs(dialog.FileName, Comman.ExcelFormatFor(dialog.FileName), Opt, Opt, Opt, Opt, Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlExclusive, Opt, Opt, Opt, Opt, Opt);
 
                                 workbook.Close(Type.Missing, Type.Missing, Type.Missing); ;
 
