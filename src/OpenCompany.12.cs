@@ -153,6 +153,8 @@ namespace TalreFen
                                         }
                                         catch
                                         {
+                                            dataGridView11.Rows[10].Cells[0].Value = "QTY";
+                                            dataGridView11.Rows[10].Cells[1].Value = textBox12.Text.ToString();
                                             dataGridView11.Rows[12].Cells[0].Value = "Discount";
                                             dataGridView11.Rows[11].Cells[0].Value = "Rate";
                                             dataGridView11.Rows[13].Cells[0].Value = "Taxable Value";
