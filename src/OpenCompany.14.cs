@@ -312,8 +312,10 @@ namespace TalreFen
                                             }
                                         }
                                     }
-                                    catch
+                                    catch (Exception ex)
                                     {
+                                        dataGridView11.Rows.Clear();
+                                        MessageBox.Show("Unable to calculate tax: " + ex.Message);
                                     }
                                 }
                                 else
