@@ -31,7 +31,7 @@ namespace TalreFen
             SaveFileDialog sfd = new SaveFileDialog();
             sfd.Filter = "Excel Files|*.xls;*.xlsx;*.xlsm";
             // DefaultExt is added only when the typed name has no extension.
-            sfd.DefaultExt = " *.xls";
+            sfd.DefaultExt = "xls";
             if (sfd.ShowDialog() == DialogResult.OK)
             {
 
