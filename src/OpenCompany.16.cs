@@ -77,9 +77,8 @@ namespace TalreFen
                                             // Rows.Count - 1 is the last row index, so the loop
                                             // covers every grid row, including the new-row
                                             // placeholder when the grid allows adding rows. A null
-                                            // cell Value makes ToString throw, and the workbook is
-                                            // then left unsaved.
-                                            NWS.Cells[j + 2, k + 1].value = dataGridView13.Rows[j].Cells[k].Value.ToString();
+                                            // cell Value is written as an empty string.
+                                            NWS.Cells[j + 2, k + 1].value = Convert.ToString(dataGridView13.Rows[j].Cells[k].Value);
                                         }
                                     }
                                     // Only row 1, the header row, is bolded and set to size 12.
@@ -93,7 +92,7 @@ namespace TalreFen
                                     // the file is reopened.
                                     NWS.Cells[2, 1].Select();//'Select cell
                                                              //'Save the ANewBook.
-                                    NWB.SaveAs(sd.FileName, Excel.XlFileFormat.xlWorkbookNormal, missing, missing, missing, missing, Excel.XlSaveAsAccessMode.xlExclusive, missing, missing, missing, missing, missing);
+                                    NWB.SaveAs(sd.FileName, Comman.ExcelFormatFor(sd.FileName), missing, missing, missing, missing, Excel.XlSaveAsAccessMode.xlExclusive, missing, missing, missing, missing, missing);
 
                                     // The workbook is closed before Quit so that Excel shuts down
                                     // with nothing left open.
@@ -122,7 +121,7 @@ namespace TalreFen
                                     {
                                         for (k = 0; k <= 4; k++)
                                         {
-                                            NWS.Cells[j + 2, k + 1].value = dataGridView13.Rows[j].Cells[k].Value.ToString();
+                                            NWS.Cells[j + 2, k + 1].value = Convert.ToString(dataGridView13.Rows[j].Cells[k].Value);
                                         }
                                     }
                                     NWS.Rows["1:1"].Font.FontStyle = "Bold";
@@ -131,7 +130,7 @@ namespace TalreFen
                                     NWS.Cells.Select();
                                     NWS.Cells[2, 1].Select();//'Select cell
                                                              //'Save the ANewBook.
-                                    NWB.SaveAs(sd.FileName, Excel.XlFileFormat.xlWorkbookNormal, missing, missing, missing, missing, Excel.XlSaveAsAccessMode.xlExclusive, missing, missing, missing, missing, missing);
+                                    NWB.SaveAs(sd.FileName, Comman.ExcelFormatFor(sd.FileName), missing, missing, missing, missing, Excel.XlSaveAsAccessMode.xlExclusive, missing, missing, missing, missing, missing);
 
                                     NWB.Close();
                                     Excel_New.Quit();
@@ -155,7 +154,7 @@ namespace TalreFen
                                     {
                                         for (k = 0; k <= 4; k++)
                                         {
-                                            NWS.Cells[j + 2, k + 1].value = dataGridView13.Rows[j].Cells[k].Value.ToString();
+                                            NWS.Cells[j + 2, k + 1].value = Convert.ToString(dataGridView13.Rows[j].Cells[k].Value);
                                         }
                                     }
                                     NWS.Rows["1:1"].Font.FontStyle = "Bold";
@@ -164,7 +163,7 @@ namespace TalreFen
                                     NWS.Cells.Select();
                                     NWS.Cells[2, 1].Select();//'Select cell
                                                              //'Save the ANewBook.
-                                    NWB.SaveAs(sd.FileName, Excel.XlFileFormat.xlWorkbookNormal, missing, missing, missing, missing, Excel.XlSaveAsAccessMode.xlExclusive, missing, missing, missing, missing, missing);
+                                    NWB.SaveAs(sd.FileName, Comman.ExcelFormatFor(sd.FileName), missing, missing, missing, missing, Excel.XlSaveAsAccessMode.xlExclusive, missing, missing, missing, missing, missing);
 
                                     NWB.Close();
                                     Excel_New.Quit();
@@ -188,7 +187,7 @@ namespace TalreFen
                                     {
                                         for (k = 0; k <= 4; k++)
                                         {
-                                            NWS.Cells[j + 2, k + 1].value = dataGridView13.Rows[j].Cells[k].Value.ToString();
+                                            NWS.Cells[j + 2, k + 1].value = Convert.ToString(dataGridView13.Rows[j].Cells[k].Value);
                                         }
                                     }
                                     NWS.Rows["1:1"].Font.FontStyle = "Bold";
@@ -197,7 +196,7 @@ namespace TalreFen
                                     NWS.Cells.Select();
                                     NWS.Cells[2, 1].Select();//'Select cell
                                                              //'Save the ANewBook.
-                                    NWB.SaveAs(sd.FileName, Excel.XlFileFormat.xlWorkbookNormal, missing, missing, missing, missing, Excel.XlSaveAsAccessMode.xlExclusive, missing, missing, missing, missing, missing);
+                                    NWB.SaveAs(sd.FileName, Comman.ExcelFormatFor(sd.FileName), missing, missing, missing, missing, Excel.XlSaveAsAccessMode.xlExclusive, missing, missing, missing, missing, missing);
 
                                     NWB.Close();
                                     Excel_New.Quit();
