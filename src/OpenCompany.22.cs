@@ -199,7 +199,6 @@ namespace TalreFen
                         // Column 17's Value must be non-null and numeric. Otherwise this throws to
                         // the outer handler before anything is written.
                         double Apply_discount = Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[17].Value.ToString()) - Convert.ToDouble(textBox20.Text.ToString());
-                        dataGridView4.Rows[hittestinfo1.RowIndex].Cells[17].Value = Apply_discount.ToString("F");
 
                         double ttt = 0;
                         // Backs the taxable amount out of the new total by dividing by 1 plus the
@@ -208,7 +207,8 @@ namespace TalreFen
                         // four percentage cells must parse as numbers here, because unlike the
                         // steps below this one has no guard. An empty cell throws to the handler
                         // at the end of the method.
-                        ttt = Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[17].Value.ToString()) / (1 + (Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[15].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[13].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[11].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[9].FormattedValue.ToString())) / 100);
+                        ttt = Convert.ToDouble(Apply_discount.ToString("F")) / (1 + (Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[15].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[13].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[11].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[9].FormattedValue.ToString())) / 100);
+                        dataGridView4.Rows[hittestinfo1.RowIndex].Cells[17].Value = Apply_discount.ToString("F");
 
                         dataGridView4.Rows[hittestinfo1.RowIndex].Cells[8].Value = ttt.ToString("F");
                         // The per-unit discount is recomputed so that rate × quantity − quantity ×
@@ -311,12 +311,12 @@ namespace TalreFen
                         // Example: total 1180 at 10 % becomes 1062.00. With percentages summing to
                         // 18, the taxable amount becomes 1062 / 1.18 = 900.
                         double Apply_discount = Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[17].Value.ToString()) - ((Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[17].Value) * Convert.ToDouble(textBox20.Text.ToString())) / 100);
-                        dataGridView4.Rows[hittestinfo1.RowIndex].Cells[17].Value = Apply_discount.ToString("F");
 
                         double ttt = 0;
                         // Same back-out as the rupee branch: new total / (1 + sum of the four
                         // percentages / 100). All four cells must hold numbers.
-                        ttt = Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[17].Value.ToString()) / (1 + (Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[15].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[13].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[11].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[9].FormattedValue.ToString())) / 100);
+                        ttt = Convert.ToDouble(Apply_discount.ToString("F")) / (1 + (Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[15].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[13].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[11].FormattedValue.ToString()) + Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[9].FormattedValue.ToString())) / 100);
+                        dataGridView4.Rows[hittestinfo1.RowIndex].Cells[17].Value = Apply_discount.ToString("F");
 
                         dataGridView4.Rows[hittestinfo1.RowIndex].Cells[8].Value = ttt.ToString("F");
                         dataGridView4.Rows[hittestinfo1.RowIndex].Cells[6].Value = ((Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[5].FormattedValue.ToString().Trim()) * Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[4].FormattedValue.ToString().Trim()) - ttt) / Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[4].Value.ToString())).ToString("N" + 6);
