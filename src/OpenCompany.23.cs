@@ -123,8 +123,10 @@ namespace TalreFen
                             catch { }
                         }
 
-                        // This needs the new workbook to have a second sheet. Without one, the
-                        // exception goes to the catch below, which quits Excel with no message.
+                        // This needs the new workbook to have a second sheet, so one is added
+                        // after the first when Excel created the workbook with only one.
+                        if (xlWorkBook.Worksheets.Count < 2)
+                            xlWorkBook.Worksheets.Add(ccc, xlWorkBook.Worksheets[xlWorkBook.Worksheets.Count], ccc, ccc);
                         xlWorkSheet = xlWorkBook.Worksheets[2];
                         xlWorkSheet.Cells[1, 1].Value = "Total Transactions";
                         xlWorkSheet.Cells[1, 2].Value = "Total SGST";

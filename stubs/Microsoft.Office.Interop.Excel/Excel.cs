@@ -48,6 +48,13 @@ namespace Microsoft.Office.Interop.Excel
         internal _Workbook b;
         [System.Runtime.CompilerServices.IndexerName("_Default")] public dynamic this[object Index] => get_Item(Index);
         public dynamic get_Item(object Index) => b.ws[Convert.ToInt32(Index) - 1];
+        public int Count => b.ws.Count;
+        public dynamic Add(object Before = null, object After = null, object Count = null, object Type = null)
+        {
+            var w = new Worksheet { s = b.wb.CreateSheet() };
+            b.ws.Add(w);
+            return w;
+        }
     }
 
     public class _Workbook
