@@ -508,6 +508,7 @@ namespace TalreFen
                                 else
                                 {
                                     MessageBox.Show("Fail");
+                                    return;
                                 }
 
                                 try
