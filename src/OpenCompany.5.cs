@@ -22,6 +22,7 @@ namespace TalreFen
             try
             {
                 PaymentCheckSales ap = new PaymentCheckSales();
+                bool paymentConfirmed = false;
                 DataTable dtcon = new DataTable();
                 dtcon = Database.Select("Select Parameter_Value from Company_Parameter where Parameter_ID = " + Company_ID + " and Parameter_Name = 'allow case memo'");
                 try
@@ -40,21 +41,7 @@ namespace TalreFen
                         adf.ShowDialog();
                         if (ap.status)
                         {
-
-                            // One SalesCollectionPayment row is written for each payment option
-                            // chosen in the dialog. A failed insert is swallowed, so a missing
-                            // payment row does not stop the invoice from saving.
-                            for (int i = 0; i < ap.paymentTypeOpetion.Length; i++)
-                            {
-                                try
-                                {
-                                    Database.Select1("Insert into SalesCollectionPayment (Payment_ID,Invoice_ID,Payment_Name,Payment_Amount,Payment_Des) values (" + Company_ID + ",'" + Invoice_IDtxt.Text.ToString().Replace("'", "''") + "','" + ap.paymentTypeOpetion[i].Name.ToString().Replace("'", "''") + "','" + ap.paymentTypeOpetion[i].Amount.ToString().Replace("'", "''") + "','" + ap.paymentTypeOpetion[i].Des.ToString().Replace("'", "''") + "')");
-                                }
-                                catch
-                                {
-
-                                }
-                            }
+                            paymentConfirmed = true;
                         }
                     }
                     else
@@ -104,6 +91,23 @@ namespace TalreFen
                             // positive row count.
                             if (Database.AddInvoiceSales(Invoice_IDtxt.Text.ToString(), Convert.ToInt64(Company_ID), dateTimePicker1.Value, Referencetxt.Text.ToString(), dateTimePicker2.Value, comboBox1.SelectedValue.ToString(), Billingtxt.Text.ToString(), Shippingtxt.Text.ToString(), TotalInvoce.Text.ToString().Replace(",", ""), comboBox2.Text.ToString().Replace(",", ""), TotalGrand.Text.ToString().Replace(",", ""), TotalDiscount.Text.ToString().Replace(",", ""), TotalTaxable.Text.ToString().Replace(",", ""), TotalIGST.Text.ToString().Replace(",", ""), TotalCGST.Text.ToString().Replace(",", ""), TotalSGST.Text.ToString().Replace(",", ""), TotalCESS.Text.ToString().Replace(",", ""), EOGSTIN.Text.ToString(), EMID.Text.ToString(), GSTIN.Text.ToString(), B2B.Text.ToString(), "0") > 0)
                             {
+                                if (paymentConfirmed)
+                                {
+                                    // One SalesCollectionPayment row is written for each payment option
+                                    // chosen in the dialog. A failed insert is swallowed, so a missing
+                                    // payment row does not stop the invoice from saving.
+                                    for (int i = 0; i < ap.paymentTypeOpetion.Length; i++)
+                                    {
+                                        try
+                                        {
+                                            Database.Select1("Insert into SalesCollectionPayment (Payment_ID,Invoice_ID,Payment_Name,Payment_Amount,Payment_Des) values (" + Company_ID + ",'" + Invoice_IDtxt.Text.ToString().Replace("'", "''") + "','" + ap.paymentTypeOpetion[i].Name.ToString().Replace("'", "''") + "','" + ap.paymentTypeOpetion[i].Amount.ToString().Replace("'", "''") + "','" + ap.paymentTypeOpetion[i].Des.ToString().Replace("'", "''") + "')");
+                                        }
+                                        catch
+                                        {
+
+                                        }
+                                    }
+                                }
                                 try
                                 {
                                     SQLiteConnection conn;
@@ -151,7 +155,7 @@ namespace TalreFen
                                                     // turned back into the same MM-dd-yyyy text, so the
                                                     // stored value matches what was entered, for example
                                                     // "03-15-2024".
-                                                    s.Parameters.Add("@date", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[5].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture).ToString("MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                    s.Parameters.Add("@date", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[5].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture);
                                                 }
                                                 else
                                                 {
@@ -167,7 +171,7 @@ namespace TalreFen
                                                     t = t + "@date1," +
                                                         "'" + extraData.Rows[10].Cells[2].Value.ToString().Replace("'", "''") + "'," +
                                                         "";
-                                                    s.Parameters.Add("@date1", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[9].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture).ToString("MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                    s.Parameters.Add("@date1", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[9].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture);
                                                 }
                                                 else
                                                 {
@@ -184,7 +188,7 @@ namespace TalreFen
                                                         "'" + extraData.Rows[13].Cells[2].Value.ToString().Replace("'", "''") + "'," +
                                                         "'" + extraData.Rows[14].Cells[2].Value.ToString().Replace("'", "''") + "'," +
                                                         "";
-                                                    s.Parameters.Add("@date2", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[11].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture).ToString("MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                    s.Parameters.Add("@date2", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[11].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture);
                                                 }
                                                 else
                                                 {
@@ -205,7 +209,7 @@ namespace TalreFen
                                                         "'" + extraData.Rows[20].Cells[2].Value.ToString().Replace("'", "''") + "'," +
                                                         "'" + extraData.Rows[21].Cells[2].Value.ToString().Replace("'", "''") + "'," +
                                                         "";
-                                                    s.Parameters.Add("@date3", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[15].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture).ToString("MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                    s.Parameters.Add("@date3", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[15].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture);
                                                 }
                                                 else
                                                 {
@@ -224,7 +228,7 @@ namespace TalreFen
                                                     t = t + "@date4," +
                                                         "'" + extraData.Rows[23].Cells[2].Value.ToString().Replace("'", "''") + "'," +
                                                         "";
-                                                    s.Parameters.Add("@date4", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[22].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture).ToString("MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                    s.Parameters.Add("@date4", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[22].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture);
                                                 }
                                                 else
                                                 {
@@ -240,7 +244,7 @@ namespace TalreFen
                                                         "'" + extraData.Rows[26].Cells[2].Value.ToString().Replace("'", "''") + "'," +
                                                         "'" + extraData.Rows[27].Cells[2].Value.ToString().Replace("'", "''") + "'," +
                                                         "";
-                                                    s.Parameters.Add("@date5", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[24].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture).ToString("MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                    s.Parameters.Add("@date5", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[24].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture);
                                                 }
                                                 else
                                                 {
@@ -260,7 +264,7 @@ namespace TalreFen
                                                         "" + Company_ID + "," +
                                                         "'" + extraData.Rows[29].Cells[2].Value.ToString().Replace("'", "''") + "'," +
                                                         "";
-                                                    s.Parameters.Add("@date6", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[28].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture).ToString("MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                    s.Parameters.Add("@date6", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[28].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture);
                                                 }
                                                 else
                                                 {
@@ -275,7 +279,7 @@ namespace TalreFen
                                                     t = t + "@date7," +
                                                         "'" + extraData.Rows[31].Cells[2].Value.ToString().Replace("'", "''") + "'," +
                                                         "";
-                                                    s.Parameters.Add("@date7", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[30].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture).ToString("MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                    s.Parameters.Add("@date7", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[30].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture);
                                                 }
                                                 else
                                                 {
@@ -298,7 +302,7 @@ namespace TalreFen
                                                         "'" + extraData.Rows[38].Cells[2].Value.ToString().Replace("'", "''") + "'," +
                                                         "'" + extraData.Rows[39].Cells[2].Value.ToString().Replace("'", "''") + "'," +
                                                         "'" + extraData.Rows[40].Cells[2].Value.ToString().Replace("'", "''") + "')";
-                                                    s.Parameters.Add("@date8", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[32].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture).ToString("MM-dd-yyyy", CultureInfo.InvariantCulture);
+                                                    s.Parameters.Add("@date8", DbType.Date).Value = DateTime.ParseExact(extraData.Rows[32].Cells[2].Value.ToString(), "MM-dd-yyyy", CultureInfo.InvariantCulture);
                                                 }
                                                 else
                                                 {
@@ -467,9 +471,9 @@ namespace TalreFen
                                     // first cell is blank are skipped as well.
                                     for (int df = 0; df < dataGridView3.Rows.Count - 1; df++)
                                     {
-                                        long item_iddd = Convert.ToInt64(dataGridView3.Rows[df].Cells[0].Value);
                                         if (dataGridView3.Rows[df].Cells[0].FormattedValue.ToString().ToString() != "")
                                         {
+                                            long item_iddd = Convert.ToInt64(dataGridView3.Rows[df].Cells[0].Value);
                                             try
                                             {
                                                 // Quantities from cell 4 are summed per item. For
