@@ -723,9 +723,9 @@ namespace TalreFen
                             // This branch has no quantity check, unlike the column 6 branch.
                             Double gg = 0;
 
-                            // gg is rate × percentage / 100, computed the same way as for column
-                            // 6.
-                            gg = Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[5].FormattedValue.ToString().Trim()) * Convert.ToDouble(textBox1.Text.ToString()) / 100;
+                            // gg is rate × percentage / 100 × quantity, the discount for the
+                            // whole line.
+                            gg = Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[5].FormattedValue.ToString().Trim()) * Convert.ToDouble(textBox1.Text.ToString()) / 100 * Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[4].FormattedValue.ToString().Trim());
                             // In this branch gg goes into the line discount cell 7.
                             dataGridView3.Rows[hittestinfo.RowIndex].Cells[7].Value = gg.ToString();
                             // Amount after discount = rate × quantity − gg. The quantity here is
