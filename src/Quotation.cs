@@ -628,7 +628,7 @@ namespace TalreFen
                             // written in this branch, so the order of these three writes does not
                             // matter.
                             double de9 = 0;
-                            de9 = (Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[5].FormattedValue.ToString().Trim()) * Convert.ToDouble(textBox1.Text.ToString()) / 100);
+                            de9 = (Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[5].FormattedValue.ToString().Trim()) * Convert.ToDouble(textBox1.Text.ToString()) / 100) * Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[4].FormattedValue.ToString().Trim());
                             dataGridView3.Rows[hittestinfo.RowIndex].Cells[7].Value = de9.ToString();
                             dataGridView3.Rows[hittestinfo.RowIndex].Cells[8].Value = (Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[5].FormattedValue.ToString().Trim()) * Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[4].Value.ToString()) - de9).ToString("F");
                             dataGridView3.Rows[hittestinfo.RowIndex].Cells[6].Value = (de9 / Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[4].FormattedValue.ToString().Trim())).ToString("N" + 6);
