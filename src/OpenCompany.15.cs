@@ -96,10 +96,8 @@ namespace TalreFen
                                 // Leaves the first data cell active so the saved file opens with
                                 // the selection at A2 rather than the whole sheet.
                                 worksheet.Cells[2, 1].Select();
-                                // The file is written in the legacy binary workbook format
-                                // whatever extension the user typed, so a name ending in .xlsx or
-                                // .xlsm gets content that does not match its extension.
-                                workbook.SaveAs(sfd.FileName, Microsoft.Office.Interop.Excel.XlFileFormat.xlWorkbookNormal, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                                // The format follows the extension the user typed.
+                                workbook.SaveAs(sfd.FileName, Comman.ExcelFormatFor(sfd.FileName), Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                     XlSaveAsAccessMode.xlExclusive, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                                 workbook.Close();                                
                                 excel.Quit();
@@ -128,7 +126,7 @@ namespace TalreFen
                                 worksheet.Cells.Columns.AutoFit();
                                 worksheet.Cells.Select();
                                 worksheet.Cells[2, 1].Select();
-                                workbook.SaveAs(sfd.FileName, Microsoft.Office.Interop.Excel.XlFileFormat.xlWorkbookNormal, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                                workbook.SaveAs(sfd.FileName, Comman.ExcelFormatFor(sfd.FileName), Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                     XlSaveAsAccessMode.xlExclusive, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                                 workbook.Close();
                                 excel.Quit();
@@ -157,7 +155,7 @@ namespace TalreFen
                                 worksheet.Cells.Columns.AutoFit();
                                 worksheet.Cells.Select();
                                 worksheet.Cells[2, 1].Select();
-                                workbook.SaveAs(sfd.FileName, Microsoft.Office.Interop.Excel.XlFileFormat.xlWorkbookNormal, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                                workbook.SaveAs(sfd.FileName, Comman.ExcelFormatFor(sfd.FileName), Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                     XlSaveAsAccessMode.xlExclusive, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                                 workbook.Close();
                                 excel.Quit();
@@ -186,7 +184,7 @@ namespace TalreFen
                                 worksheet.Cells.Columns.AutoFit();
                                 worksheet.Cells.Select();
                                 worksheet.Cells[2, 1].Select();
-                                workbook.SaveAs(sfd.FileName, Microsoft.Office.Interop.Excel.XlFileFormat.xlWorkbookNormal, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                                workbook.SaveAs(sfd.FileName, Comman.ExcelFormatFor(sfd.FileName), Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                     XlSaveAsAccessMode.xlExclusive, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
                                 workbook.Close();

@@ -144,9 +144,8 @@ namespace TalreFen
                         xlWorkSheet.Cells[2, 6].Value = TotalCESS_6;
                         xlWorkSheet.Cells[2, 7].Value = TotalTax_7;
 
-                        // xlWorkbookNormal writes the binary .xls format whatever extension was
-                        // chosen in the dialog.
-                        xlWorkBook.SaveAs(saveFileDialog1.FileName, Excel.XlFileFormat.xlWorkbookNormal,
+                        // The format follows the extension chosen in the dialog.
+                        xlWorkBook.SaveAs(saveFileDialog1.FileName, Comman.ExcelFormatFor(saveFileDialog1.FileName),
                         ccc, ccc, ccc, ccc, Excel.XlSaveAsAccessMode.xlExclusive, ccc, ccc, ccc, ccc, ccc);
                         // The workbook is closed before Quit so that the hidden Excel process can
                         // exit.

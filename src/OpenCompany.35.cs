@@ -56,7 +56,7 @@ namespace TalreFen
                     }
                     worksheet.Rows["1:1", Type.Missing].Font.FontStyle = "Bold";
                     worksheet.Cells.Columns.AutoFit();
-                    workbook.SaveAs(sfd.FileName, Excel.XlFileFormat.xlWorkbookNormal, missing, missing, missing, missing, Excel.XlSaveAsAccessMode.xlExclusive, missing, missing, missing, missing, missing);
+                    workbook.SaveAs(sfd.FileName, Comman.ExcelFormatFor(sfd.FileName), missing, missing, missing, missing, Excel.XlSaveAsAccessMode.xlExclusive, missing, missing, missing, missing, missing);
                     workbook.Close();
                     MessageBox.Show("File Download of your location.");
                 }
