@@ -174,7 +174,7 @@ namespace TalreFen
             {
                 SaveFileDialog a = new SaveFileDialog();
                 a.Filter = "JSON Files|*.json";
-                a.DefaultExt = " *.json";
+                a.DefaultExt = "json";
                 a.FileName = "GSTR-_" + date + ".json";
                 // Nothing is written and an empty string is returned when the dialog is cancelled.
                 if (a.ShowDialog() == DialogResult.OK && a != null && a.FileName != null && a.FileName != "")

@@ -16,7 +16,7 @@ namespace TalreFen
             {
                 SaveFileDialog saveFileDialog = new SaveFileDialog();
                 saveFileDialog.Filter = "JSON Files|*.json";
-                saveFileDialog.DefaultExt = " *.json";
+                saveFileDialog.DefaultExt = "json";
                 saveFileDialog.FileName = "GSTR-_" + Date11.Replace("-", "_") + ".json";
 
                 if (saveFileDialog.ShowDialog() == DialogResult.OK && saveFileDialog != null && saveFileDialog.FileName != null && saveFileDialog.FileName != "")
@@ -208,7 +208,7 @@ namespace TalreFen
             {
                 SaveFileDialog SaveFileDialogInvoice = new SaveFileDialog();
                 SaveFileDialogInvoice.Filter = "CSV Files|*.csv";
-                SaveFileDialogInvoice.DefaultExt = " *.csv";
+                SaveFileDialogInvoice.DefaultExt = "csv";
 
                 if (SaveFileDialogInvoice.ShowDialog() == DialogResult.OK && SaveFileDialogInvoice != null && SaveFileDialogInvoice.FileName != null && SaveFileDialogInvoice.FileName != "")
                 {

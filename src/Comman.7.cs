@@ -24,7 +24,7 @@ namespace TalreFen
             {
                 SaveFileDialog dialog = new SaveFileDialog();
                 dialog.Filter = "Excel Files|*.xls;*.xlsx;*.xlsm";
-                dialog.DefaultExt = " *.xls";
+                dialog.DefaultExt = "xls";
                 dialog.FileName = "GSTR-3B_" + date + ".xls";
                 if (dialog.ShowDialog() == DialogResult.OK && dialog != null && dialog.FileName != null && dialog.FileName != "")
                 {

@@ -29,7 +29,7 @@ namespace TalreFen
 
                 SaveFileDialog SFD = new SaveFileDialog();
                 SFD.Filter = "Excel Files|*.xls;*.xlsx;*.xlsm";
-                SFD.DefaultExt = " *.xls";
+                SFD.DefaultExt = "xls";
                 if (SFD.ShowDialog() == DialogResult.OK)
                 {
                     if (SFD != null)
@@ -172,7 +172,7 @@ namespace TalreFen
                 {
                     SaveFileDialog SFD = new SaveFileDialog();
                     SFD.Filter = "JSON Files|*.json";
-                    SFD.DefaultExt = " *.json";
+                    SFD.DefaultExt = "json";
                     // The dialog suggests the invoice ID as the file name.
                     SFD.FileName = invoice_ID + ".json";
                     if (SFD.ShowDialog() == DialogResult.OK)

@@ -152,7 +152,7 @@ namespace TalreFen
             {
                 SaveFileDialog dialog = new SaveFileDialog();
                 dialog.Filter = "Excel Files|*.xls;*.xlsx;*.xlsm";
-                dialog.DefaultExt = " *.xls";
+                dialog.DefaultExt = "xls";
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
                     // The file name must be non-empty before Excel is started.

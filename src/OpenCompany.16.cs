@@ -23,9 +23,9 @@ namespace TalreFen
             {
                 SaveFileDialog sd = new SaveFileDialog();
                 sd.Filter = "Excel Files|*.xls;*.xlsx;*.xlsm";
-                // DefaultExt holds a leading space and an asterisk as written; the Filter line
-                // above controls which files the dialog lists.
-                sd.DefaultExt = " *.xls";
+                // DefaultExt is added only when the typed name has no extension; the Filter
+                // line above controls which files the dialog lists.
+                sd.DefaultExt = "xls";
                 if (sd.ShowDialog() == DialogResult.OK)
                 {
                     // Tbl is created here, but nothing shown uses it.

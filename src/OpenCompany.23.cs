@@ -21,7 +21,7 @@ namespace TalreFen
             {
                 SaveFileDialog saveFileDialog1 = new SaveFileDialog();
                 saveFileDialog1.Filter = "Excel Files|*.xls;*.xlsx;*.xlsm";
-                saveFileDialog1.DefaultExt = " *.xls";
+                saveFileDialog1.DefaultExt = "xls";
                 if (saveFileDialog1.ShowDialog() == DialogResult.OK && saveFileDialog1 != null && saveFileDialog1.FileName != null && saveFileDialog1.FileName != "")
                 {
                     DataTable DtExl = new DataTable();

@@ -411,7 +411,7 @@ namespace TalreFen
             {
                 System.Windows.Forms.SaveFileDialog saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
                 saveFileDialog1.Filter = "CSV Files|*.csv;";
-                saveFileDialog1.DefaultExt = " *.csv";
+                saveFileDialog1.DefaultExt = "csv";
                 
                 // The null checks come after ShowDialog has already run, so they only guard the
                 // file name. An empty file name skips the export.
@@ -536,7 +536,7 @@ namespace TalreFen
             {
                 System.Windows.Forms.SaveFileDialog saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
                 saveFileDialog1.Filter = "CSV Files|*.csv;";
-                saveFileDialog1.DefaultExt = " *.csv";
+                saveFileDialog1.DefaultExt = "csv";
                 
                 if (saveFileDialog1.ShowDialog() == DialogResult.OK && saveFileDialog1 != null && saveFileDialog1.FileName != null && saveFileDialog1.FileName != "")
                 {

@@ -39,7 +39,7 @@ namespace TalreFen
         {
             SaveFileDialog sfd = new SaveFileDialog();
             sfd.Filter = "Excel Files|*.xls;*.xlsx;*.xlsm";
-            sfd.DefaultExt = " *.xls";
+            sfd.DefaultExt = "xls";
             if (sfd.ShowDialog() == DialogResult.OK && sfd.FileName != "")
             {
                 Excel.Application excel = new Excel.Application();
