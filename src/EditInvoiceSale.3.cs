@@ -738,15 +738,15 @@ namespace TalreFen
                         {
 
                             double discountrate = 0;
-                            // Here the percentage of the rate is written as the discount total.
-                            // Example: rate 200 at 5 percent gives 10.
-                            discountrate = Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[5].FormattedValue.ToString().Trim()) * Convert.ToDouble(textBox1.Text.ToString()) / 100;
+                            // Here the percentage of the rate, times the quantity, is written as
+                            // the discount total. Example: rate 200 at 5 percent, quantity 4, gives 40.
+                            discountrate = Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[5].FormattedValue.ToString().Trim()) * Convert.ToDouble(textBox1.Text.ToString()) / 100 * Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[4].FormattedValue.ToString().Trim());
                             dataGridView3.Rows[hittestinfo.RowIndex].Cells[7].Value = discountrate.ToString();
                             // Taxable value = rate × quantity − discount total. Example: 200 × 4 −
-                            // 10 = 790.00.
+                            // 40 = 760.00.
                             dataGridView3.Rows[hittestinfo.RowIndex].Cells[8].Value = (Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[5].FormattedValue.ToString().Trim()) * Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[4].Value.ToString()) - discountrate).ToString("F");
-                            // Per-unit discount = discount total / quantity. Example: 10 / 4 =
-                            // 2.500000.
+                            // Per-unit discount = discount total / quantity. Example: 40 / 4 =
+                            // 10.000000.
                             dataGridView3.Rows[hittestinfo.RowIndex].Cells[6].Value = (discountrate / Convert.ToDouble(dataGridView3.Rows[hittestinfo.RowIndex].Cells[4].FormattedValue.ToString().Trim())).ToString("N" + 6);
                             try
                             {

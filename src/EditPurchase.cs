@@ -137,10 +137,10 @@ namespace TalreFen
                         else if (this.hittestinfo1.ColumnIndex == 7)
                         {
                             DataGridViewRow row = this.dataGridView4.Rows[this.hittestinfo1.RowIndex];
-                            // Here the percent of the rate is taken once for the line. Example:
-                            // rate 100 at 5% with quantity 10 gives total discount 5, taxable 995
-                            // and 0.5 per unit.
-                            double discount = this.CellNumber(row, 5) * Convert.ToDouble(this.textBox20.Text.ToString()) / 100d;
+                            // Here the percent of the rate is taken for every unit of the line.
+                            // Example: rate 100 at 5% with quantity 10 gives total discount 50,
+                            // taxable 950 and 5 per unit.
+                            double discount = this.CellNumber(row, 5) * Convert.ToDouble(this.textBox20.Text.ToString()) / 100d * this.CellNumber(row, 4);
                             row.Cells[7].Value = discount.ToString();
                             row.Cells[8].Value = (this.CellNumber(row, 5) * Convert.ToDouble(row.Cells[4].Value.ToString()) - discount).ToString("F");
                             row.Cells[6].Value = (discount / this.CellNumber(row, 4)).ToString("N6");

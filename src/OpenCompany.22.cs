@@ -616,11 +616,10 @@ namespace TalreFen
                         else if (hittestinfo1.ColumnIndex == 7)
                         {
                             double dd = 0;
-                            // The percentage is taken of one unit's rate and used as the discount
-                            // for the whole line, not multiplied by quantity. Example: rate 200, 5
-                            // %, quantity 3 give column 7 = 10, column 8 = 600 − 10 = 590.00 and
-                            // column 6 = 10 / 3 = 3.333333.
-                            dd = (Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[5].FormattedValue.ToString().Trim()) * Convert.ToDouble(textBox20.Text.ToString()) / 100);
+                            // The percentage is taken of the rate times the quantity, the discount
+                            // for the whole line. Example: rate 200, 5 %, quantity 3 give column
+                            // 7 = 30, column 8 = 600 − 30 = 570.00 and column 6 = 30 / 3 = 10.000000.
+                            dd = (Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[5].FormattedValue.ToString().Trim()) * Convert.ToDouble(textBox20.Text.ToString()) / 100) * Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[4].FormattedValue.ToString().Trim());
                             dataGridView4.Rows[hittestinfo1.RowIndex].Cells[7].Value = dd.ToString();
                             dataGridView4.Rows[hittestinfo1.RowIndex].Cells[8].Value = ((Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[5].FormattedValue.ToString().Trim()) * Convert.ToDouble(dataGridView4.Rows[hittestinfo1.RowIndex].Cells[4].Value.ToString())) - dd).ToString("F");
                             // This path has no quantity check. Quantity is the divisor here, and a
