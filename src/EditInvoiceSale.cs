@@ -585,6 +585,7 @@ namespace TalreFen
                                             else
                                             {
                                                 MessageBox.Show("Fail");
+                                                return;
                                             }
                                         }
                                         else
@@ -1727,8 +1728,15 @@ namespace TalreFen
                                         else
                                         {
                                             MessageBox.Show("Fail");
+                                            return;
                                         }
                                     }
+                                    else
+                                    {
+                                        MessageBox.Show("Fail");
+                                        return;
+                                    }
+                                    ko = ko.Replace("'", "''");
 
 
 
@@ -1752,7 +1760,7 @@ namespace TalreFen
                                                     try
                                                     {
 
-                                                        Database.Select1("update Invoice_Sales set Total_outstanding = Total_outstanding - (" + (Convert.ToDouble(he.ToString()) - Convert.ToDouble(GrandTotalForLedger.ToString())) + ") where Invoice_ID = '" + Invoice_IDtxt.Text.ToString() + "'");
+                                                        Database.Select1("update Invoice_Sales set Total_outstanding = Total_outstanding - (" + (Convert.ToDouble(he.ToString()) - Convert.ToDouble(GrandTotalForLedger.ToString())) + ") where Invoice_ID = '" + ko.ToString() + "'");
 
                                                     }
                                                     catch { }
@@ -1863,7 +1871,7 @@ namespace TalreFen
                                                             try
                                                             {
                                                                 DataTable dte5 = new DataTable();
-                                                                dte5 = Database.Select("Select Invoice_ID from Ledger where ID > " + Convert.ToInt64(dtInve.Rows[0][0].ToString()) + " And MLedger_ID = " + Company_ID + " AND Con_ID = " + ct + "");
+                                                                dte5 = Database.Select("Select Invoice_ID from Ledger where ID > " + Convert.ToInt64(dtInve.Rows[0][0].ToString()) + " And MLedger_ID = " + Company_ID + " AND Con_ID = " + ContactID + "");
                                                                 for (int i = 0; i < dte5.Rows.Count; i++)
                                                                 {
                                                                     try

@@ -545,6 +545,7 @@ namespace TalreFen
                                     else
                                     {
                                         MessageBox.Show("Fail");
+                                        return;
                                     }
                                 }
 
