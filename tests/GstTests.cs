@@ -66,6 +66,17 @@ public class GstTests
     }
 
     [Fact]
+    public void GetJson_ListsALargeInterStateInvoiceOnceAtItsOwnValue()
+    {
+        Sale("INV4", 3, "B2C", "", "3401", 1, 300000, 0, 18);
+        Sql("insert into Invoice_Sales_List (Invoice_ID,Company_ID,HSN,QUT,Taxable_Value,CGST_Per,CGST_Amt,SGST_Per,SGST_Amt,IGST_Per,IGST_Amt,CESS_Per,CESS_Amt,Total) values ('INV4',1,'3401','1','0','0','0','0','0','18','0','0','0','0')");
+        string p = Path.Combine(dir, "r.json");
+        Ui.Answer(p, () => new Comman().GetJson("03-2026", 1, 0, 0));
+        var inv = JObject.Parse(File.ReadAllText(p))["b2cl"][0]["inv"];
+        Assert.Equal("INV4|354000|1", inv[0]["inum"] + "|" + inv[0]["val"] + "|" + inv.Count());
+    }
+
+    [Fact]
     public void GetJson_WritesTheSectionsWithTheirTotalsAndTheSettingLines()
     {
         string p = Path.Combine(dir, "r.json");

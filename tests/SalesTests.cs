@@ -73,19 +73,52 @@ public class SalesTests : IDisposable
         Assert.Equal("TT7|59.00|5|441", Database.selectCount("select Invoice_ID || '|' || Grand_Total || '|' || (select QUT from Invoice_Sales_List) || '|' || (select Balance from Contact_Ledger) from Invoice_Sales"));
     }
 
-    [Fact]
-    public void ManageBoxQty_SetsQuantityFromBoxesAndRetotals()
+    // Right-clicks row 0's cell col of the line grid, picks the menu item name and applies text.
+    DataGridView Adjust(int col, string name, string text)
     {
         Line();
         var g = F<DataGridView>("dataGridView3");
         var tab = (TabPage)g.Parent;
         ((TabControl)tab.Parent).SelectedTab = tab;
-        var r = g.GetCellDisplayRectangle(4, 0, false);
+        var r = g.GetCellDisplayRectangle(col, 0, false);
         typeof(OpenCompany).GetMethod("dataGridView3_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { g, new MouseEventArgs(MouseButtons.Right, 1, r.X + 2, r.Y + 2, 0) });
-        typeof(OpenCompany).GetMethod("f_ItemClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, new ToolStripItemClickedEventArgs(new ToolStripMenuItem { Name = "ManageBoxQTY" }) });
-        F<TextBox>("textBox1").Text = "2";
+        typeof(OpenCompany).GetMethod("f_ItemClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, new ToolStripItemClickedEventArgs(new ToolStripMenuItem { Name = name }) });
+        F<TextBox>("textBox1").Text = text;
         Call("button5_Click");
+        return g;
+    }
+
+    [Fact]
+    public void ManageBoxQty_SetsQuantityFromBoxesAndRetotals()
+    {
+        var g = Adjust(4, "ManageBoxQTY", "2");
         Assert.Equal("24|240|21.6|283.2|283.20", string.Join("|", g.Rows[0].Cells[4].Value, g.Rows[0].Cells[8].Value, g.Rows[0].Cells[10].Value, g.Rows[0].Cells[17].Value, F<TextBox>("TotalGrand").Text));
+    }
+
+    [Fact]
+    public void DiscountForwardPercent_OnTheLineDiscount_TakesEveryUnit()
+    {
+        var g = Adjust(7, "ApplyDiscountForward", "10");
+        Assert.Equal("5|45.00|1.000000", string.Join("|", g.Rows[0].Cells[7].Value, g.Rows[0].Cells[8].Value, g.Rows[0].Cells[6].Value));
+    }
+
+    [Fact]
+    public void SaveInvoice_KeepsAnExtraDataDate()
+    {
+        F<ComboBox>("comboBox1").SelectedIndex = 0;
+        Line();
+        var extra = new DataGridView();
+        extra.Columns.Add("Name", "Name");
+        extra.Columns.Add("Type", "Type");
+        extra.Columns.Add("Value", "Value");
+        for (int i = 0; i < 41; i++) extra.Rows.Add("", "", i == 5 ? "12-14-2026" : "");
+        typeof(OpenCompany).GetField("extraData", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, extra);
+        // The sheet's dates are month first, whatever the machine's culture (here India's, day first).
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-IN");
+        try { Call("button1_Click"); }
+        finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        Assert.Equal("TT7|2026-12-14", Database.selectCount("select Invoice_ID || '|' || date(TallyFormatExDated) from ExtraData"));
     }
 
     [Fact]
