@@ -1147,16 +1147,18 @@ namespace TalreFen
         }
 
         /// <summary>
-        /// Taxable value = bill amount / (1 + the line's tax rates / 100); the discount per unit closes the gap
+        /// Taxable value = bill amount / (1 + the line's tax rates / 100, a blank rate counting as 0); the discount per unit closes the gap
         /// from rate x QTY; then the taxes, the line total and the invoice totals, and the panel closes.
         /// </summary>
         void reverse1(DataGridViewRow row, double total)
         {
-            row.Cells[8].Value = (total / (1 + (Convert.ToDouble(row.Cells[15].FormattedValue.ToString()) + Convert.ToDouble(row.Cells[13].FormattedValue.ToString()) + Convert.ToDouble(row.Cells[11].FormattedValue.ToString()) + Convert.ToDouble(row.Cells[9].FormattedValue.ToString())) / 100)).ToString("F");
+            DataGridViewCellEventArgs a = new DataGridViewCellEventArgs(17, row.Index);
+            double rates = 0;
+            foreach (int c in new int[] { 9, 11, 13, 15 }) { if (rate1(a, c)) { rates += Convert.ToDouble(row.Cells[c].FormattedValue.ToString()); } }
+            row.Cells[8].Value = (total / (1 + rates / 100)).ToString("F");
             double qty = Convert.ToDouble(row.Cells[4].FormattedValue.ToString().Trim());
             row.Cells[6].Value = ((Convert.ToDouble(row.Cells[5].FormattedValue.ToString().Trim()) * qty - Convert.ToDouble(row.Cells[8].Value)) / qty).ToString("N6");
             row.Cells[7].Value = (qty * Convert.ToDouble(row.Cells[6].FormattedValue.ToString().Trim())).ToString("N6");
-            DataGridViewCellEventArgs a = new DataGridViewCellEventArgs(17, row.Index);
             foreach (int c in new int[] { 9, 11, 13, 15 }) { if (rate1(a, c)) { taxAmount1(a, c); } }
             CalcTotal1(a);
             Calcinvoice1();
