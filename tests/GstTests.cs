@@ -1,4 +1,3 @@
-// Pending: needs Comman*.cs in the build (Database.CreateDatabase from branch db, the GSTR-1 JSON classes from ocmembers).
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
