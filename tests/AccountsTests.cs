@@ -27,7 +27,7 @@ public class AccountsTests
         form = new OpenCompany(1, "Talre Traders");
     }
 
-    // Rows as the sales save (OpenCompany.11) and the receipt save (OpenCompany.5) write them.
+    // Rows as the sales save (OpenCompany.QuickInvoiceSave.cs) and the receipt save (OpenCompany.SalesInvoiceSave.cs) write them.
     static void SaleAndReceipt()
     {
         Database.Select1("insert into Contact_Ledger (Contact_Ledger_ID,Ledger_ID,Balance) values (1,1,-700)");

@@ -104,7 +104,7 @@ public class GstTests
         }
     }
 
-    // The monthly grid's range actions pass this condition on Invoice_Sales b (OpenCompany.34.cs).
+    // The monthly grid's range actions pass this condition on Invoice_Sales b (OpenCompany.MonthlyGstReturnActions.cs).
     [Fact]
     public void GetJsonBetweenTwoMonth_TakesEveryMonthOfTheRange()
     {
