@@ -13,77 +13,77 @@ namespace TalreFen
             /// 2 and 3 are not copied. The argument order must match the column order of
             /// dataGridView12. If dt1 has no rows, indexing Rows[0] throws.
             /// </summary>
-            internal void des()
+            internal void AddGrid12Row()
             {
                 // For dataGridView12
-                this.der.cys.dataGridView12.Rows.Add(
-                    this.der.xrange.Cells[this.j, 1].text,
-                    this.der.business_na,
-                    this.der.user_ID,
-                    this.der.xrange.Cells[this.j, 4].text,
-                    this.der.xrange.Cells[this.j, 5].text,
-                    this.der.dt1.Rows[0][1].ToString()
+                this.loop.form.dataGridView12.Rows.Add(
+                    this.loop.xrange.Cells[this.j, 1].text,
+                    this.loop.business_na,
+                    this.loop.user_ID,
+                    this.loop.xrange.Cells[this.j, 4].text,
+                    this.loop.xrange.Cells[this.j, 5].text,
+                    this.loop.dt1.Rows[0][1].ToString()
                 );
             }
             /// <summary>
-            /// Same six cells as des, but into dataGridView13, so that grid needs the same column
+            /// Same six cells as AddGrid12Row, but into dataGridView13, so that grid needs the same column
             /// order. Every row gets the one dt1 value.
             /// </summary>
-            internal void det()
+            internal void AddGrid13RowThird()
             {
                 // For dataGridView13
-                this.der.cys.dataGridView13.Rows.Add(
-                    this.der.xrange.Cells[this.j, 1].text,
-                    this.der.business_na,
-                    this.der.user_ID,
-                    this.der.xrange.Cells[this.j, 4].text,
-                    this.der.xrange.Cells[this.j, 5].text,
-                    this.der.dt1.Rows[0][1].ToString()
+                this.loop.form.dataGridView13.Rows.Add(
+                    this.loop.xrange.Cells[this.j, 1].text,
+                    this.loop.business_na,
+                    this.loop.user_ID,
+                    this.loop.xrange.Cells[this.j, 4].text,
+                    this.loop.xrange.Cells[this.j, 5].text,
+                    this.loop.dt1.Rows[0][1].ToString()
                 );
             }
             /// <summary>
-            /// Adds the same row to dataGridView12 as des does.
+            /// Adds the same row to dataGridView12 as AddGrid12Row does.
             /// </summary>
-            internal void deu()
+            internal void AddGrid12RowSecond()
             {
                 // For dataGridView12
-                this.der.cys.dataGridView12.Rows.Add(
-                    this.der.xrange.Cells[this.j, 1].text,
-                    this.der.business_na,
-                    this.der.user_ID,
-                    this.der.xrange.Cells[this.j, 4].text,
-                    this.der.xrange.Cells[this.j, 5].text,
-                    this.der.dt1.Rows[0][1].ToString()
+                this.loop.form.dataGridView12.Rows.Add(
+                    this.loop.xrange.Cells[this.j, 1].text,
+                    this.loop.business_na,
+                    this.loop.user_ID,
+                    this.loop.xrange.Cells[this.j, 4].text,
+                    this.loop.xrange.Cells[this.j, 5].text,
+                    this.loop.dt1.Rows[0][1].ToString()
                 );
             }
             /// <summary>
-            /// Adds the same row to dataGridView13 as det does.
+            /// Adds the same row to dataGridView13 as AddGrid13RowThird does.
             /// </summary>
-            internal void dev()
+            internal void AddGrid13RowFourth()
             {
                 // For dataGridView13
-                this.der.cys.dataGridView13.Rows.Add(
-                    this.der.xrange.Cells[this.j, 1].text,
-                    this.der.business_na,
-                    this.der.user_ID,
-                    this.der.xrange.Cells[this.j, 4].text,
-                    this.der.xrange.Cells[this.j, 5].text,
-                    this.der.dt1.Rows[0][1].ToString()
+                this.loop.form.dataGridView13.Rows.Add(
+                    this.loop.xrange.Cells[this.j, 1].text,
+                    this.loop.business_na,
+                    this.loop.user_ID,
+                    this.loop.xrange.Cells[this.j, 4].text,
+                    this.loop.xrange.Cells[this.j, 5].text,
+                    this.loop.dt1.Rows[0][1].ToString()
                 );
             }
             /// <summary>
-            /// Adds the same row to dataGridView12 as des does.
+            /// Adds the same row to dataGridView12 as AddGrid12Row does.
             /// </summary>
-            internal void dew()
+            internal void AddGrid12RowThird()
             {
                 // For dataGridView12
-                this.der.cys.dataGridView12.Rows.Add(
-                    this.der.xrange.Cells[this.j, 1].text,
-                    this.der.business_na,
-                    this.der.user_ID,
-                    this.der.xrange.Cells[this.j, 4].text,
-                    this.der.xrange.Cells[this.j, 5].text,
-                    this.der.dt1.Rows[0][1].ToString()
+                this.loop.form.dataGridView12.Rows.Add(
+                    this.loop.xrange.Cells[this.j, 1].text,
+                    this.loop.business_na,
+                    this.loop.user_ID,
+                    this.loop.xrange.Cells[this.j, 4].text,
+                    this.loop.xrange.Cells[this.j, 5].text,
+                    this.loop.dt1.Rows[0][1].ToString()
                 );
             }
         }

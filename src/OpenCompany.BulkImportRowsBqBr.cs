@@ -13,12 +13,12 @@ namespace TalreFen
             /// </summary>
             internal void AddGrid13Row()
             {
-                this.der.cys.dataGridView13.Rows.Add(this.der.xrange.Cells[this.j, 1].text, this.der.business_na, this.der.user_ID, this.der.xrange.Cells[this.j, 4].text, this.der.xrange.Cells[this.j, 5].text, this.der.dt1.Rows[0][1].ToString());
+                this.loop.form.dataGridView13.Rows.Add(this.loop.xrange.Cells[this.j, 1].text, this.loop.business_na, this.loop.user_ID, this.loop.xrange.Cells[this.j, 4].text, this.loop.xrange.Cells[this.j, 5].text, this.loop.dt1.Rows[0][1].ToString());
             }
 
             internal void AddGrid13RowSecond()
             {
-                this.der.cys.dataGridView13.Rows.Add(this.der.xrange.Cells[this.j, 1].text, this.der.business_na, this.der.user_ID, this.der.xrange.Cells[this.j, 4].text, this.der.xrange.Cells[this.j, 5].text, this.der.dt1.Rows[0][1].ToString());
+                this.loop.form.dataGridView13.Rows.Add(this.loop.xrange.Cells[this.j, 1].text, this.loop.business_na, this.loop.user_ID, this.loop.xrange.Cells[this.j, 4].text, this.loop.xrange.Cells[this.j, 5].text, this.loop.dt1.Rows[0][1].ToString());
             }
 
             /// <summary>
@@ -27,7 +27,7 @@ namespace TalreFen
             /// </summary>
             internal void AddGrid13RowWithoutSetting()
             {
-                this.der.cys.dataGridView13.Rows.Add(this.der.xrange.Cells[this.j, 1].text, this.der.business_na, this.der.user_ID, this.der.xrange.Cells[this.j, 4].text, this.der.xrange.Cells[this.j, 5].text);
+                this.loop.form.dataGridView13.Rows.Add(this.loop.xrange.Cells[this.j, 1].text, this.loop.business_na, this.loop.user_ID, this.loop.xrange.Cells[this.j, 4].text, this.loop.xrange.Cells[this.j, 5].text);
             }
         }
 
@@ -38,16 +38,16 @@ namespace TalreFen
             /// </summary>
             public int j;
 
-            public OpenCompany.bo dfa;
+            public OpenCompany.SheetRowLoop loop;
 
             internal void AddGrid12Row()
             {
-                this.dfa.cys.dataGridView12.Rows.Add(this.dfa.xrange.Cells[this.j, 1].text, this.dfa.business_na, this.dfa.user_ID, this.dfa.xrange.Cells[this.j, 4].text, this.dfa.xrange.Cells[this.j, 5].text, this.dfa.dt1.Rows[0][1].ToString());
+                this.loop.form.dataGridView12.Rows.Add(this.loop.xrange.Cells[this.j, 1].text, this.loop.business_na, this.loop.user_ID, this.loop.xrange.Cells[this.j, 4].text, this.loop.xrange.Cells[this.j, 5].text, this.loop.dt1.Rows[0][1].ToString());
             }
 
             internal void AddGrid13Row()
             {
-                this.dfa.cys.dataGridView13.Rows.Add(this.dfa.xrange.Cells[this.j, 1].text, this.dfa.business_na, this.dfa.user_ID, this.dfa.xrange.Cells[this.j, 4].text, this.dfa.xrange.Cells[this.j, 5].text, this.dfa.dt1.Rows[0][1].ToString());
+                this.loop.form.dataGridView13.Rows.Add(this.loop.xrange.Cells[this.j, 1].text, this.loop.business_na, this.loop.user_ID, this.loop.xrange.Cells[this.j, 4].text, this.loop.xrange.Cells[this.j, 5].text, this.loop.dt1.Rows[0][1].ToString());
             }
         }
     }

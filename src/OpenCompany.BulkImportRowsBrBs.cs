@@ -11,9 +11,9 @@ namespace TalreFen
             /// with the business name and user ID placed between them as the second and third
             /// cells.
             /// </summary>
-            internal void dfi()
+            internal void AddGrid13RowWithoutSetting()
             {
-                this.dfa.cys.dataGridView13.Rows.Add(this.dfa.xrange.Cells[this.j, 1].text, this.dfa.business_na, this.dfa.user_ID, this.dfa.xrange.Cells[this.j, 4].text, this.dfa.xrange.Cells[this.j, 5].text);
+                this.loop.form.dataGridView13.Rows.Add(this.loop.xrange.Cells[this.j, 1].text, this.loop.business_na, this.loop.user_ID, this.loop.xrange.Cells[this.j, 4].text, this.loop.xrange.Cells[this.j, 5].text);
             }
         }
 
@@ -25,32 +25,32 @@ namespace TalreFen
             /// </summary>
             public int j;
 
-            public OpenCompany.bo dfj;
+            public OpenCompany.SheetRowLoop loop;
             public bs()
             {
             }
-            internal void dfk()
+            internal void AddGrid12RowWithoutColumn5()
             {
                 // Column 5 of the sheet is not read here; an empty string fills that cell and the
                 // sixth cell takes column 1 of the first row of dt1, so dt1 must hold at least one
                 // row.
-                this.dfj.cys.dataGridView12.Rows.Add(this.dfj.xrange.Cells[this.j, 1].text, this.dfj.business_na, this.dfj.user_ID, this.dfj.xrange.Cells[this.j, 4].text, "", this.dfj.dt1.Rows[0][1].ToString());
+                this.loop.form.dataGridView12.Rows.Add(this.loop.xrange.Cells[this.j, 1].text, this.loop.business_na, this.loop.user_ID, this.loop.xrange.Cells[this.j, 4].text, "", this.loop.dt1.Rows[0][1].ToString());
             }
-            internal void dfl()
+            internal void AddGrid13RowWithoutColumn5()
             {
-                this.dfj.cys.dataGridView13.Rows.Add(this.dfj.xrange.Cells[this.j, 1].text, this.dfj.business_na, this.dfj.user_ID, this.dfj.xrange.Cells[this.j, 4].text, "", this.dfj.dt1.Rows[0][1].ToString());
+                this.loop.form.dataGridView13.Rows.Add(this.loop.xrange.Cells[this.j, 1].text, this.loop.business_na, this.loop.user_ID, this.loop.xrange.Cells[this.j, 4].text, "", this.loop.dt1.Rows[0][1].ToString());
             }
-            internal void dfm()
+            internal void AddGrid12RowWithoutColumn5Second()
             {
-                this.dfj.cys.dataGridView12.Rows.Add(this.dfj.xrange.Cells[this.j, 1].text, this.dfj.business_na, this.dfj.user_ID, this.dfj.xrange.Cells[this.j, 4].text, "", this.dfj.dt1.Rows[0][1].ToString());
+                this.loop.form.dataGridView12.Rows.Add(this.loop.xrange.Cells[this.j, 1].text, this.loop.business_na, this.loop.user_ID, this.loop.xrange.Cells[this.j, 4].text, "", this.loop.dt1.Rows[0][1].ToString());
             }
-            internal void dfn()
+            internal void AddGrid13RowWithoutColumn5Second()
             {
-                this.dfj.cys.dataGridView13.Rows.Add(this.dfj.xrange.Cells[this.j, 1].text, this.dfj.business_na, this.dfj.user_ID, this.dfj.xrange.Cells[this.j, 4].text, "", this.dfj.dt1.Rows[0][1].ToString());
+                this.loop.form.dataGridView13.Rows.Add(this.loop.xrange.Cells[this.j, 1].text, this.loop.business_na, this.loop.user_ID, this.loop.xrange.Cells[this.j, 4].text, "", this.loop.dt1.Rows[0][1].ToString());
             }
-            internal void dfo()
+            internal void AddGrid12RowWithoutColumn5Third()
             {
-                this.dfj.cys.dataGridView12.Rows.Add(this.dfj.xrange.Cells[this.j, 1].text, this.dfj.business_na, this.dfj.user_ID, this.dfj.xrange.Cells[this.j, 4].text, "", this.dfj.dt1.Rows[0][1].ToString());
+                this.loop.form.dataGridView12.Rows.Add(this.loop.xrange.Cells[this.j, 1].text, this.loop.business_na, this.loop.user_ID, this.loop.xrange.Cells[this.j, 4].text, "", this.loop.dt1.Rows[0][1].ToString());
             }
         }
     }

@@ -85,9 +85,9 @@ namespace TalreFen
         /// <summary>
         /// Shared state of one ReadExcel1 row loop; bp to bs read the current row through it.
         /// </summary>
-        private sealed class bo
+        private sealed class SheetRowLoop
         {
-            public OpenCompany cys;
+            public OpenCompany form;
             public Excel.Range xrange;
             public string business_na;
             public string user_ID;
@@ -97,7 +97,7 @@ namespace TalreFen
         private sealed partial class bp
         {
             public int j;
-            public OpenCompany.bo dei;
+            public OpenCompany.SheetRowLoop loop;
         }
 
         private SQLiteDataAdapter sda7;
