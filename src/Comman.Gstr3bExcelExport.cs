@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using Excel2 = Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using System.IO.Ports;
 using System.IO;
@@ -29,7 +28,7 @@ namespace TalreFen
                 if (dialog.ShowDialog() == DialogResult.OK && dialog != null && dialog.FileName != null && dialog.FileName != "")
                 {
                     Cursor.Current = Cursors.WaitCursor;
-                    Excel2.Application xlApp = new Excel2.Application();
+                    Excel.Application xlApp = new Excel.Application();
                     try
                     {
                         // The month is pasted into SQL literals, so single quotes are doubled
@@ -42,12 +41,12 @@ namespace TalreFen
                         // The template must sit in the application folder under this exact name.
                         // The sheet index is 1-based: sheet 1 holds company details, sheet 2 the
                         // 3.1 and ITC table, and sheet 3 the per-state B2C list.
-                        Excel2.Workbook xlWorkBook = xlApp.Workbooks.Open(Application.StartupPath + @"\GSTSHEET1.xlsx", misValue, misValue, misValue, misValue,
+                        Excel.Workbook xlWorkBook = xlApp.Workbooks.Open(Application.StartupPath + @"\GSTSHEET1.xlsx", misValue, misValue, misValue, misValue,
                         misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue, misValue);
-                        Excel2.Worksheet xlWorkSheet = (Excel2.Worksheet)xlWorkBook.Worksheets[1];
+                        Excel.Worksheet xlWorkSheet = (Excel.Worksheet)xlWorkBook.Worksheets[1];
                         xlApp.Visible = false;
                         xlApp.DisplayAlerts = false;
-                        Excel2.Range xlRange = xlWorkSheet.UsedRange;
+                        Excel.Range xlRange = xlWorkSheet.UsedRange;
                         int xlRow = xlRange.Columns.Count;
                         int xlCol = xlRange.Rows.Count;
 
@@ -64,7 +63,7 @@ namespace TalreFen
 
                         count = new DataTable();
                         count = Database.Select("SELECT Total(a.Total_Taxable),Total(a.Total_IGST),Total(a.Total_CGST),Total(a.Total_SGST),Total(a.Total_CESS),Total(a.Grand_Total) from Invoice_Sales a join ContactList b  on b.ID = a.Customer_Name join Company c on c.Company_State = b.State where strftime(\"%m-%Y\", a.Invoice_Date) = '" + sqlDate + "' and a.Company_ID = " + Company_ID + " And c.Company_ID = "+Company_ID+"");
-                        Excel2.Worksheet xlWorkSheet1 = (Excel2.Worksheet)xlWorkBook.Worksheets[2];
+                        Excel.Worksheet xlWorkSheet1 = (Excel.Worksheet)xlWorkBook.Worksheets[2];
                         if (count.Rows.Count > 0)
                         {
                             // 3.1(a)
@@ -125,7 +124,7 @@ namespace TalreFen
                             xlWorkSheet1.Cells[11, 8].value = Convert.ToDouble(count.Rows[0][4].ToString()).ToString("F");
                         }
 
-                        xlWorkSheet1 = (Excel2.Worksheet)xlWorkBook.Worksheets[3];
+                        xlWorkSheet1 = (Excel.Worksheet)xlWorkBook.Worksheets[3];
                         // B2C
                         count = new DataTable();
                         // One row per customer state for inter-state B2C sales. The state label is
@@ -146,7 +145,7 @@ namespace TalreFen
                         }
                         // The save format follows the extension (ExcelFormatFor). xlExclusive
                         // opens the saved file in exclusive access mode.
-                        xlWorkBook.SaveAs(dialog.FileName, ExcelFormatFor(dialog.FileName), misValue, misValue, misValue, misValue, Excel2.XlSaveAsAccessMode.xlExclusive, misValue, misValue, misValue, misValue, misValue);
+                        xlWorkBook.SaveAs(dialog.FileName, ExcelFormatFor(dialog.FileName), misValue, misValue, misValue, misValue, Excel.XlSaveAsAccessMode.xlExclusive, misValue, misValue, misValue, misValue, misValue);
                         xlWorkBook.Close(Type.Missing, Type.Missing, Type.Missing);
                         // Excel runs as a separate process, so it is quit after the workbook is
                         // closed. Skipping this would leave a hidden Excel instance running.
