@@ -32,14 +32,12 @@ namespace TalreFen
                     string contactID = dataGridView11.Rows[25].Cells[1].Value.ToString();
                     string Total = dataGridView11.Rows[23].Cells[1].Value.ToString();
                     DateTime d1 = Convert.ToDateTime(dataGridView11.Rows[1].Cells[1].Value.ToString());
-                    bool saved = false;
                     // Amounts have their commas stripped before saving, so "1,200.50" is stored as
                     // "1200.50". Row 23 is passed both as the total and as the outstanding amount.
                     // The rest of the save goes ahead only when the header insert reports at least
                     // one row.
                     if (Database.AddInvoiceSales(Invoice_IDtxt.Text.ToString(), Convert.ToInt64(Company_ID), Convert.ToDateTime(dataGridView11.Rows[1].Cells[1].Value.ToString()), "", Convert.ToDateTime(dataGridView11.Rows[1].Cells[1].Value.ToString()), dataGridView11.Rows[25].Cells[1].Value.ToString(), dataGridView11.Rows[5].Cells[1].Value.ToString(), dataGridView11.Rows[6].Cells[1].Value.ToString(), dataGridView11.Rows[23].Cells[1].Value.ToString().Replace(",", ""), "", dataGridView11.Rows[23].Cells[1].Value.ToString().Replace(",", ""), dataGridView11.Rows[12].Cells[1].Value.ToString().Replace(",", ""), dataGridView11.Rows[13].Cells[1].Value.ToString().Replace(",", ""), (dataGridView11.Rows[18].Cells[1].Value.ToString().Replace(",", "")), (dataGridView11.Rows[19].Cells[1].Value.ToString().Replace(",", "")), (dataGridView11.Rows[20].Cells[1].Value.ToString().Replace(",", "")), (dataGridView11.Rows[21].Cells[1].Value.ToString().Replace(",", "")), "", "", dataGridView11.Rows[3].Cells[1].Value.ToString(), dataGridView11.Rows[4].Cells[1].Value.ToString(), "0") > 0)
                     {
-                        saved = true;
                         #region "Drity Code"
                         try
                         {
@@ -78,9 +76,6 @@ namespace TalreFen
                                 selectData11();
                             }
                         }
-                    }
-                    if (saved)
-                    {
                     #region "Update Ledger"
                     // This block runs only when the header insert above succeeded. The total and
                     // the contact ID were captured earlier, so it does not depend on the grid
