@@ -32,7 +32,10 @@ public class PurchaseTests : IDisposable
 
     public void Dispose() => form.Dispose();
 
-    static void Click(object o, string name, bool handler = true, object e = null) => Ui.Answer("", () => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, handler ? new object[] { null, e ?? EventArgs.Empty } : null));
+    static void Call(object o, string name, bool handler = true, object e = null) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, handler ? new object[] { null, e ?? EventArgs.Empty } : null);
+
+    // Answers with "" what the call asks; a test that reads the answers calls Ui.Answer around Call, as one Answer at a time sees them.
+    static void Click(object o, string name, bool handler = true, object e = null) => Ui.Answer("", () => Call(o, name, handler, e));
 
     // One line: 5 laptops at 10, 9% CGST and 9% SGST, totals summed by Calcinvoice1; saved as invoice id.
     void Buy(string id)
@@ -111,7 +114,7 @@ public class PurchaseTests : IDisposable
         Buy("P1");
         string csv = Path.Combine(Path.GetTempPath(), "purchase.csv");
         File.Delete(csv);
-        Ui.Answer(csv, () => Click(form, "toolStripButton77_Click"));
+        Ui.Answer(csv, () => Call(form, "toolStripButton77_Click"));
         string[] rows = File.ReadAllLines(csv);
         Assert.Equal(2, rows.Length);
         Assert.StartsWith("P1,", rows[1]);
@@ -124,7 +127,7 @@ public class PurchaseTests : IDisposable
         Buy("P1");
         string xls = Path.Combine(Path.GetTempPath(), "purchase.xls");
         File.Delete(xls);
-        Assert.Contains("File Created.", Ui.Answer(xls, () => Click(form, "toolStripButton76_Click")));
+        Assert.Contains("File Created.", Ui.Answer(xls, () => Call(form, "toolStripButton76_Click")));
         using (var f = File.OpenRead(xls))
         {
             var b = WorkbookFactory.Create(f);
@@ -147,7 +150,7 @@ public class PurchaseTests : IDisposable
         var r = Ui.Field<DataGridView>(e, "dataGridView3").Rows[0];
         r.Cells[4].Value = "10"; r.Cells[8].Value = "100"; r.Cells[10].Value = "9"; r.Cells[12].Value = "9"; r.Cells[17].Value = "118";
         e.Calcinvoice();
-        Assert.Contains("Update Successfully", Ui.Answer("", () => Click(e, "button1_Click")));
+        Assert.Contains("Update Successfully", Ui.Answer("", () => Call(e, "button1_Click")));
         Assert.Equal("118.00|10|118", Q("select Grand_Total||'|'||(select QUT from Invoice_Sales_List)||'|'||(select Total from Invoice_Sales_List) from Invoice_Sales"));
         Assert.Equal("-118|-118|-118", Q("select Balance||'|'||Closing_Balance||'|'||(select Balance from Contact_Ledger where Contact_Ledger_ID=1) from Ledger where Type='Sales'"));
     }
@@ -178,7 +181,7 @@ public class PurchaseTests : IDisposable
         var r = Ui.Field<DataGridView>(e, "dataGridView4").Rows[0];
         r.Cells[4].Value = "10"; r.Cells[8].Value = "100"; r.Cells[10].Value = "9"; r.Cells[12].Value = "9"; r.Cells[17].Value = "118";
         e.Calcinvoice1();
-        Assert.Contains("Update Successfully", Ui.Answer("", () => Click(e, "button1_Click")));
+        Assert.Contains("Update Successfully", Ui.Answer("", () => Call(e, "button1_Click")));
         Assert.Equal("118.00|10|118", Q("select Grand_Total||'|'||(select QUT from Invoice_Purchase_List)||'|'||(select Total from Invoice_Purchase_List) from Invoice_Purchase"));
         Assert.Equal("118.0|118.0|118.0", Q("select (select Balance from Contact_Ledger where Contact_Ledger_ID=1)||'|'||Balance||'|'||Closing_Balance from Ledger where Type='Purchase'"));
         Assert.Equal("20.0|10.0|20.0", Q("select (select Balance from Inventory_Ledger where Inventory_Ledger_ID=1)||'|'||Balance||'|'||Closing_Balance from ILedger where Type='Purchase'"));
@@ -218,7 +221,7 @@ public class PurchaseTests : IDisposable
         var g4 = Ui.Field<DataGridView>(e, "dataGridView4");
         Ui.Type(g4, 4, "10");
         Ui.Type(g4, 5, "20");
-        Assert.Contains("Update Successfully", Ui.Answer("", () => Click(e, "button1_Click")));
+        Assert.Contains("Update Successfully", Ui.Answer("", () => Call(e, "button1_Click")));
         Assert.Equal("236.00|10|20|236", Q("select Grand_Total||'|'||(select QUT||'|'||Rate_Item||'|'||Total from Invoice_Purchase_List) from Invoice_Purchase"));
     }
 
