@@ -766,9 +766,10 @@ namespace TalreFen
                 {
                     if (pagecounnterItem3 < itemcount3)
                     {
-                        // This is true only when the current offset is the start of the partial
-                        // last page, so the offset is left unchanged.
-                        if ((pagecounnterItem3 + Convert.ToInt32(itemcount3) % pagerecordItem3) == itemcount3)
+                        // This is true only when the current offset is the start of the last
+                        // page, a full one when the total is a multiple of the page size, so
+                        // the offset is left unchanged.
+                        if ((pagecounnterItem3 + (Convert.ToInt32(itemcount3) % pagerecordItem3 == 0 ? pagerecordItem3 : Convert.ToInt32(itemcount3) % pagerecordItem3)) == itemcount3)
                         {
                             Sales.Clear();
                             sda3.Fill(Sales, Convert.ToInt32(pagecounnterItem3), pagerecordItem3, "Invoice_Sales");
@@ -819,7 +820,9 @@ namespace TalreFen
 
         /// <summary>
         /// Goes to the last page. For example, with 60 rows and a page size of 25, the offset is 60
-        /// - 60 % 25 = 50. The fill loads 10 rows and the label reads "51 To 60".
+        /// - 60 % 25 = 50. The fill loads 10 rows and the label reads "51 To 60". With 50 rows
+        /// the last page is a full one at offset 25; the row limit 50 % 25 = 0 fills every row from
+        /// there.
         /// </summary>
         private void toolStripButton56_Click(object sender, EventArgs e)
         {
@@ -828,7 +831,7 @@ namespace TalreFen
             {
                 if (itemcount3 > pagerecordItem3)
                 {
-                    pagecounnterItem3 = itemcount3 - (Convert.ToInt32(itemcount3) % pagerecordItem3);
+                    pagecounnterItem3 = itemcount3 - (Convert.ToInt32(itemcount3) % pagerecordItem3 == 0 ? pagerecordItem3 : Convert.ToInt32(itemcount3) % pagerecordItem3);
                     Sales.Clear();
                     sda3.Fill(Sales, Convert.ToInt32(pagecounnterItem3), Convert.ToInt32(itemcount3) % pagerecordItem3, "Invoice_Sales");
                     if (pagecounnterItem3 >= itemcount3)

@@ -184,10 +184,10 @@ namespace TalreFen
                     if (pagecounnterItem2 < itemcount2)
                     {
                         // This matches only when the current offset already sits at the start of
-                        // the last partial page. For example, with 60 items and page size 25: 50 +
-                        // (60 % 25 = 10) = 60. In that case the same page is reloaded instead of
-                        // advancing.
-                        if (pagecounnterItem2 + (Convert.ToInt32(itemcount2) % pagerecordItem2) == itemcount2)
+                        // the last page. For example, with 60 items and page size 25: 50 +
+                        // (60 % 25 = 10) = 60, and with 50 items the full last page: 25 + 25 = 50.
+                        // In that case the same page is reloaded instead of advancing.
+                        if (pagecounnterItem2 + (Convert.ToInt32(itemcount2) % pagerecordItem2 == 0 ? pagerecordItem2 : Convert.ToInt32(itemcount2) % pagerecordItem2) == itemcount2)
                         {
                             Purchase.Clear();
                             sda2.Fill(Purchase, Convert.ToInt32(pagecounnterItem2), pagerecordItem2, "Invoice_Purchase");
@@ -232,13 +232,13 @@ namespace TalreFen
             {
                 if (itemcount2 > pagerecordItem2)
                 {
-                    // This is the start of the last partial page. For example, 60 items with page
-                    // size 25 gives offset 60 - 10 = 50.
-                    pagecounnterItem2 = itemcount2 - (Convert.ToInt32(itemcount2) % pagerecordItem2);
+                    // This is the start of the last page. For example, 60 items with page size 25
+                    // gives offset 60 - 10 = 50, and 50 items, a full last page, give 50 - 25 = 25.
+                    pagecounnterItem2 = itemcount2 - (Convert.ToInt32(itemcount2) % pagerecordItem2 == 0 ? pagerecordItem2 : Convert.ToInt32(itemcount2) % pagerecordItem2);
                     Purchase.Clear();
                     // The fill takes only the remainder rows, 10 in the example above. When the
-                    // count is an exact multiple of the page size, the remainder is 0 and the
-                    // offset equals the count.
+                    // count is an exact multiple of the page size, the remainder is 0, a row limit
+                    // of 0 that fills every row from the offset.
                     sda2.Fill(Purchase, Convert.ToInt32(pagecounnterItem2), (Convert.ToInt32(itemcount2) % pagerecordItem2), "Invoice_Purchase");
                     if (pagecounnterItem2 >= itemcount2) { toolStripLabel5.Text = pagecounnterItem2.ToString() + " To " + itemcount2.ToString(); }
                     else { toolStripLabel5.Text = (pagecounnterItem2 + 1).ToString() + " To " + itemcount2.ToString(); }

@@ -101,6 +101,34 @@ public class OpenCompanyTests : IDisposable
         Assert.Equal("1 To 30", label.Text);
     }
 
+    // 50 rows make a full last page: Next and Last stop on rows 26 to 50 in both searches.
+    [Fact]
+    public void SalesAndPurchaseSearch_StopOnAFullLastPage()
+    {
+        for (int i = 2; i <= 50; i++)
+        {
+            Database.Select2("insert into Invoice_Sales (Invoice_ID,Company_ID,Invoice_Date,Due_Date,Customer_Name,Grand_Total) values ('INV" + i + "',1,@date,@date,1,100)", DateTime.Now);
+            Database.Select2("insert into Invoice_Purchase (Invoice_ID,Company_ID,Invoice_Date,Due_Date,Vendor_Name,Grand_Total) values ('P" + i + "',1,@date,@date,1,50)", DateTime.Now);
+        }
+        var form = new OpenCompany(1, "Talre Traders");
+        form.Show();
+        var label = Ui.Field<ToolStripLabel>(form, "toolStripLabel19");
+        Click(form, "toolStripButton52");
+        Click(form, "toolStripButton55");
+        Click(form, "toolStripButton55");
+        Assert.Equal("26 To 50|25", label.Text + "|" + Rows(form, "dataGridView2"));
+        Click(form, "toolStripButton53");
+        Click(form, "toolStripButton56");
+        Assert.Equal("26 To 50|25", label.Text + "|" + Rows(form, "dataGridView2"));
+        Click(form, "toolStripButton80");
+        Click(form, "toolStripButton83");
+        Click(form, "toolStripButton83");
+        Assert.Equal(25, Rows(form, "dataGridView1"));
+        Click(form, "toolStripButton81");
+        Click(form, "toolStripButton84");
+        Assert.Equal(25, Rows(form, "dataGridView1"));
+    }
+
     [Fact]
     public void SalesSearch_ByInvoiceNumber_ListsThatInvoice()
     {
