@@ -281,16 +281,14 @@ namespace TalreFen
                     // by rate and place of supply. UNION also removes rows that are identical in
                     // both halves. Place of supply is column 1, which the check below depends on.
                     TB2 = Database.Select("select 'OE' as Type,d.TIN || '-' || d.State_Name  as 'Place Of Supply',Total(a.IGST_Amt) as 'IGST',Total(a.CGST_Amt) as 'CGST',Total(a.SGST_Amt) as 'SGST',(Cast(a.IGST_Per as real) + Cast(a.SGST_Per as real) + Cast(a.CGST_Per as real)) as 'Rate',total(a.Taxable_Value) as 'Taxable Value',total(a.CESS_Amt) as 'Cess Amount', '' as 'E-Commerce GSTIN'  from Invoice_Sales_List a join Invoice_Sales b on b.Invoice_ID  = a.Invoice_ID join ContactList c on c.Id = b.Customer_Name join States d on c.State = d.State_Name join Company e on e.Company_State != c.State  where e.Company_ID = " + Company_ID + " and  a.Company_ID =" + Company_ID + " and b.Company_ID = " + Company_ID + " And c.Contact_ID = " + Company_ID + " and b.B2B = 'B2C' and Cast(b.Grand_Total as Number) <= 250000 and strftime(\"%m-%Y\", b.Invoice_Date) = '" + safeDate + "' group by  (Cast(a.IGST_Per as real) + Cast(a.SGST_Per as real) + Cast(a.CGST_Per as real) ),d.TIN || '-' || d.State_Name union select 'OE' as Type, d.TIN || '-' || d.State_Name  as 'Place Of Supply',Total(a.IGST_Amt) as 'IGST',Total(a.CGST_Amt) as 'CGST',Total(a.SGST_Amt) as 'SGST',(Cast(a.IGST_Per as real) + Cast(a.SGST_Per as real) + Cast(a.CGST_Per as real)) as 'Rate',total(a.Taxable_Value) as 'Taxable Value',total(a.CESS_Amt) as 'Cess Amount', '' as 'E-Commerce GSTIN'  from Invoice_Sales_List a join Invoice_Sales b on b.Invoice_ID  = a.Invoice_ID join ContactList c on c.Id = b.Customer_Name join States d on c.State = d.State_Name join Company e on e.Company_State = c.State  where e.Company_ID = " + Company_ID + " and  a.Company_ID =" + Company_ID + " and b.Company_ID = " + Company_ID + " And c.Contact_ID = " + Company_ID + " and b.B2B = 'B2C'  and strftime(\"%m-%Y\", b.Invoice_Date) = '" + safeDate + "' group by  (Cast(a.IGST_Per as real) + Cast(a.SGST_Per as real) + Cast(a.CGST_Per as real) ),d.TIN || '-' || d.State_Name");
-
+                    // The file keeps the template's columns below; the tax totals are dropped.
+                    foreach (string tax in new[] { "IGST", "CGST", "SGST" }) TB2.Columns.Remove(tax);
                     if (TB2.Rows.Count > 0)
                     {
                         StreamWriter sw3 = new StreamWriter(@mobj_StreamWriter3, false);
                         int iColCount2 = TB2.Columns.Count;
                         for (int i = 0; i < iColCount2; i++)
                         {
-                            // The data file gets IGST, CGST and SGST columns from the query, but
-                            // the empty template below does not have them, so the two cases have
-                            // different column sets.
                             sw3.Write(TB2.Columns[i]);
                             if (i < iColCount2)
                             {

@@ -60,7 +60,7 @@ public class GstTests
         Assert.Equal(new[] { "Create SuccessFully." }, Ui.Answer(dir, () => new Comman().GSTR1("03-2026", 1)));
         string[] b2b = File.ReadAllLines(Path.Combine(dir, "b2b.csv")), b2cs = File.ReadAllLines(Path.Combine(dir, "b2cs.csv")), hsn = File.ReadAllLines(Path.Combine(dir, "hsn.csv"));
         Assert.Equal(new[] { "GSTIN/UIN of Recipient,Invoice Number,Invoice date,Invoice Value,Place Of Supply,Reverse Charge,Invoice Type,E-Commerce GSTIN,Rate,Taxable Value,Cess Amount,", "27BBBBB1111B1Z5,INV1,10-Mar-26,1180,27-Maharashtra,N,Regular,,18,1000,0," }, b2b);
-        Assert.Equal(new[] { "OE,24-Gujarat,36,0,0,18,200,0,,", "OE,27-Maharashtra,0,45,45,18,500,0,," }, b2cs.Skip(1).OrderBy(l => l));
+        Assert.Equal(new[] { "OE,24-Gujarat,18,200,0,,", "OE,27-Maharashtra,18,500,0,,", "Type,Place Of Supply,Rate,Taxable Value,Cess Amount,E-Commerce GSTIN," }, b2cs.OrderBy(l => l));
         Assert.Equal(new[] { "3401,Goods,NOS-NUMBERS,2,236,200,36,0,0,0,", "8471,Goods,NOS-NUMBERS,2,1770,1500,0,135,135,0," }, hsn.Skip(1));
     }
 
