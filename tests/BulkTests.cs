@@ -55,6 +55,25 @@ public class BulkTests
         File.Delete(p);
     }
 
+    // The company window's Bulk Invoice "Read" (QTY + Billing Price): a known customer is matched, a row with no customer goes to the fail grid.
+    [Fact]
+    public void BulkInvoiceRead_MatchesTheKnownCustomerAndFailsTheRowWithNone()
+    {
+        string p = Sheet(new[] { "Sr No", "Business Name", "User ID", "QTY", "Billing Price" }, new[] { "1", "Local", "", "2", "2360" }, new[] { "2", "", "", "", "" }, new[] { "3", "Far", "", "1", "1180" });
+        Database.Select1("insert into Company_Parameter (Parameter_ID,Parameter_Name,Parameter_Value) values (1,'Receipt_Prifix','RC'),(1,'Expenses Prefix','EX')");
+        var form = new OpenCompany(1, "Talre Traders");
+        form.Show();
+        Ui.Field<RadioButton>(form, "radioButton2").Checked = true;
+        Ui.Answer(p, () => typeof(OpenCompany).GetMethod("linkLabel9_LinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { null, null }));
+        var read = Ui.Field<Button>(form, "button20");
+        Ui.Field<TabControl>(form, "tabControl1").SelectedTab = (TabPage)read.Parent.Parent;
+        read.PerformClick();
+        Assert.Equal("Local|Far", Ui.Field<DataGridView>(form, "dataGridView12").Rows[0].Cells[1].Value + "|" + Ui.Field<DataGridView>(form, "dataGridView12").Rows[1].Cells[1].Value);
+        Assert.Equal("2", Ui.Field<DataGridView>(form, "dataGridView13").Rows[0].Cells[0].Value);
+        form.Close();
+        File.Delete(p);
+    }
+
     [Fact]
     public void UploadBulkItem_AddsGoodRowsAndListsTheRowWithAnUnknownHsn()
     {
