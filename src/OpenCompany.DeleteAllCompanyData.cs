@@ -769,7 +769,7 @@ namespace TalreFen
                         // This is true only when the current offset is the start of the last
                         // page, a full one when the total is a multiple of the page size, so
                         // the offset is left unchanged.
-                        if ((pagecounnterItem3 + (Convert.ToInt32(itemcount3) % pagerecordItem3 == 0 ? pagerecordItem3 : Convert.ToInt32(itemcount3) % pagerecordItem3)) == itemcount3)
+                        if (pagecounnterItem3 == lastPageStart(itemcount3, pagerecordItem3))
                         {
                             Sales.Clear();
                             sda3.Fill(Sales, Convert.ToInt32(pagecounnterItem3), pagerecordItem3, "Invoice_Sales");
@@ -831,7 +831,7 @@ namespace TalreFen
             {
                 if (itemcount3 > pagerecordItem3)
                 {
-                    pagecounnterItem3 = itemcount3 - (Convert.ToInt32(itemcount3) % pagerecordItem3 == 0 ? pagerecordItem3 : Convert.ToInt32(itemcount3) % pagerecordItem3);
+                    pagecounnterItem3 = lastPageStart(itemcount3, pagerecordItem3);
                     Sales.Clear();
                     sda3.Fill(Sales, Convert.ToInt32(pagecounnterItem3), Convert.ToInt32(itemcount3) % pagerecordItem3, "Invoice_Sales");
                     if (pagecounnterItem3 >= itemcount3)

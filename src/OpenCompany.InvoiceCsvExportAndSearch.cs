@@ -184,10 +184,9 @@ namespace TalreFen
                     if (pagecounnterItem2 < itemcount2)
                     {
                         // This matches only when the current offset already sits at the start of
-                        // the last page. For example, with 60 items and page size 25: 50 +
-                        // (60 % 25 = 10) = 60, and with 50 items the full last page: 25 + 25 = 50.
-                        // In that case the same page is reloaded instead of advancing.
-                        if (pagecounnterItem2 + (Convert.ToInt32(itemcount2) % pagerecordItem2 == 0 ? pagerecordItem2 : Convert.ToInt32(itemcount2) % pagerecordItem2) == itemcount2)
+                        // the last page: 50 for 60 items in pages of 25, 25 for 50 items. In that
+                        // case the same page is reloaded instead of advancing.
+                        if (pagecounnterItem2 == lastPageStart(itemcount2, pagerecordItem2))
                         {
                             Purchase.Clear();
                             sda2.Fill(Purchase, Convert.ToInt32(pagecounnterItem2), pagerecordItem2, "Invoice_Purchase");
@@ -234,7 +233,7 @@ namespace TalreFen
                 {
                     // This is the start of the last page. For example, 60 items with page size 25
                     // gives offset 60 - 10 = 50, and 50 items, a full last page, give 50 - 25 = 25.
-                    pagecounnterItem2 = itemcount2 - (Convert.ToInt32(itemcount2) % pagerecordItem2 == 0 ? pagerecordItem2 : Convert.ToInt32(itemcount2) % pagerecordItem2);
+                    pagecounnterItem2 = lastPageStart(itemcount2, pagerecordItem2);
                     Purchase.Clear();
                     // The fill takes only the remainder rows, 10 in the example above. When the
                     // count is an exact multiple of the page size, the remainder is 0, a row limit

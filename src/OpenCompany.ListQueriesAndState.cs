@@ -375,7 +375,7 @@ namespace TalreFen
             {
                 if (itemcount5 > pagerecordItem5)
                 {
-                    pagecounnterItem5 = itemcount5 - (itemcount5 % pagerecordItem5 == 0 ? pagerecordItem5 : itemcount5 % pagerecordItem5);
+                    pagecounnterItem5 = lastPageStart(itemcount5, pagerecordItem5);
                     ReceiptSet.Clear();
                     sda5.Fill(ReceiptSet, Convert.ToInt32(pagecounnterItem5), pagerecordItem5, "Receipt");
                     receiptLabel();

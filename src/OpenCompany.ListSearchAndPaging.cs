@@ -78,7 +78,7 @@ namespace TalreFen
                     case "First": counter = 0; break;
                     case "Previous": counter = Math.Max(0, counter - record); break;
                     case "Next": if (counter + record >= count) return; counter += record; break;
-                    default: if (count <= record) return; counter = count - (count % record == 0 ? record : count % record); break;
+                    default: if (count <= record) return; counter = lastPageStart(count, record); break;
                 }
                 ds.Clear();
                 sda.Fill(ds, Convert.ToInt32(counter), record, ds.Tables[0].TableName);
@@ -86,6 +86,12 @@ namespace TalreFen
             }
             catch (Exception ex) { log(ex); }
         }
+
+        /// <summary>
+        /// The offset of a list's last page: 60 rows in pages of 25 give 50, 50 rows give 25 (a
+        /// full last page).
+        /// </summary>
+        static long lastPageStart(long count, int record) => count - (count % record == 0 ? record : count % record);
 
         /// <summary>
         /// The Setting menu's cash memo switch: turns 'allow case memo' over between 'true' and
