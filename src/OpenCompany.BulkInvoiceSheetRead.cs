@@ -182,7 +182,7 @@ namespace TalreFen
                                             }
                                         }
 
-                                        else if ((TIN_NO.ToString().Trim() != "" && (Contact_Name.ToString().Trim() != "" || Sales_Exec_ID.ToString().Trim() != "" || business_na.ToString().Trim() != "" || user_ID.ToString().Trim() != "")))
+                                        else if (TIN_NO.ToString().Trim() != "" && (Contact_Name.ToString().Trim() != "" || Sales_Exec_ID.ToString().Trim() != "" || business_na.ToString().Trim() != "" || user_ID.ToString().Trim() != ""))
                                         {
                                             // Reassigns label105 with the current fail count so
                                             // the label text stays in the fail form after an
@@ -291,7 +291,7 @@ namespace TalreFen
                                             }
                                         }
 
-                                        else if ((TIN_NO.ToString().Trim() != "" && (Contact_Name.ToString().Trim() != "" || Sales_Exec_ID.ToString().Trim() != "" || business_na.ToString().Trim() != "" || user_ID.ToString().Trim() != "")))
+                                        else if (TIN_NO.ToString().Trim() != "" && (Contact_Name.ToString().Trim() != "" || Sales_Exec_ID.ToString().Trim() != "" || business_na.ToString().Trim() != "" || user_ID.ToString().Trim() != ""))
                                         {
                                             label108.Invoke(new Action(() => label108.Visible = true)); extra = (extra + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1);
                                         }
@@ -383,7 +383,7 @@ namespace TalreFen
                                             }
                                         }
 
-                                        else if ((TIN_NO.ToString().Trim() != "" && (Contact_Name.ToString().Trim() != "" || Sales_Exec_ID.ToString().Trim() != "" || business_na.ToString().Trim() != "" || user_ID.ToString().Trim() != "")))
+                                        else if (TIN_NO.ToString().Trim() != "" && (Contact_Name.ToString().Trim() != "" || Sales_Exec_ID.ToString().Trim() != "" || business_na.ToString().Trim() != "" || user_ID.ToString().Trim() != ""))
                                         {
                                             label108.Invoke(new Action(() => label108.Visible = true)); extra = (extra + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1);
                                         }
@@ -474,7 +474,7 @@ namespace TalreFen
                                             }
                                         }
 
-                                        else if ((TIN_NO.ToString().Trim() != "" && (Contact_Name.ToString().Trim() != "" || business_na.ToString().Trim() != "" || user_ID.ToString().Trim() != "")))
+                                        else if (TIN_NO.ToString().Trim() != "" && (Contact_Name.ToString().Trim() != "" || business_na.ToString().Trim() != "" || user_ID.ToString().Trim() != ""))
                                         {
                                             label108.Invoke(new Action(() => label108.Visible = true)); extra = (extra + 1); label105.Invoke(new Action(() => label105.Text = "Contact Updation Fail : " + (failCount - 1).ToString())); remaining = (remaining - 1);
                                         }
